@@ -1,0 +1,204 @@
+using System;
+using System.Collections;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public partial class mainLogicATwo2 : MonoBehaviour
+{
+    IEnumerator balanceAPI()
+    {
+        balanceclassArray temp = new balanceclassArray();
+
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
+        UnityEngine.Debug.Log(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
+        www.timeout = 4;
+        yield return www.SendWebRequest();
+        UnityEngine.Debug.Log(www.downloadHandler.text);
+        {
+            temp = JsonUtility.FromJson<balanceclassArray>(www.downloadHandler.text);
+            if (www.error != null)
+            {
+                UnityEngine.Debug.Log("Error" + www.error);
+
+                SceneManager.LoadScene(sceneBuildIndex: 9);
+            }
+            else
+            {
+                kickStart.mainMoney = temp.api_result[0].BALANCE_POINTS;
+                UnityEngine.Debug.Log(kickStart.mainMoney);
+                mainMoneyText.text = (kickStart.mainMoney).ToString("f0");
+            }
+        }
+    }
+
+    public IEnumerator lastfiveAPI()
+    {
+        lastfiveObj temp = new lastfiveObj();
+
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_sp_last5result/?PlayerID=" + loginID.logedId);
+        UnityEngine.Debug.Log(loginID.urlFour + "Fun_sp_last5result/?PlayerID=" + loginID.logedId);
+        www.timeout = 4;
+        yield return www.SendWebRequest();
+
+        temp = JsonUtility.FromJson<lastfiveObj>(www.downloadHandler.text);
+        if (www.error != null)
+        {
+            UnityEngine.Debug.Log("Error" + www.error);
+
+            SceneManager.LoadScene(sceneBuildIndex: 9);
+        }
+        else
+        {
+            UnityEngine.Debug.Log(www.downloadHandler.text);
+            mainMoneyText.text = (kickStart.mainMoney).ToString("f0");
+            dateValue5 = DateTime.Parse(temp.api_result[0].CURRENTDRAWTIME);
+            nextDrawText.text = dateValue5.ToString("h:mm");
+            currentdrawid = temp.api_result[0].CURRENTDRAWID;
+            drawidText = temp.api_result[0].DrawID;
+
+            drawtimetext = temp.api_result[0].drawtime;
+            resultNum = int.Parse(temp.api_result[0].RESULT);
+
+            remMoney = Mathf.Round(temp.api_result[0].winner);
+
+
+            for (int i = 0; i < temp.api_result.Length; i++)
+            {
+                splitArray[i] = temp.api_result[i].RESULT;
+            }
+
+            for (int i = 0; i < temp.api_result.Length; i++)
+            {
+                timetexts[i] = temp.api_result[i].drawtime1;
+            }
+
+            datevalue2 = DateTime.Parse(temp.api_result[0].ServerTime);
+
+            DateTime datevalue = DateTime.Parse(temp.api_result[0].CURRENTDRAWTIME);
+            datetime3 = temp.api_result[0].CURRENTDRAWTIME;
+
+            UnityEngine.Debug.Log(remMoney);
+            timer = (datevalue - datevalue2).TotalSeconds;
+            racemain.winner = resultNum;
+            racemain.horsespeedOne = racemain.horsespeedRef[resultNum];
+            disableAll.SetActive(false);
+            if (firstFrame == true)
+            {
+                abinfo.results();
+                firstFrame = false;
+                yield break;
+            }
+            else
+            {
+                if (perfectRound == false)
+                {
+                    UnityEngine.Debug.Log(perfectRound);
+
+                }
+            }
+
+            localRoundCount = datevalue2.Minute;
+        }
+    }
+
+    IEnumerator ticketInfAPI(string info, string info2, string info3)
+    {
+        ticketNumarray temporary = new ticketNumarray();
+
+        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityEngine.Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        yield return zzz.SendWebRequest();
+        {
+            temporary = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
+            if (zzz.error != null)
+            {
+                UnityEngine.Debug.Log("Error" + zzz.error);
+
+                SceneManager.LoadScene(sceneBuildIndex: 9);
+            }
+            else
+            {
+                ticketNumprint = temporary.SaveTicket_Generatenew2_result[0].Ticket_Number;
+                ticketNumLength = ticketNumprint.Length;
+                UnityEngine.Debug.Log(zzz.downloadHandler.text);
+                UnityEngine.Debug.Log(temporary.SaveTicket_Generatenew2_result[0].Ticket_Number);
+
+
+                StartCoroutine(sendInfoAPI(info, temporary.SaveTicket_Generatenew2_result[0].Ticket_Number, info2, info3));
+            }
+        }
+    }
+
+
+    IEnumerator sendInfoAPI(string info, string ticketNumber, string info2, string info3)
+    {
+        resultsInfo test = new resultsInfo();
+        WWWForm mform = new WWWForm();
+
+        mform.AddField("drawtime", datetime3);
+        mform.AddField("drawid", currentdrawid);
+        mform.AddField("retailerid", loginID.logedId);
+        mform.AddField("ticketnumber", ticketNumber);
+        mform.AddField("totalqty", betMoneyTarget.ToString());
+        mform.AddField("totalpoints", betMoneyTarget.ToString());
+        mform.AddField("number", info);
+        mform.AddField("qty", info2);
+        mform.AddField("point", info3);
+
+        mform.AddField("numbers1", info);
+        mform.AddField("setnames", info3);
+        mform.AddField("IMEIno", imeii);
+
+        UnityEngine.Debug.Log(betMoneyTarget);
+        UnityEngine.Debug.Log(info2);
+
+
+        UnityWebRequest zzz = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", mform);
+
+        yield return zzz.SendWebRequest();
+        UnityEngine.Debug.Log(zzz.downloadHandler.text);
+        {
+            if (zzz.error != null)
+            {
+                UnityEngine.Debug.Log("Error" + zzz.error);
+                SceneManager.LoadScene(sceneBuildIndex: 9);
+            }
+            else
+            {
+                test = JsonUtility.FromJson<resultsInfo>(zzz.downloadHandler.text);
+                if (zzz.error != null)
+                {
+                    UnityEngine.Debug.Log("Error" + zzz.error);
+                    loginID.networkError = "Slow Connection Detected";
+                    SceneManager.LoadScene(sceneBuildIndex: 0);
+                }
+                else
+                {
+                    if (test.api_result[0].Status != "False")
+                    {
+                        Print.GenerateFile();
+                        oneTime = false;
+                        lastTransaction.text = ticketNumber;
+                        saveBet.interactable = true;
+                        deleteButton.interactable = true;
+                        instructions.text = " Your Bet has been Accepted";
+                        cancelbetClear();
+                        UnityEngine.Debug.Log(test.api_result[0].Balance);
+                    }
+                    else
+                    {
+                        saveBet.interactable = true;
+                        lastTransaction.text = "Ticket Not Saved";
+                    }
+                    if (timer > 12)
+                    {
+                        touchDisable.SetActive(false);
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+
+public partial class mainLogicATwo2 : MonoBehaviour
+{
+    //api functions
+    IEnumerator takebuttonAPI()
+    {
+        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "gettakepoints?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
+        UnityEngine.Debug.Log(loginID.urlFour + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
+        yield return zzz.SendWebRequest();
+        UnityEngine.Debug.Log(zzz.downloadHandler.text);
+        {
+            takeMoneyAnim.Play("New State");
+            UnityEngine.Debug.Log("multiple?");
+            cancelBetOpti();
+            disableGlow();
+            nextRound = true;
+            result.text = ("0");
+            previousbetButton.interactable = true;
+            timeBool = true;
+            oneTime = false;
+            betMoneyTarget = 0;
+            tickSound.Play();
+            touchDisable.SetActive(false);
+            submitBet = false;
+            StartCoroutine(lastfiveAPI());
+            if (timer < 10)
+            {
+                touchDisable.SetActive(true);
+            }
+        }
+        previousbetButton.gameObject.SetActive(true);
+    }
+
+
+    IEnumerator cancelBetAPI()
+    {
+        var cancelBetVal = new cancelbetarray();
+        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticketNumprint);
+        UnityEngine.Debug.Log(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticketNumprint);
+        yield return zzz.SendWebRequest();
+        UnityEngine.Debug.Log(zzz.downloadHandler.text);
+
+        cancelBetVal = JsonUtility.FromJson<cancelbetarray>(zzz.downloadHandler.text);
+        if (zzz.error != null)
+        {
+            UnityEngine.Debug.Log("Error" + zzz.error);
+        }
+        else
+        {
+            string firstPart = Print.path.Substring(0, Print.path.Length - 4);
+            System.IO.File.Move(Print.path, firstPart + "  deleted.pdf");
+            kickStart.mainMoney = cancelBetVal.api_result[0].Balance;
+            mainMoneyText.text = (kickStart.mainMoney).ToString("f0");
+            touchDisable.SetActive(false);
+            deleteButton.interactable = false;
+            submitBet = false;
+            cancelbetClear();
+        }
+    }
+
+    public void claimPointsFunc()
+    {
+        if (abinfo.youWin == true)
+        {
+            UnityEngine.Debug.Log("Ran");
+            StartCoroutine(claimPointsApi());
+            abinfo.youWin = false;
+        }
+        else
+        {
+            abinfo.scanNum.text = "";
+        }
+    }
+
+    IEnumerator claimPointsApi()
+    {
+        var claimPointsHolder = new claimpointsArray();
+
+        UnityEngine.Debug.Log(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
+        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
+        yield return zzz.SendWebRequest();
+        claimPointsHolder = JsonUtility.FromJson<claimpointsArray>(zzz.downloadHandler.text);
+        UnityEngine.Debug.Log(zzz.downloadHandler.text);
+        kickStart.mainMoney = claimPointsHolder.Get_ClaimDetails_Result[0].BALANCE_POINTS;
+        mainMoneyText.text = kickStart.mainMoney.ToString();
+        abinfo.scanNum.text = "";
+
+    }
+
+    IEnumerator extraRotation()
+    {
+        yield return new WaitForSeconds(1);
+        corouOver = true;
+    }
+}

@@ -1,0 +1,956 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using System.Linq;
+
+
+
+
+public class resultTab : MonoBehaviour
+{
+
+    public TMP_Dropdown month;
+    public TMP_Dropdown day;
+    public TMP_Dropdown year;
+
+    public TMP_Dropdown monthTwo;
+    public TMP_Dropdown dayTwo;
+    public TMP_Dropdown yearTwo;
+
+    public TextMeshProUGUI contentText;
+    public TextMeshProUGUI contentTextTwo;
+
+    public TextMeshProUGUI label;
+    public TextMeshProUGUI label2;
+    public TextMeshProUGUI label3;
+    public TextMeshProUGUI label21;
+    public TextMeshProUGUI label22;
+    public TextMeshProUGUI label23;
+
+    public TextMeshProUGUI totalPlay;
+    public TextMeshProUGUI totalcomision;
+    public TextMeshProUGUI totalOpoint;
+    public TextMeshProUGUI totalWin;
+
+    public TextMeshProUGUI ledgerPlay;
+    public TextMeshProUGUI ledgercomision;
+    public TextMeshProUGUI ledgerwinning;
+    public TextMeshProUGUI ledgerPurchase;
+    public TextMeshProUGUI ledgerNpCom;
+    public TextMeshProUGUI ledgerAgent;
+
+    public GameObject result_tab;
+    public GameObject claimTab;
+
+    public GameObject resultPrefab;
+    public GameObject claimPrefab;
+    public GameObject claimallprefab;
+    public GameObject winHeader;
+    public GameObject allHeader;
+    public GameObject passwordChange;
+
+    public GameObject dates;
+
+    public GameObject touchDisable;
+
+    public GameObject claimAll;
+    public GameObject ledgerAll;
+
+    public Transform claimPanelone;
+    public Transform resultPanelone;
+    //ledger objects
+    public Transform claimPanelTwo;
+
+    public Button result;
+    public Button claim;
+    public Button passw;
+
+    public Color selectedButton;
+    public Color defaultColor;
+
+    public Toggle selectAllTog;
+
+    public Toggle allticket;
+    public Toggle winticket;
+
+    public bool winSort;
+    public float sortInt;
+
+
+    [System.Serializable]
+    public class sentclass
+    {
+        public string RDATE;
+        public string OEPNING_BALANCE;
+        public string Points;
+        public string Play;
+        public string Winning;
+        public string COMMISSION;
+
+
+        public string NETAMOUNT;
+        public string PAYABLEAMOUNT;
+        public string PURCHASE;
+    }
+    [System.Serializable]
+    public class sentObj
+    {
+        public sentclass[] Fun_GET_SP_CASHSUMMARY_FROMTO_Result;
+    }
+
+    [System.Serializable]
+    public class ledgerclass
+    {
+        public string rDATE;
+        public string POINT;
+        public string Percentage;
+        public string WINNING;
+        public string cOMMISSION;
+        public string GrossPAY;
+        public string Dateid;
+        public string NetToPayPer;
+        public string NETTOPAYRetailer;
+        public string NETTOPAY;
+        public string Purchase;
+        public string OLDOUTSTANDING;
+        public string CURRENTOUTSTANDING;
+        public string CURRENTPAID;
+        public string NETOUTSTANDING;
+    }
+    [System.Serializable]
+    public class ledgerobj
+    {
+        public ledgerclass[] Fun_GET_SP_CASHSUMMARY_FROMTO_Result;
+    }
+
+    public float sentPoints=0;
+    public float winPoints = 0;
+    public float commission = 0;
+    public float opPoint = 0;
+
+    public float ntwoCom = 0;
+    public float agentPay = 0;
+
+    public List<int> dayContain = new List<int>();
+   
+    public List<claimData> recieveList = new List<claimData>();
+    
+
+    public void Start()
+    {
+        month.value = System.DateTime.Now.Month - 1;
+        monthTwo.value = System.DateTime.Now.Month - 1;
+
+        string yrofSalah = System.DateTime.Now.Year.ToString();
+        year.value = int.Parse(yrofSalah.Substring(2)) - 22;
+
+        yearTwo.value = year.value;
+
+        if (dayContain.Contains(monthTwo.value))
+        {
+            day.ClearOptions();
+            dayTwo.ClearOptions();
+            for (int dymee = 1; dymee < 32; dymee++)
+            {
+                dayTwo.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+                day.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+
+
+            }
+        }
+        else
+        {
+            day.options.Clear();
+            dayTwo.ClearOptions();
+            for (int dynoe = 1; dynoe < 31; dynoe++)
+            {
+                dayTwo.options.Add(new TMP_Dropdown.OptionData(dynoe.ToString()));
+                day.options.Add(new TMP_Dropdown.OptionData(dynoe.ToString()));
+            }
+        }
+        day.value = System.DateTime.Now.Day - 1;
+        Debug.Log(day.value);
+        if (day.value == 0)
+        {
+            label.text = "1";
+        }
+
+        dayTwo.value = System.DateTime.Now.Day - 1;
+
+
+        if (dayTwo.value == 0)
+        {
+            label21.text = "1";
+        }
+
+        StartCoroutine(reportAll());
+
+    }
+
+    public void dayAdjust()
+    {
+
+        int checkval = day.value;
+        if (month.value == 1)
+        {
+            day.ClearOptions();
+            for (int dymee = 1; dymee < 30; dymee++)
+            {
+
+                day.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+
+
+            }
+            if (day.value == 0)
+            {
+                label.text = "1";
+            }
+            else
+            {
+                day.value = checkval;
+            }
+        }
+        else
+        {
+
+            if (dayContain.Contains(month.value))
+            {
+                day.ClearOptions();
+                for (int dymee = 1; dymee < 32; dymee++)
+                {
+
+                    day.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+
+
+                }
+                if (day.value == 0)
+                {
+                    label.text = "1";
+                }
+                else
+                {
+                    day.value = checkval;
+                }
+            }
+            else
+            {
+                day.ClearOptions();
+                for (int dymee = 1; dymee < 31; dymee++)
+                {
+                    day.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+                }
+                if (day.value == 0)
+                {
+                    label.text = "1";
+                }
+                else
+                {
+                    day.value = checkval;
+                }
+            }
+        }
+    }
+
+    public void dayAdjustwo()
+    {
+
+        int checkval = dayTwo.value;
+        if (monthTwo.value == 1)
+        {
+            dayTwo.ClearOptions();
+            for (int dymee = 1; dymee < 30; dymee++)
+            {
+
+                dayTwo.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+
+
+            }
+            if (dayTwo.value == 0)
+            {
+                label21.text = "1";
+            }
+            else
+            {
+                dayTwo.value = checkval;
+            }
+        }
+        else
+        {
+            
+            if (dayContain.Contains(monthTwo.value))
+            {
+                dayTwo.ClearOptions();
+                for (int dymee = 1; dymee < 32; dymee++)
+                {
+
+                    dayTwo.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+
+
+                }
+                if (dayTwo.value == 0)
+                {
+                    label21.text = "1";
+                }
+                else
+                {
+                    dayTwo.value = checkval;
+                }
+            }
+            else
+            {
+                dayTwo.ClearOptions();
+                for (int dymee = 1; dymee < 31; dymee++)
+                {
+                    dayTwo.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+                }
+                if (dayTwo.value == 0)
+                {
+                    label21.text = "1";
+                }
+                else
+                {
+                    dayTwo.value = checkval;
+                }
+            }
+        }
+    }
+
+    public void resultPanel()
+    {
+        passwordChange.SetActive(false);
+        result_tab.SetActive(true);
+        claimTab.SetActive(false);
+        dates.SetActive(true);
+        passw.image.color = defaultColor;
+        result.image.color = selectedButton;
+        claim.image.color = defaultColor;
+        allResults();
+    }
+
+    public void allResults()
+    {
+
+        claimAll.SetActive(true);
+        ledgerAll.SetActive(false);
+        touchDisable.SetActive(true);
+        sentPoints = 0;
+        winPoints = 0;
+        opPoint = 0;
+        commission = 0;
+
+        foreach (Transform child in claimPanelone.transform)
+        {
+            Destroy(child.gameObject);
+        }
+        StartCoroutine(reportAll());
+    }
+    public void claimtPanel()
+    {
+    }
+
+    public void passwordPanel()
+    {
+        dates.SetActive(false);
+        passwordChange.SetActive(true);
+        result_tab.SetActive(false);
+        claimTab.SetActive(false);
+        result.image.color = defaultColor;
+        claim.image.color = defaultColor;
+        passw.image.color = selectedButton;
+    }
+    public void allClaim()
+    {
+        
+        if (allticket.isOn)
+        {
+            winSort = false;
+            winticket.isOn = false;
+            sortInt = 1;
+            allticket.interactable = false;
+            winticket.interactable = true;
+            winHeader.SetActive(false);
+            allHeader.SetActive(true);
+        }
+        
+        
+    }
+    public void ledger()
+    {
+
+        touchDisable.SetActive(true);
+        sortInt = 1;
+        result_tab.SetActive(false);
+        claimTab.SetActive(true);
+        passwordChange.SetActive(false);
+        result.image.color = defaultColor;
+        claim.image.color = selectedButton;
+        passw.image.color = defaultColor;
+        dates.SetActive(true);
+        sentPoints = 0;
+        winPoints = 0;
+        opPoint = 0;
+        commission = 0;
+        ntwoCom = 0;
+        agentPay = 0;
+        claimAll.SetActive(false);
+
+
+        foreach (Transform child in claimPanelTwo.transform)
+        {
+            Destroy(child.gameObject);
+        }
+        StartCoroutine(reportAllTwo());
+
+    }
+    public void winClaim()
+    {
+        if (winticket.isOn)
+        {
+            winSort = true;
+            allticket.isOn = false;
+            sortInt = 0;
+            winticket.interactable = false;
+            allticket.interactable = true;
+            winHeader.SetActive(true);
+            allHeader.SetActive(false);
+        }
+    }
+
+    public void closeTab()
+    {
+        SceneManager.LoadScene(3);
+    }
+
+    IEnumerator sentPointsAPI(int gameName)
+    {
+        Debug.Log("??");
+        sentObj objlist = new sentObj();
+        using (UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_GET_SP_CASHSUMMARY_FROMTO?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text))
+        {
+            Debug.Log(loginID.urlFour + "Fun_GET_SP_CASHSUMMARY_FROMTO?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text);
+            www.timeout = 4;
+            yield return www.SendWebRequest();
+            Debug.Log(www.downloadHandler.text);
+            string jsn = "{\"Fun_GET_SP_CASHSUMMARY_FROMTO_Result\":" + www.downloadHandler.text + "}";
+            if (www.error != null)
+            {
+
+                Debug.Log("Error" + www.error);
+                SceneManager.LoadScene(0);
+
+            }
+            else
+            {
+                objlist = JsonUtility.FromJson<sentObj>(jsn);
+
+
+
+                float njj;
+                try
+                {
+                    for (int jiji = 0; jiji < objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result.Length; jiji++)
+                    {
+                        GameObject bet = Instantiate(claimallprefab, new Vector3(0, 0, 0), Quaternion.identity);
+
+                        claimData currentClaim = bet.GetComponent<claimData>();
+                        switch (gameName)
+                        {
+                            case 0:
+                                currentClaim.gameName = "A";
+                                break;
+                            case 1:
+                                currentClaim.gameName = "B";
+                                break;
+                            case 2:
+                                currentClaim.gameName = "C";
+                                break;
+                            case 3:
+                                currentClaim.gameName = "D";
+                                break;
+                            case 4:
+                                currentClaim.gameName = "E";
+                                break;
+                        }
+                        Debug.Log(jiji);
+                        bet.transform.parent = claimPanelone.transform;
+                        bet.transform.localScale = new Vector3(1f, 1f, 1f);
+                        recieveList.Add(currentClaim);
+
+                        currentClaim.gamename.text = currentClaim.gameName;
+                        currentClaim.Ticket.text = objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].RDATE;
+                        njj = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Play);
+                        currentClaim.qty.text = njj.ToString("f0");
+                        njj = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Winning);
+                        currentClaim.points.text = njj.ToString("f0");
+                        njj = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].COMMISSION);
+                        currentClaim.status.text = njj.ToString("f2");
+                        njj = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Points);
+                        currentClaim.drawpoints.text = njj.ToString("f2");
+                        sentPoints += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Play);
+                        winPoints += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Winning);
+                        opPoint += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Points);
+                        commission += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].COMMISSION);
+                    }
+                    scanDone = true;
+                }
+                catch
+                {
+                    scanDone = true;
+                }
+
+            }
+        }
+
+    }
+    IEnumerator ledgerPointsAPI(int gameName)
+    {
+        Debug.Log("??");
+        ledgerobj objlist = new ledgerobj();
+        using (UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_GET_SP_summarized_ledger?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text))
+        {
+            Debug.Log(loginID.urlFour + "Fun_GET_SP_summarized_ledger?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text);
+            www.timeout = 4;
+            yield return www.SendWebRequest();
+
+            string jsn = "";
+            jsn = "{\"Fun_GET_SP_CASHSUMMARY_FROMTO_Result\":" + www.downloadHandler.text + "}";
+            Debug.Log(jsn);
+            if (www.error != null)
+            {
+
+                Debug.Log("Error" + www.error);
+                SceneManager.LoadScene(0);
+
+            }
+            else
+            {
+                try
+                {
+                    objlist = JsonUtility.FromJson<ledgerobj>(jsn);
+                    Debug.Log(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result.Length);
+
+                    float nds;
+
+                    for (int iu = 0; iu < objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result.Length; iu++)
+                    {
+                        Debug.Log(iu);
+                        GameObject beti = Instantiate(claimPrefab, claimPanelTwo);
+                        claimData currentClaim = beti.GetComponent<claimData>();
+                        switch (gameName)
+                        {
+                            case 0:
+                                currentClaim.gameName = "A";
+                                break;
+                            case 1:
+                                currentClaim.gameName = "B";
+                                break;
+                            case 2:
+                                currentClaim.gameName = "C";
+                                break;
+                            case 3:
+                                currentClaim.gameName = "D";
+                                break;
+                            case 4:
+                                currentClaim.gameName = "E";
+                                break;
+                        }
+                        recieveList.Add(currentClaim);
+
+                        currentClaim.Ticket.text = objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].rDATE;
+
+
+                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].Purchase);
+                        opPoint += nds;
+
+                        currentClaim.qty.text = nds.ToString("f2");
+                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].cOMMISSION);
+                        commission += nds;
+
+                        currentClaim.points.text = nds.ToString("f2");
+                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].POINT);
+                        sentPoints += nds;
+                        currentClaim.status.text = nds.ToString("f2");
+                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].WINNING);
+                        winPoints += nds;
+                        currentClaim.drawpoints.text = nds.ToString("f2");
+
+                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].NETTOPAYRetailer);
+                        ntwoCom += nds;
+                        currentClaim.DrawDate.text = nds.ToString("f2");
+
+                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].NetToPayPer);
+                        currentClaim.drawtime.text = nds.ToString("f2");
+
+                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].NETTOPAY);
+                        agentPay += nds;
+                        currentClaim.amount.text = nds.ToString("f2");
+                        currentClaim.gamename.text = currentClaim.gameName;
+                    }
+                    scanDone = true;
+                }
+                catch (Exception e)
+                {
+                    Debug.Log(e);
+                    scanDone = true;
+                }
+            }
+        }
+
+    }
+    private bool scanDone = false;
+    IEnumerator reportAll()
+    {
+        for (int y55 = 0; y55 < 5; y55++)
+        {
+            switch (y55)
+            {
+                case 0:
+                    loginID.urlFour = "http://gt1api15.reports.example/Home/";
+                    StartCoroutine(sentPointsAPI(y55));
+                    scanDone = false;
+                    while (!scanDone)
+                    {
+                        yield return null;
+                    }
+                    break;
+                case 1:
+                    loginID.urlFour = "http://gt2api15.reports.example/Home/";
+                    StartCoroutine(sentPointsAPI(y55));
+                    
+                    scanDone = false;
+                    while (!scanDone)
+                    {
+                        yield return null;
+                    }
+                    break;
+                case 2:
+                    loginID.urlFour = "http://gt3api15.reports.example/Home/";
+                    
+                    StartCoroutine(sentPointsAPI(y55));
+                    scanDone = false;
+                    while (!scanDone)
+                    {
+                        yield return null;
+                    }
+                    break;
+                case 3:
+                    loginID.urlFour = "http://gt4api15.reports.example/Home/";
+                    StartCoroutine(sentPointsAPI(y55));
+                    
+                    scanDone = false;
+                    while (!scanDone)
+                    {
+                        yield return null;
+                    }
+                    break;
+                case 4:
+                    loginID.urlFour = "http://gt5api15.reports.example/Home/";
+                    StartCoroutine(sentPointsAPI(y55));
+                    
+                    scanDone = false;
+                    while (!scanDone)
+                    {
+                        yield return null;
+                    }
+                    break;
+
+            }
+        }
+        totalPlay.text = sentPoints.ToString();
+        totalcomision.text = commission.ToString();
+        totalOpoint.text = opPoint.ToString();
+        totalWin.text = winPoints.ToString();
+        touchDisable.SetActive(false);
+        printAll();
+    }
+
+    IEnumerator reportAllTwo()
+    {
+        for (int y55 = 0; y55 < 5; y55++)
+        {
+            switch (y55)
+            {
+                case 0:
+                    loginID.urlFour = "http://gt1api15.reports.example/Home/";
+                    StartCoroutine(ledgerPointsAPI(y55));
+                    scanDone = false;
+                    while (!scanDone)
+                    {
+                        yield return null;
+                    }
+                    break;
+                case 1:
+                    loginID.urlFour = "http://gt2api15.reports.example/Home/";
+                    StartCoroutine(ledgerPointsAPI(y55));
+
+                    scanDone = false;
+                    while (!scanDone)
+                    {
+                        yield return null;
+                    }
+                    break;
+                case 2:
+                    loginID.urlFour = "http://gt3api15.reports.example/Home/";
+
+                    StartCoroutine(ledgerPointsAPI(y55));
+                    scanDone = false;
+                    while (!scanDone)
+                    {
+                        yield return null;
+                    }
+                    break;
+                case 3:
+                    loginID.urlFour = "http://gt4api15.reports.example/Home/";
+                    StartCoroutine(ledgerPointsAPI(y55));
+
+                    scanDone = false;
+                    while (!scanDone)
+                    {
+                        yield return null;
+                    }
+                    break;
+                case 4:
+                    loginID.urlFour = "http://gt5api15.reports.example/Home/";
+                    StartCoroutine(ledgerPointsAPI(y55));
+
+                    scanDone = false;
+                    while (!scanDone)
+                    {
+                        yield return null;
+                    }
+                    break;
+
+            }
+        }
+        ledgerPlay.text = sentPoints.ToString();
+        ledgercomision.text = commission.ToString();
+        ledgerPurchase.text = opPoint.ToString();
+        ledgerwinning.text = winPoints.ToString();
+        ledgerNpCom.text = ntwoCom.ToString();
+        ledgerAgent.text = agentPay.ToString();
+        touchDisable.SetActive(false);
+        printAllTwo();
+    }
+   
+    private string path;
+    public void printAll()
+    {
+        path = Application.dataPath + "/Ticket.pdf";
+        if (File.Exists(path))
+        {
+            File.Delete(path);
+        }
+        using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
+        {
+            Document doc = new Document(new Rectangle(160, 800), 1f, 1f, 1f, 1f);
+            PdfWriter writer = PdfWriter.GetInstance(doc, fs);
+            doc.Open();
+            doc.NewPage();
+            iTextSharp.text.Font font7Tam = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            Paragraph day = new Paragraph(String.Format("                        " + loginID.logedId), font7Tam);
+            day = new Paragraph(String.Format("------------------------------------------------"), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("Cash Summary"), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+
+            doc.Add(day);
+            day = new Paragraph(String.Format("------------------------------------------------"), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day.Alignment = Element.ALIGN_LEFT;
+
+
+            day = new Paragraph(String.Format("From Date :" + label.text + "-" + label3.text + "-20" + label2.text), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("To Date : " + label21.text + "-" + label23.text + "-20" + label22.text), font7Tam);
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("Print Date: " + DateTime.Now.ToString()), font7Tam);
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+
+            day = new Paragraph(String.Format("Retailer ID: " + loginID.logedId), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            int totBetSale = 0;
+            float totWin = 0;
+            float totComm = 0;
+            float atCount = 0;
+            foreach (Transform child in claimPanelone.transform)
+            {
+                Debug.Log("hdfdh");
+                claimData UIInfo = child.GetComponent<claimData>();
+                totBetSale += int.Parse(UIInfo.qty.text);
+                totWin += float.Parse(UIInfo.points.text);
+                totComm += float.Parse(UIInfo.status.text);
+                atCount += float.Parse(UIInfo.drawpoints.text);
+
+            }
+            day = new Paragraph(String.Format("-------------------------------------------"), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("Total Sale: " + totBetSale), font7Tam);
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("Total Winning: " + totWin), font7Tam);
+
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("Total Commision: " + totComm), font7Tam);
+
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("-------------------------------------------"), font7Tam);
+
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("Total At Counter: " + atCount), font7Tam);
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+
+            doc.Close();
+            writer.Close();
+        }
+    }
+    public void PrintFiles()
+    {
+        Debug.Log(path);
+        if (path == null)
+        {
+            return;
+        }
+        if (File.Exists(path))
+        {
+            Debug.Log("file found");
+        }
+        else
+        {
+            Debug.Log("file not found");
+            return;
+        }
+        try
+        {
+            System.Diagnostics.ProcessStartInfo printProcessStartInfo = new System.Diagnostics.ProcessStartInfo()
+            {
+                UseShellExecute = true,
+                WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal,
+                CreateNoWindow = true,
+                FileName = path,
+                Verb = "Print"
+            };
+            System.Diagnostics.Process printProcess = new System.Diagnostics.Process()
+            {
+                StartInfo = printProcessStartInfo
+            };
+            printProcess.Start();
+        }
+        catch (Exception e)
+        {
+            Debug.Log(e);
+        }
+    }
+    public void printAllTwo()
+    {
+        path = Application.dataPath + "/TicketTwo.pdf";
+        if (File.Exists(path))
+        {
+            File.Delete(path);
+        }
+        using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
+        {
+            Document doc = new Document(new Rectangle(160, 800), 1f, 1f, 1f, 1f);
+            PdfWriter writer = PdfWriter.GetInstance(doc, fs);
+            doc.Open();
+            doc.NewPage();
+            iTextSharp.text.Font font7Tam = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            Paragraph day = new Paragraph(String.Format("                        " + loginID.logedId), font7Tam);
+            day = new Paragraph(String.Format("----------------------------------------------"), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("Summarized Ledger"), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+
+            doc.Add(day);
+            day = new Paragraph(String.Format("----------------------------------------------"), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day.Alignment = Element.ALIGN_LEFT;
+
+
+            day = new Paragraph(String.Format("From Date :" + label.text + "-" + label3.text + "-20" + label2.text), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("To Date : " + label21.text + "-" + label23.text + "-20" + label22.text), font7Tam);
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("Print Date: " + DateTime.Now.ToString()), font7Tam);
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+
+            day = new Paragraph(String.Format("Retailer ID: " + loginID.logedId), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            float totBetSale = 0;
+            float totWin = 0;
+            float totComm = 0;
+            iTextSharp.text.Font font7Comic = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+
+
+            foreach (Transform child in claimPanelTwo.transform)
+            {
+                claimData UIInfo = child.GetComponent<claimData>();
+                totBetSale += float.Parse(UIInfo.amount.text);
+                totWin += float.Parse(UIInfo.drawpoints.text);
+                totComm += float.Parse(UIInfo.qty.text);
+
+            }
+            day = new Paragraph(String.Format("-------------------------------------------"), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("Total Purchase Points : " + totComm), font7Tam);
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+
+            day = new Paragraph(String.Format("Total Winning : " + totWin), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+
+
+            day = new Paragraph(String.Format("-------------------------------------------"), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("Total Net Points : " + totBetSale), font7Tam);
+
+
+
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+            day = new Paragraph(String.Format("-------------------------------------------"), font7Tam);
+            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(day);
+
+            doc.Close();
+            writer.Close();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using TMPro;
+
+public class indiResultsSep : MonoBehaviour
+{
+    public TextMeshProUGUI[] nums;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using TMPro;
+
+public class indiResultsSepOne : MonoBehaviour
+{
+   public TextMeshProUGUI nums;
+}
