@@ -178,7 +178,7 @@ public class print2 : MonoBehaviour
             pdfDoc.Open();
             pdfDoc.NewPage();
 
-            iTextSharp.text.Font arialFont = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            iTextSharp.text.Font arialFont = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
 
             iTextSharp.text.Paragraph para = new iTextSharp.text.Paragraph(string.Format("                        " + loginID.logedId), arialFont);
             para = new iTextSharp.text.Paragraph(string.Format("Draw Time :" + wheelrotation.nextDrawText.text + " Date: " + System.DateTime.Today), arialFont);
@@ -208,7 +208,7 @@ public class print2 : MonoBehaviour
             BardcodeToBeAdded.StartStopText = false;
             BardcodeToBeAdded.CodeType = Barcode128.EAN13;
             BardcodeToBeAdded.Extended = true;
-            iTextSharp.text.Image barCode = BardcodeToBeAdded.CreateImageWithBarcode(contentByte, BaseColor.BLACK, BaseColor.BLACK);
+            iTextSharp.text.Image barCode = BardcodeToBeAdded.CreateImageWithBarcode(contentByte, BaseColor.Black, BaseColor.Black);
 
 
             para = new iTextSharp.text.Paragraph();
@@ -235,7 +235,7 @@ public class print2 : MonoBehaviour
             para.Alignment = Element.ALIGN_LEFT;
             pdfDoc.Add(para);
 
-            iTextSharp.text.Font ans = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            iTextSharp.text.Font ans = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
 
             for (int i = 0; i < wheelrotation.all.Length; i++)
             {

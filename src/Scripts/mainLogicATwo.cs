@@ -19,7 +19,7 @@ public class mainLogicATwo : MonoBehaviour
     public TextMeshProUGUI timetext, instructions, result, mainMoneyText, betText, lastTransaction, nextDrawTime, label, nameText, dateClear, multText, ticketScanText;
     public Button takeButton, previousbetButton, exitButton, deleteButton, resultButton, saveBet;
     public GameObject touchDisable, disableAll, takeGlow, disableGlowObj, reprintObj, indiObj, lowBalance, deleteTicket, advancePrompt, multObj;
-    public blinkAtwo[] glowImage;
+    public blinkAtwo2[] glowImage;
     [HideInInspector] public int lastButtonPress, highNum, timeCount, resultNum, localRoundCount;
     [HideInInspector] public bool moveMade, nextRound, firstFrame, perfectRound, submitBet, oneTime;
     public buttonHolldInputField[] all;
@@ -314,9 +314,9 @@ public class mainLogicATwo : MonoBehaviour
         {
             if (abinfo.scanNum.text.Length>2)
             {
-                if (abinfo.scanNum.text[1].ToString() == "C" || abinfo.scanNum.text[1].ToString() == "c")
+                if (abinfo.scanNum.text[2].ToString() == "C" || abinfo.scanNum.text[2].ToString() == "c")
                 {
-                    string tic = abinfo.scanNum.text.Substring(2);
+                    string tic = abinfo.scanNum.text.Substring(3);
                     
                     abinfo.scanfunc(tic);
                 }
@@ -705,7 +705,7 @@ public class mainLogicATwo : MonoBehaviour
         {
             System.IO.DirectoryInfo info = new System.IO.DirectoryInfo(Application.dataPath + "/printHistory/card/");
             FileInfo[] files = info.GetFiles().OrderByDescending(p => p.CreationTime).ToArray();
-            Print.path = files[0].DirectoryName + "\\" + files[0].Name;
+            Print.path = files[0].DirectoryName + "/" + files[0].Name;
             StartCoroutine(cancelBetAPI(PlayerPrefs.GetString("cardadvBet"), true));
         }
 
@@ -722,7 +722,7 @@ public class mainLogicATwo : MonoBehaviour
             
             if (i < files.Length)
             {
-                Print.path = files[i].DirectoryName + "\\" + files[i].Name;
+                Print.path = files[i].DirectoryName + "/" + files[i].Name;
             }
 
             if (deleteTicketArray[i].Length > 3)

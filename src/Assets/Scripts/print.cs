@@ -130,7 +130,7 @@ foreach (var file in dir.GetFiles("*.pdf"))
           PdfWriter writer = PdfWriter.GetInstance(document, fs);
           document.Open();
           document.NewPage();
-          iTextSharp.text.Font font = FontFactory. GetFont ("Arial", 8, 1, iTextSharp.text.BaseColor.BLACK);
+          iTextSharp.text.Font font = FontFactory. GetFont ("Arial", 8, 1, iTextSharp.text.BaseColor.Black);
            Paragraph para2;
           para2 = new Paragraph(string.Format("                        "+loginID.logedId),font);
           para2.Alignment = Element.ALIGN_LEFT;
@@ -183,10 +183,10 @@ foreach (var file in dir.GetFiles("*.pdf"))
           para2.Alignment = Element.ALIGN_LEFT;
           document.Add(para2);
 
-         iTextSharp.text.Font fontsss= FontFactory. GetFont ("Arial", 20, 1, iTextSharp.text.BaseColor.BLACK);
+         iTextSharp.text.Font fontsss= FontFactory. GetFont ("Arial", 20, 1, iTextSharp.text.BaseColor.Black);
            List<buttonHoldATwo3> chipAmounts =new  List<buttonHoldATwo3>();
 
-        iTextSharp.text.Font chipfontsss= FontFactory. GetFont ("Arial", 7, 1, iTextSharp.text.BaseColor.BLACK);
+        iTextSharp.text.Font chipfontsss= FontFactory. GetFont ("Arial", 7, 1, iTextSharp.text.BaseColor.Black);
          para2 = new Paragraph(string.Format("                             "
           ),font);
           para2.Alignment = Element.ALIGN_LEFT;
@@ -243,7 +243,7 @@ foreach (var file in dir.GetFiles("*.pdf"))
             barcode128.StartStopText = false;
             barcode128.CodeType = iTextSharp.text.pdf.Barcode.CODE128;
             barcode128.Extended = true;
-            iTextSharp.text.Image img2 = barcode128.CreateImageWithBarcode(cb, iTextSharp.text.BaseColor.BLACK, iTextSharp.text.BaseColor.BLACK);
+            iTextSharp.text.Image img2 = barcode128.CreateImageWithBarcode(cb, iTextSharp.text.BaseColor.Black, iTextSharp.text.BaseColor.Black);
          
         para2 = new Paragraph(("       "));
         para2.Add(new Chunk(img2, 0, 0));

@@ -249,7 +249,7 @@ public class printThousand : MonoBehaviour
 
                 doc.Open();
                 doc.NewPage();
-                Font headerFont = FontFactory.GetFont("Arial", 8, Font.BOLD, iTextSharp.text.BaseColor.BLACK);
+                Font headerFont = FontFactory.GetFont("Arial", 8, Font.BOLD, iTextSharp.text.BaseColor.Black);
 
                 Paragraph Header = new Paragraph(string.Format("                        " + loginID.logedId), headerFont);
                 Header.Alignment = 0; // left
@@ -299,9 +299,9 @@ public class printThousand : MonoBehaviour
                 int counttt = 0;
 
 
-                Font dataFont = FontFactory.GetFont("Arial", 9, Font.BOLD, iTextSharp.text.BaseColor.BLACK);
+                Font dataFont = FontFactory.GetFont("Arial", 9, Font.BOLD, iTextSharp.text.BaseColor.Black);
 
-               Font dataFont1 = FontFactory.GetFont("Verdana", 10, iTextSharp.text.BaseColor.BLACK);
+               Font dataFont1 = FontFactory.GetFont("Verdana", 10, iTextSharp.text.BaseColor.Black);
                PdfPTable tableLayout = new PdfPTable(3);
                 tableLayout.WidthPercentage = 65;
                 
@@ -368,7 +368,7 @@ public class printThousand : MonoBehaviour
                 bc.StartStopText = false;
                 bc.CodeType = Barcode.EAN13;
                 bc.Extended = true;
-                iTextSharp.text.Image img = bc.CreateImageWithBarcode(cb, iTextSharp.text.BaseColor.BLACK, iTextSharp.text.BaseColor.BLACK);
+                iTextSharp.text.Image img = bc.CreateImageWithBarcode(cb, iTextSharp.text.BaseColor.Black, iTextSharp.text.BaseColor.Black);
 
 
                 Header = new Paragraph("       ");
@@ -431,7 +431,7 @@ public class printThousand : MonoBehaviour
 
                 doc.Open();
                 doc.NewPage();
-                Font headerFont = FontFactory.GetFont("Arial", 8, Font.BOLD, iTextSharp.text.BaseColor.BLACK);
+                Font headerFont = FontFactory.GetFont("Arial", 8, Font.BOLD, iTextSharp.text.BaseColor.Black);
 
                 Paragraph Header = new Paragraph(string.Format("                        " + loginID.logedId), headerFont);
                 Header.Alignment = 0; // left
@@ -473,9 +473,9 @@ public class printThousand : MonoBehaviour
                 int counttt = 0;
 
 
-                Font dataFont = FontFactory.GetFont("Arial", 9, Font.BOLD, iTextSharp.text.BaseColor.BLACK);
+                Font dataFont = FontFactory.GetFont("Arial", 9, Font.BOLD, iTextSharp.text.BaseColor.Black);
 
-                Font dataFont1 = FontFactory.GetFont("Consolas", 9, Font.BOLD, iTextSharp.text.BaseColor.BLACK);
+                Font dataFont1 = FontFactory.GetFont("Consolas", 9, Font.BOLD, iTextSharp.text.BaseColor.Black);
                 int amount = 0;
                 for (int k = 0; k < 3; k++)
                 {
@@ -592,7 +592,7 @@ public class printThousand : MonoBehaviour
                 bc.StartStopText = false;
                 bc.CodeType = Barcode.EAN13;
                 bc.Extended = true;
-                iTextSharp.text.Image img = bc.CreateImageWithBarcode(cb, iTextSharp.text.BaseColor.BLACK, iTextSharp.text.BaseColor.BLACK);
+                iTextSharp.text.Image img = bc.CreateImageWithBarcode(cb, iTextSharp.text.BaseColor.Black, iTextSharp.text.BaseColor.Black);
 
 
                 Header = new Paragraph("       ");

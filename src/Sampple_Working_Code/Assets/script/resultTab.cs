@@ -442,7 +442,7 @@ public class resultTab : MonoBehaviour
             string jsn = "{\"Fun_GET_SP_CASHSUMMARY_FROMTO_Result\":" + www.downloadHandler.text + "}";
             if (www.error != null)
             {
-
+                loginID.networkError = "Slow Connection Detected";
                 Debug.Log("Error" + www.error);
                 SceneManager.LoadScene(0);
 
@@ -525,7 +525,7 @@ public class resultTab : MonoBehaviour
             Debug.Log(jsn);
             if (www.error != null)
             {
-
+                loginID.networkError = "Slow Connection Detected";
                 Debug.Log("Error" + www.error);
                 SceneManager.LoadScene(0);
 
@@ -754,7 +754,7 @@ public class resultTab : MonoBehaviour
             PdfWriter writer = PdfWriter.GetInstance(doc, fs);
             doc.Open();
             doc.NewPage();
-            iTextSharp.text.Font font7Tam = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            iTextSharp.text.Font font7Tam = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
             Paragraph day = new Paragraph(String.Format("                        " + loginID.logedId), font7Tam);
             day = new Paragraph(String.Format("------------------------------------------------"), font7Tam);
             day.Alignment = Element.ALIGN_LEFT;
@@ -879,7 +879,7 @@ public class resultTab : MonoBehaviour
             PdfWriter writer = PdfWriter.GetInstance(doc, fs);
             doc.Open();
             doc.NewPage();
-            iTextSharp.text.Font font7Tam = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            iTextSharp.text.Font font7Tam = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
             Paragraph day = new Paragraph(String.Format("                        " + loginID.logedId), font7Tam);
             day = new Paragraph(String.Format("----------------------------------------------"), font7Tam);
             day.Alignment = Element.ALIGN_LEFT;
@@ -912,7 +912,7 @@ public class resultTab : MonoBehaviour
             float totBetSale = 0;
             float totWin = 0;
             float totComm = 0;
-            iTextSharp.text.Font font7Comic = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK);
+            iTextSharp.text.Font font7Comic = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
 
 
             foreach (Transform child in claimPanelTwo.transform)
