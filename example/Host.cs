@@ -10,7 +10,7 @@ public static class Host
 {
     public static GameObject Find(string name)
     {
-        var objects = Engine.Objects().Where(g => g.name == name).ToList();
+        var objects = Engine.Objects().Where(g => g.name == name || g.transform.parent != null && g.transform.parent.name + "/" + g.name == name).ToList();
         return objects.FirstOrDefault(g => g.activeInHierarchy) ?? objects.FirstOrDefault() ?? throw new ArgumentException("no object named " + name);
     }
 

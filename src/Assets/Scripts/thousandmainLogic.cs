@@ -258,16 +258,16 @@ public class thousandmainLogic : MonoBehaviour
                             if (betvalue[toggNum][first.Key] > betvalue[copyGroup][first.Key])
                             {
                                 Debug.Log("sefddddddddd");
-                                int numOUnt = int.Parse(first.Value.ToString()[0].ToString());
+                                int numOUnt = int.Parse(first.Key[0].ToString());
                                 int fin = betvalue[toggNum][first.Key] - betvalue[copyGroup][first.Key];
-                                betvalue[toggNum][first.Key] = fin;
+                                betvalue[toggNum][first.Key] = first.Value;
                                 rowInts[numOUnt] -= fin;
                                 Debug.Log(fin);
                             }else if(betvalue[toggNum][first.Key] < betvalue[copyGroup][first.Key])
                             {
-                                int numOUnt = int.Parse(first.Value.ToString()[0].ToString());
+                                int numOUnt = int.Parse(first.Key[0].ToString());
                                 int fin = betvalue[copyGroup][first.Key] - betvalue[toggNum][first.Key];
-                                betvalue[toggNum][first.Key] = fin;
+                                betvalue[toggNum][first.Key] = first.Value;
                                 rowInts[numOUnt] += fin;
                                 Debug.Log(fin);
     
@@ -276,7 +276,7 @@ public class thousandmainLogic : MonoBehaviour
                         else
                         {
                             Debug.Log("sefddddddddd");
-                            int numOUnt = int.Parse(first.Value.ToString()[0].ToString());
+                            int numOUnt = int.Parse(first.Key[0].ToString());
                             rowInts[numOUnt] += first.Value;
                             betvalue[toggNum].Add(first.Key, first.Value);
                         }
