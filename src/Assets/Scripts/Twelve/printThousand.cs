@@ -93,7 +93,7 @@ public class printThousand : MonoBehaviour
                 string secondNum = pdfFiles[i].Name.Substring(inxget);
                 string trimm = "";
 
-                reprintObj[ran].dataPath = pdfFiles[i].DirectoryName+"\\"+pdfFiles[i].Name;
+                reprintObj[ran].dataPath = pdfFiles[i].DirectoryName+"/"+pdfFiles[i].Name;
                 trimm = pdfFiles[i].Name.Replace('#', '-');
                 if (trimm.Contains("rep") || trimm.Contains("del"))
                 {
@@ -112,7 +112,7 @@ public class printThousand : MonoBehaviour
             }
             else
             {
-                reprintObj[ran].dataPath = pdfFiles[i].DirectoryName+"\\" +pdfFiles[i].Name;
+                reprintObj[ran].dataPath = pdfFiles[i].DirectoryName+"/" +pdfFiles[i].Name;
                 if (pdfFiles[i].Name.Contains("rep")||pdfFiles[i].Name.Contains("del"))
                 {
                     reprintObj[ran].button.interactable = false;
@@ -376,6 +376,7 @@ public class printThousand : MonoBehaviour
                 Header.Add(new iTextSharp.text.Chunk(img, 0, 0));
                 
                 Header.Alignment = 0;
+                doc.Add(Header);
 
                 Header = new Paragraph(string.Format("   FOR AMUSEMENT PURPOSE ONLY."), headerFont);
 
