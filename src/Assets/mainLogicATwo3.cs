@@ -384,6 +384,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
             for (int x = 0; x < all.Length; x++)
             {
+                all[x].previousMoney = all[x].Money;
                 infoOne = infoOne + (all[x]).name.ToString() + ",";
                 infoTwo = infoTwo + ((all[x].Money) * 5).ToString() + ",";
                 infoThree = infoThree + "1" + ",";
@@ -831,7 +832,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
             
       
-            Print.path = info[0].DirectoryName + @"\" + info[0].Name;
+            Print.path = info[0].DirectoryName + "/" + info[0].Name;
 
 
 
@@ -859,7 +860,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
             if (x < info.Length)
             {
-                Print.path = info[x].DirectoryName + @"\" + info[x].Name;
+                Print.path = info[x].DirectoryName + "/" + info[x].Name;
             }
 
 

@@ -1,0 +1,105 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using TMPro;
+public class buttonHoldATwo3 : MonoBehaviour,IUpdateSelectedHandler,IPointerDownHandler,IPointerUpHandler
+{
+   private bool isPressed;
+   public float Money;
+   public float middleMoney;
+   public float thisVal;
+   public float previousMoney;
+   public mainLogicATwo3 Atwo;
+   public TMP_InputField inputField;
+   private float invokeHelp;
+   public int lastButtonPress;
+   public GameObject coinAnim;
+   private GameObject newAnim;
+   private bool animOver;
+   void Start(){
+    animOver=true;
+   }
+     public void OnUpdateSelected(BaseEventData data)
+     {
+        if (isPressed){
+        if(kickStart.mainMoney>0 && !Atwo.touchDisable.activeInHierarchy && (middleMoney+Atwo.chipMoney <=1000.00f)  && animOver){
+         newAnim= Instantiate(coinAnim,Atwo.passer.position,Atwo.passer.rotation);
+         newAnim.transform.parent = transform;
+         newAnim.transform.localScale= new Vector3(0.5f,0.5f,0.5f);
+         newAnim.GetComponent<destroyCoins>().finalPos=transform.position;
+         animOver=false;
+        }
+
+         invokeHelp+=Time.deltaTime;
+       if(invokeHelp >0.2)
+          {
+             if(kickStart.mainMoney>0 && !Atwo.touchDisable.activeInHierarchy){
+             Debug.Log(kickStart.coinCancel);
+             refundOpti();
+              }
+         invokeHelp=0;
+       }
+     }
+     }
+     public void OnPointerDown(PointerEventData data) {
+
+         isPressed = true;
+
+     }
+
+     public void OnPointerUp(PointerEventData data){
+
+        isPressed = false;
+        if(kickStart.mainMoney>0 && !Atwo.touchDisable.activeInHierarchy){
+           animOver=true;
+       assignMoneyFunc();
+         Atwo.refundTarget=  Atwo.coinCancelTarget;
+         }
+      kickStart.coinCancel=0;
+       invokeHelp = 0;
+
+     }
+      public void refundOpti(){
+       Atwo.refundTarget= Atwo.coinCancelTarget;
+     }
+
+     public void assignMoneyFunc()
+    {
+     kickStart.refund=0;
+       if(kickStart.mainMoney>=Atwo.chipMoney && Atwo.chipMoney!=0){
+      middleMoney+=  Atwo.chipMoney ;
+      if(middleMoney>5000.00f){
+       middleMoney= thisVal;
+        return ;
+       }
+          Money+= Atwo.chipMoney;
+           Atwo.lastButtonPress=lastButtonPress;
+          kickStart.mainMoney-= Atwo.chipMoney ;
+          Atwo.mainMoneyText.text= kickStart.mainMoney.ToString("f0");
+           Atwo.betMoneyTarget+= Atwo.chipMoney;
+         Atwo.betDouble+= Atwo.chipMoney;
+          Atwo.betText.text=Atwo.betDouble.ToString();
+         Atwo.coinCancelTarget+= Atwo.chipMoney;
+          thisVal+= Atwo.chipMoney;
+          inputField.text  =  thisVal.ToString();
+          Atwo.moveMade = true;
+          Atwo.colorButton = false;
+       }
+    }
+
+     public void assignMoneyFuncOut(int mon, bool foc)
+    {
+       if(kickStart.mainMoney>=mon && !Atwo.touchDisable.activeInHierarchy && Money+mon>=0 && Money+mon<=5000.00f){
+          Money+= mon;
+          thisVal= Money;
+          middleMoney= Money;
+          kickStart.mainMoney-= mon;
+          Atwo.mainMoneyText.text= kickStart.mainMoney.ToString("f0");
+           Atwo.betMoneyTarget+= mon;
+         Atwo.betDouble+= mon;
+          Atwo.betText.text=Atwo.betDouble.ToString();
+          inputField.text  =  thisVal==0 ? "" : thisVal.ToString();
+       }
+    }
+
+
+}

@@ -1,0 +1,270 @@
+using System.Collections.Generic;
+using UnityEngine;
+using iTextSharp.text;
+using System.IO;
+using iTextSharp.text.pdf;
+using System.Diagnostics;
+using System;
+using System.Linq;
+using UnityEngine.EventSystems;
+
+public class print3 : MonoBehaviour {
+public string path;
+        public mainLogicATwo3 wheelrotation;
+
+public string CurrentDataPath;
+public rePrintTwelve[] reprintObj;
+     String fileName;
+     rePrintTwelve reprintT;
+     public void reprint(){
+  DirectoryInfo dir= new DirectoryInfo(Application.dataPath+"/printHistory/footBall/");
+  int result=0;
+  int count=0;
+
+List<FileInfo> files= new List<FileInfo>();
+
+foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
+{
+     files.Add(file);
+     if(count>reprintObj.Length-1){
+     result++;
+     }
+     count++;
+}
+ if(result>0){
+ for(int j=0;j<result;j++){
+ files[j].Delete();
+
+ }
+ }
+     result=0;
+  List<FileInfo> files3= new List<FileInfo>(8);
+
+ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
+      {
+        files3.Add(file);
+      }
+
+  for(int n=files3.Count-1;n>=0;n--){
+    reprintObj[result].dataPath=files3[n].DirectoryName+"/"+files3[n].Name;
+    if(files3[n].Name.Contains("rep")||files3[n].Name.Contains("del")){
+     reprintObj[result].button.interactable=false;
+    }else{
+    reprintObj[result].button.interactable=true;
+    }
+     String sd=   files3[n].Name.Substring(0,files3[n].Name.Length-4).Replace("_",":").Replace("(",  "                ");
+       reprintObj[result].textName.text=sd;
+   result++;
+
+
+    }
+     }
+
+
+       public void closePrint(){
+  CurrentDataPath=null;
+  wheelrotation.reprintObj.SetActive(false);
+  }
+  public void pathSelect()
+    {
+
+        reprintT = EventSystem.current.currentSelectedGameObject.GetComponent<rePrintTwelve>();
+         CurrentDataPath=reprintT.dataPath;
+         fileName = reprintT.textName.text;
+    }
+       public void ReprintButton(){
+
+         reprintT.button.interactable=false;
+
+      if (File.Exists(CurrentDataPath))
+            {
+                UnityEngine.Debug.Log("file found");
+            }
+            else
+            {
+                UnityEngine.Debug.Log("file not found");
+                return;
+            }
+
+     try
+       {
+        wheelrotation.deleteButton.interactable=false;
+                  Process process = new Process();
+                  process.StartInfo.CreateNoWindow = true;
+                  process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
+                  process.StartInfo.UseShellExecute = true;
+                 process.StartInfo.FileName = CurrentDataPath;
+                 process.StartInfo.Verb = "Print";
+                 process.Start();
+                 process.EnableRaisingEvents = true;
+                 process.Exited += (sender, e) =>
+           {
+                string datPath = CurrentDataPath.Substring(0, CurrentDataPath.Length - 4);
+                File.Move(CurrentDataPath, datPath+"     reprinted.pdf");
+
+           };
+            }
+        catch (Exception ex)
+     {
+     UnityEngine.Debug.Log(ex);
+             }
+
+       }
+
+    public void GenerateFile(string Times)
+    {
+     string ticketune= Times;
+     ticketune=  Times.Replace(":","_");
+     path= Application.dataPath+"/printHistory/footBall/"+wheelrotation.ticketNumprint+"("+ticketune+"("+wheelrotation.betMoneyTarget.ToString()+"(.pdf";
+     using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
+        { iTextSharp.text.Document document = new iTextSharp.text.Document(new Rectangle(210f,800), 1f, 1f, 1f, 1f);
+          PdfWriter writer = PdfWriter.GetInstance(document, fs);
+          document.Open();
+          document.NewPage();
+          iTextSharp.text.Font font = FontFactory. GetFont ("Arial", 8, 1, iTextSharp.text.BaseColor.Black);
+           Paragraph para2;
+
+          String l = "   Draw Time :";
+            DateTime myTime=System.DateTime.Parse(Times);
+            String myTrimmedTime=myTime.ToString("hh:mm");
+
+            String jh = " Date: ";
+            String date= DateTime.Today.Date.ToShortDateString();
+
+         para2 = new Paragraph(string.Format(l+myTrimmedTime+jh +date),font);
+
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+
+
+          para2 = new Paragraph(string.Format("   Ticket Number  : 15F"+wheelrotation.ticketNumprint),font);
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+
+           String e = "   DOP    :   ";
+
+           String r = System.DateTime.Now.ToString();
+
+         para2 = new Paragraph(string.Format(e+ r),font);
+
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+
+
+
+
+          para2 = new Paragraph(string.Format("   Retailer ID  : "+loginID.logedId+"    Football Game"
+
+          ),font);
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+          para2 = new Paragraph(string.Format("   -------------------------------------------------------"
+          ),font);
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+
+           para2 = new Paragraph(string.Format("   Number                           Qty"
+          ),font);
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+            para2 = new Paragraph(string.Format("   -------------------------------------------------------"
+          ),font);
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+
+         for(int u =0;u<wheelrotation.all.Length;u++){
+
+      if(wheelrotation.all[u].Money >0){
+        para2 = new Paragraph(string.Format("   "+wheelrotation.all[u].name+"                                "+(wheelrotation.all[u].Money*5).ToString()
+          ),font);
+        para2.Alignment = Element.ALIGN_LEFT;
+        document.Add(para2);
+
+
+        }
+ }
+          para2 = new Paragraph(string.Format("   -----------------------------------------------------------"
+          ),font);
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+        para2 = new Paragraph(string.Format("   Points   : "+wheelrotation.betMoneyTarget.ToString()
+          ),font);
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+
+
+
+          para2 = new Paragraph(string.Format("                                    "
+          ),font);
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+          PdfContentByte cb = writer.DirectContent;
+
+            Barcode128  barcode128 = new Barcode128();
+
+            barcode128.TextAlignment = Element.ALIGN_LEFT;
+            barcode128.Code ="15F"+wheelrotation.ticketNumprint;
+            barcode128.StartStopText = false;
+            barcode128.CodeType = iTextSharp.text.pdf.Barcode.CODE128;
+            barcode128.Extended = true;
+            iTextSharp.text.Image img2 = barcode128.CreateImageWithBarcode(cb, iTextSharp.text.BaseColor.Black, iTextSharp.text.BaseColor.Black);
+
+        para2 = new Paragraph(("       "));
+        para2.Add(new Chunk(img2, 0, 0));
+        para2.Alignment = Element.ALIGN_LEFT;
+        document.Add(para2);
+
+        para2 = new Paragraph(string.Format("   FOR AMUSEMENT PURPOSE ONLY."
+          ),font);
+          para2.Alignment = Element.ALIGN_LEFT;
+          document.Add(para2);
+          document.Close();
+          writer.Close();
+        }
+        PrintFiles();
+    }
+    private void PrintFiles()
+    {
+
+        UnityEngine.Debug.Log(path);
+        if (path == null)
+        {
+
+            return;
+
+        }
+            if (File.Exists(path))
+            {
+                UnityEngine.Debug.Log("file found");
+            }
+            else
+            {
+                UnityEngine.Debug.Log("file not found");
+                return;
+            }
+
+     try
+       {
+
+                  Process process = new Process();
+                  process.StartInfo.CreateNoWindow = true;
+                  process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
+                  process.StartInfo.UseShellExecute = true;
+                 process.StartInfo.FileName = path;
+                 process.StartInfo.Verb = "Print";
+                 process.Start();
+
+            }
+        catch (Exception ex)
+     {
+     UnityEngine.Debug.Log(ex);
+             }
+    }
+           public void ViewFile()
+    {
+    if (CurrentDataPath != null)
+        {
+            Application.OpenURL(CurrentDataPath);
+         }
+    }
+}

@@ -1,0 +1,211 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+// The football client counts 15 minutes from the server's last draw on its own clock; the tests move the stand-in's
+// open draw (its schedule) to when they need the draw, and the client's countdown follows from the server's answer.
+public class FootballTests : TestHost, IDisposable
+{
+    static readonly string data = Path.Combine(Path.GetTempPath(), "football-tests-" + Environment.ProcessId), saved = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
+
+    public FootballTests()
+    {
+        if (Directory.Exists(data)) Directory.Delete(data, true);
+        Directory.CreateDirectory(data + "/printHistory/footBall");
+        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", data);
+    }
+
+    void IDisposable.Dispose()
+    {
+        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", saved);
+        Dispose();
+    }
+
+    static mainLogicATwo3 Enter(string retailer, DateTime nextDraw)
+    {
+        Server.Games["football"].Open.Time = nextDraw;
+        Load("login");
+        Host.Type("idField", retailer);
+        Host.Click("football");
+        var main = Host.Find("footballMain").GetComponent<mainLogicATwo3>();
+        Assert.True(Engine.RunUntil(() => main.mainMoneyText.text != "" && main.splitArray[0] != null, 5));
+        Engine.Frame();
+        return main;
+    }
+
+    static mainLogicATwo3 Enter(string retailer, double seconds = 600) => Enter(retailer, DateTime.Now.AddSeconds(seconds));
+
+    static string Text(string name) => Host.Find(name).GetComponent<TMP_Text>()?.text ?? Host.Find(name).GetComponent<TMP_InputField>().text;
+
+    static string SaveAllRows(mainLogicATwo3 main)
+    {
+        foreach (var row in new[] { "row0", "row1", "row2" }) Host.Type(row, "1");
+        Host.Click("save");
+        Assert.True(Engine.RunUntil(() => main.lastTransaction.text.Length == 12, 5));
+        return main.lastTransaction.text;
+    }
+
+    [Fact]
+    public void EnterShowsBalanceLastResultsNextDrawAndCountdown()
+    {
+        Enter("6001");
+        var draws = Server.Draws("football");
+        Assert.Equal("10000", Text("balance"));
+        Assert.Equal(draws[^2].Time.ToString("HH:mm") + "  " + draws[^2].Result[0], Text("last0"));
+        Assert.Equal(draws[^6].Time.ToString("HH:mm") + "  " + draws[^6].Result[0], Text("last4"));
+        Assert.Equal(draws[^1].Time.ToString("h:mm"), Text("nextDraw"));
+        Assert.Equal("09:5", Text("timer")[..4]);
+        string before = Text("timer");
+        Host.Wait(1.1f);
+        Assert.NotEqual(before, Text("timer"));
+    }
+
+    [Fact]
+    public void BetWithChipsRowsColoursFamilyUndoCancelAndPreviousBet()
+    {
+        var main = Enter("6002");
+        Host.Click("chip10");
+        Host.Click("3");
+        Host.Click("3");
+        Host.Type("row0", "5");
+        Host.Click("colour1");
+        Assert.Equal(new[] { "5", "15", "5", "25", "", "10", "", "", "", "10", "", "" }, main.all.Select(c => c.inputField.text));
+        Assert.Equal(("9930", "70"), (Text("balance"), Text("betTotal")));
+        Host.Click("7");
+        Host.Click("undo");
+        Assert.Equal(("", "9930"), (Text("7"), Text("balance")));
+        Host.Click("family");
+        Assert.DoesNotContain(main.multTexts, r => r.tmpIn.interactable);
+        Host.Click("family");
+        Host.Key(KeyCode.F7);
+        Assert.True(main.all.All(c => c.inputField.text == "" && c.Money == 0));
+        Assert.Equal(("10000", "0"), (Text("balance"), Text("betTotal")));
+        Host.Click("chip50");
+        Host.Click("2");
+        Host.Key(KeyCode.F6);
+        Assert.True(Engine.RunUntil(() => main.lastTransaction.text.Length == 12, 5));
+        Host.Click("previous");
+        Assert.Equal(("50", "50", "9900"), (Text("2"), Text("betTotal"), Text("balance")));
+    }
+
+    [Fact]
+    public void SubmitSavesAndPrintsTicketsReprintsAndDeletes()
+    {
+        var main = Enter("6003");
+        Host.Click("5");
+        Host.Key(KeyCode.F6);
+        Assert.True(Engine.RunUntil(() => main.lastTransaction.text.Length == 12, 5));
+        string first = main.lastTransaction.text;
+        var ticket = Server.Tickets().Single(t => t.Number == first);
+        Assert.Equal(("Saved", 5.0, 5), (ticket.State, ticket.Points, ticket.Cells.Single().Num));
+        Assert.Equal(data + "/printHistory/footBall/" + first + "(" + Server.Draws("football")[^1].Time.ToString("HH_mm") + "(5(.pdf", main.Print.path);
+        Assert.True(File.Exists(main.Print.path));
+        Host.Click("reprint");
+        Assert.StartsWith(first, Text("reprintText0"));
+        Host.Click("reprintRow0");
+        Host.Click("printSelected");
+        Assert.Equal((false, false), (Host.Find("reprintRow0").GetComponent<UnityEngine.UI.Button>().interactable, main.deleteButton.interactable));
+        Host.Click("closePrint");
+
+        Host.Click("6");
+        Host.Key(KeyCode.F6);
+        Assert.True(Engine.RunUntil(() => main.lastTransaction.text != first && main.deleteButton.interactable, 5));
+        var second = Server.Tickets().Single(t => t.Number == main.lastTransaction.text);
+        string pdf = main.Print.path;
+        Host.Click("delete");
+        Assert.True(Engine.RunUntil(() => second.State == "Deleted" && Text("balance") == "9995", 5));
+        Assert.True(File.Exists(pdf[..^4] + "  deleted.pdf"));
+
+        Host.Click("advance");
+        var times = Host.Find("advanceRows").transform.Cast<Transform>().Skip(1).Take(2).Select(t => t.name).ToArray();
+        foreach (var time in times) Host.Click(time);
+        Host.Click("7");
+        Host.Click("save");
+        Assert.True(Engine.RunUntil(() => Server.Tickets().Count(t => t.Retailer == "6003" && t.State == "Saved") == 3 && main.saveBet.interactable, 5));
+        var advance = Server.Tickets().Where(t => t.Retailer == "6003" && t.State == "Saved" && t != ticket).ToList();
+        Assert.Equal(times, advance.Select(t => t.At.ToString("HH:mm")));
+        Assert.Equal(9985, Server.Balance("6003"));
+        Host.Click("delete");
+        Assert.True(Engine.RunUntil(() => advance.All(t => t.State == "Deleted"), 5));
+        Assert.Equal(9995, Server.Balance("6003"));
+        Assert.Equal(3, Directory.GetFiles(data + "/printHistory/footBall", "*deleted.pdf").Length);
+    }
+
+    [Fact]
+    public void DrawKicksTheBallToTheResultHighlightsItAndPaysTheWin()
+    {
+        var main = Enter("6004", 14);
+        SaveAllRows(main);
+        var ball = Host.Find("ball").transform;
+        Assert.True(Engine.RunUntil(() => main.camAnim.state == "camAnim" && (ball.position - ball.GetComponent<ballMove>().target.position).sqrMagnitude < 1e-6, 20));
+        var draw = Server.Draws("football")[^2];
+        int result = draw.Result[0];
+        Assert.Equal(Host.Find("goal" + result).transform, ball.GetComponent<ballMove>().target);
+        Host.Event("footballMain", "animresult");
+        Assert.True(Engine.RunUntil(() => main.disableGlowObj.activeSelf, 8));
+        Assert.Equal(new[] { result }, Enumerable.Range(0, 12).Where(i => main.buttonHighlights[i].gameObject.activeSelf));
+        Host.Event("footballMain", "winCheck");
+        Assert.Equal(("Congratulations!!! You Win ", "11"), (Text("instructions"), Text("winAmount")));
+        Host.Click("take");
+        Assert.True(Engine.RunUntil(() => Server.Balance("6004") == 9999 && Text("winAmount") == "0", 5));
+        Host.Click("openResults");
+        Assert.True(Engine.RunUntil(() => main.indiParent.childCount > 0, 5));
+        var rows = main.indiParent.Cast<Transform>().Select(t => t.GetComponent<indiResultsSepOne>().nums.text);
+        Assert.Contains(draw.Time.ToString("hh:mm tt", CultureInfo.InvariantCulture) + "        " + result.ToString("00"), rows);
+    }
+
+    [Fact]
+    public void ScanShowsTheTicketStatusAndClaimCreditsAWinOnce()
+    {
+        var main = Enter("6005");
+        string number = SaveAllRows(main);
+        Host.Type("scanField", "15F" + number);
+        Assert.True(Engine.RunUntil(() => Text("scanResult") == "RESULT NOT DECLARED", 5));
+        Server.Games["football"].Open.Time = DateTime.Now;
+        Host.Type("scanField", "15F" + number);
+        Assert.True(Engine.RunUntil(() => Text("scanResult") == "YOU WIN  Win Points : 11", 5));
+        Host.Click("claim");
+        Assert.True(Engine.RunUntil(() => Text("balance") == "9999", 5));
+        Host.Click("claim");
+        Host.Type("scanField", "15F" + number);
+        Assert.True(Engine.RunUntil(() => Text("scanResult") == "ALREADY CLAIMED", 5));
+        Assert.Equal(9999, Server.Balance("6005"));
+    }
+
+    [Fact]
+    public void ColourUndoTakesBackExactlyThatGroup()
+    {
+        var main = Enter("6006");
+        Host.Click("chip10");
+        Host.Click("1");
+        Host.Click("colour1");
+        Host.Click("2");
+        Host.Click("colour2");
+        Host.Click("undo");
+        Assert.Equal(new[] { "", "20", "10", "", "", "10", "", "", "", "10", "", "" }, main.all.Select(c => c.inputField.text));
+        Assert.Equal(("9950", "50"), (Text("balance"), Text("betTotal")));
+        Host.Click("undo");
+        Assert.Equal(("9950", "20"), (Text("balance"), Text("1")));
+    }
+
+    [Fact]
+    public void AdvanceCheckRefusesWhenTooLittleTimeIsLeftAndBettingClosesAfter2145()
+    {
+        var main = Enter("6007", 20);
+        Host.Click("7");
+        Host.Click("advance");
+        foreach (var row in Host.Find("advanceRows").transform.Cast<Transform>().Take(4).ToList()) Host.Click(row.name);
+        Host.Click("save");
+        Assert.True(main.advancePrompt.activeSelf);
+        Assert.Equal(("", "10000"), (Text("7"), Text("balance")));
+        Assert.DoesNotContain(Server.Tickets(), t => t.Retailer == "6007" && t.State == "Saved");
+
+        main = Enter("6007", DateTime.Today.AddHours(22));
+        Host.Wait(1.1f);
+        Assert.Equal(("05:00", false), (Text("timer"), main.saveBet.interactable));
+    }
+}
