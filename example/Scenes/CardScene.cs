@@ -3,7 +3,7 @@ using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static ReportsScene;
+using static SceneParts;
 
 // The "card" scene (index 5): the card game's logic, 16 card cells named by their card number, the row fields over them,
 // the info/scan panel, the reprint panel, the advance-draw panel, the results panel and the prompts.
@@ -11,18 +11,10 @@ public static class CardScene
 {
     public static void Build()
     {
-        var ui = Panel("cardUi", null).transform;
+        var ui = Obj("cardUi").transform;
         var main = Add<mainLogicATwo>("mainLogic", ui);
         main.timer = 900;
-        TextMeshProUGUI Text(string name, Transform parent) => Add<TextMeshProUGUI>(name, parent);
-        GameObject Prompt(string name, string text)
-        {
-            var p = Panel(name, ui, false);
-            Text(name + "Text", p.transform).text = text;
-            Button(name + "Ok", p.transform, () => p.SetActive(false));
-            return p;
-        }
-        Sprite[] cards = Enumerable.Range(0, 16).Select(i => new Sprite("card" + i)).ToArray();
+        Sprite[] cards = Sprites("card", 16);
 
         main.timetext = Text("timer", ui);
         main.nextDrawTime = Text("nextDraw", ui);
@@ -34,23 +26,17 @@ public static class CardScene
         main.result = Text("winAmount", ui);
         main.resultImage = Add<Image>("resultImage", ui);
         main.resultIm = cards;
-        main.touchDisable = Panel("touchDisable", ui, false);
-        main.disableAll = Panel("disableAll", ui);
-        main.disableGlowObj = Panel("glowCover", ui, false);
-        main.takeGlow = Panel("takeGlow", ui, false);
-        main.lowBalance = Prompt("lowBalance", "Low balance");
-        main.deleteTicket = Prompt("deleteTicket", "Ticket deleted");
-        main.advancePrompt = Prompt("advancePrompt", "Not enough time left for the advance draws");
+        main.touchDisable = Obj("touchDisable", ui, false);
+        main.disableAll = Obj("disableAll", ui);
+        main.disableGlowObj = Obj("glowCover", ui, false);
+        main.takeGlow = Obj("takeGlow", ui, false);
+        main.lowBalance = Prompt("lowBalance", "Low balance", ui);
+        main.deleteTicket = Prompt("deleteTicket", "Ticket deleted", ui);
+        main.advancePrompt = Prompt("advancePrompt", "Not enough time left for the advance draws", ui);
 
-        main.chipHighlights = Enumerable.Range(0, 7).Select(i => Panel("chipHighlight" + i, ui, false)).ToArray();
-        Button("chip1", ui, main.oneCoins);
-        Button("chip5", ui, main.fiveCoins);
-        Button("chip10", ui, main.tenCoins);
-        Button("chip50", ui, main.fifityCoins);
-        Button("chip100", ui, main.hundredCoins);
-        Button("chip500", ui, main.fiveHundredCoins);
-        Button("chip1000", ui, main.thousandCoins);
-        Button("chip5000", ui, main.fiveThousandCoins);
+        main.chipHighlights = Enumerable.Range(0, 7).Select(i => Obj("chipHighlight" + i, ui, false)).ToArray();
+        Chips(ui, main.oneCoins, main.fiveCoins, main.tenCoins, main.fifityCoins, main.hundredCoins, main.fiveHundredCoins,
+            main.thousandCoins, main.fiveThousandCoins);
 
         var ky = Add<keyboardCard>("keyboard", ui);
         ky.cardml = main;
@@ -110,7 +96,7 @@ public static class CardScene
         info.imageRef = cards;
         info.scanNum = main.ticketNumfield = Add<TMP_InputField>("scan", ui);
         main.ticketNumfield.onValueChanged.AddListener(_ => main.scanAuto());
-        info.anim = Panel("scanResult", ui, false);
+        info.anim = Obj("scanResult", ui, false);
         info.winImage = Add<Image>("scanImage", info.anim.transform);
         info.scanText = main.ticketScanText = Text("scanStatus", info.anim.transform);
         info.ticketInfoText = info.scanText.gameObject;
@@ -129,7 +115,7 @@ public static class CardScene
         var print = Add<print>("print", ui);
         main.Print = print;
         print.wheelrotation = main;
-        main.reprintObj = Panel("reprintPanel", ui, false);
+        main.reprintObj = Obj("reprintPanel", ui, false);
         print.reprintObj = new rePrintTwelve[10];
         for (int i = 0; i < 10; i++)
         {
@@ -143,12 +129,12 @@ public static class CardScene
         Button("closeReprint", main.reprintObj.transform, print.closePrint);
         Button("reprint", ui, main.Reprint);
 
-        var advancePanel = Panel("advancePanel", ui, false);
+        var advancePanel = Obj("advancePanel", ui, false);
         var adv = main.advBet = advancePanel.AddComponent<cardGameAdvance>();
         adv.drawMinutes = 2;
         adv.selectNums = Text("advanceTimes", ui);
-        adv.timeParent = Panel("advanceRows", advancePanel.transform).transform;
-        var timeRow = Add<timeToggleClass>("timeRow", null);
+        adv.timeParent = Obj("advanceRows", advancePanel.transform).transform;
+        var timeRow = Add<timeToggleClass>("timeRow");
         timeRow.thisToggle = timeRow.gameObject.AddComponent<Toggle>();
         timeRow.time = Text("time", timeRow.transform);
         Engine.MakePrefab(timeRow.gameObject);
@@ -156,7 +142,7 @@ public static class CardScene
         Button("advance", ui, () => advancePanel.SetActive(true));
         Button("advanceClose", advancePanel.transform, () => advancePanel.SetActive(false));
 
-        var results = Panel("resultsPanel", ui, false);
+        var results = Obj("resultsPanel", ui, false);
         main.dayContain = LongMonths.ToList();
         main.month = Dropdown("month", results.transform, Numbers(1, 12, "00"));
         main.day = Dropdown("day", results.transform, Numbers(1, 31, "00"));
@@ -164,8 +150,8 @@ public static class CardScene
         main.label = (TextMeshProUGUI)main.day.captionText;
         main.month.onValueChanged.AddListener(_ => main.dayAdjust());
         main.dateClear = Text("resultDate", results.transform);
-        main.indiParent = Panel("resultRows", results.transform).transform;
-        var resultRow = Add<indiResultAtwo>("resultRow", null);
+        main.indiParent = Obj("resultRows", results.transform).transform;
+        var resultRow = Add<indiResultAtwo>("resultRow");
         resultRow.nums = Text("resultTime", resultRow.transform);
         resultRow.image = resultRow.gameObject.AddComponent<Image>();
         Engine.MakePrefab(resultRow.gameObject);

@@ -3,58 +3,19 @@ using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using static SceneParts;
 
 // The football scene (build index 4): mainLogicATwo3 with its texts, chips and cells "0".."11" (the numbers sent to
 // the server), the row fields, the colour groups, the kicker with the ball and the 12 goal slots, the info/scan panel,
 // the reprint panel, the advance-draw panel (15-minute draws), the results panel and the prompts.
 public static class FootballScene
 {
-    static GameObject Make(string name, GameObject parent, bool active = true)
-    {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent.transform;
-        go.SetActive(active);
-        return go;
-    }
-
-    static T Add<T>(string name, GameObject parent, bool active = true) where T : Component, new()
-    {
-        return Make(name, parent, active).AddComponent<T>();
-    }
-
-    static TextMeshProUGUI Text(string name, GameObject parent)
-    {
-        return Add<TextMeshProUGUI>(name, parent);
-    }
-
-    static Button Btn(string name, GameObject parent, UnityEngine.Events.UnityAction onClick)
-    {
-        var b = Add<Button>(name, parent);
-        b.onClick.AddListener(onClick);
-        return b;
-    }
-
-    static GameObject Prompt(string name, string text, GameObject parent)
-    {
-        var prompt = Make(name, parent, false);
-        Text(name + "Text", prompt).text = text;
-        Btn(name + "Close", prompt, () => prompt.SetActive(false));
-        return prompt;
-    }
-
-    static TMP_Dropdown Dropdown(string name, GameObject parent, string[] options)
-    {
-        var d = Add<TMP_Dropdown>(name, parent);
-        d.options = options.Select(o => new TMP_Dropdown.OptionData(o)).ToList();
-        return d;
-    }
-
     public static void Build()
     {
-        var ui = Make("ui", null);
-        var main = Add<mainLogicATwo3>("footballMain", null);
+        var ui = Obj("ui").transform;
+        var main = Add<mainLogicATwo3>("footballMain");
         main.timer = 900;
-        main.camAnim = Add<Animator>("mainCamera", null);
+        main.camAnim = Add<Animator>("mainCamera");
         main.tickSound = main.gameObject.AddComponent<AudioSource>();
         main.timetext = Text("timer", ui);
         main.nextDrawTime = Text("nextDraw", ui);
@@ -64,27 +25,21 @@ public static class FootballScene
         main.lastTransaction = Text("lastTicket", ui);
         main.instructions = Text("instructions", ui);
         main.result = Text("winAmount", ui);
-        main.touchDisable = Make("touchDisable", ui, false);
-        main.disableAll = Make("disableAll", ui);
-        main.disableGlowObj = Make("glowCover", ui, false);
-        main.takeGlow = Make("takeGlow", ui, false);
+        main.touchDisable = Obj("touchDisable", ui, false);
+        main.disableAll = Obj("disableAll", ui);
+        main.disableGlowObj = Obj("glowCover", ui, false);
+        main.takeGlow = Obj("takeGlow", ui, false);
 
-        main.chipHighlights = Enumerable.Range(0, 7).Select(i => Make("chipHighlight" + i, ui, false)).ToArray();
-        main.passer = Make("passer", ui).transform;
-        Btn("chip1", ui, main.oneCoins);
-        Btn("chip5", ui, main.fiveCoins);
-        Btn("chip10", ui, main.tenCoins);
-        Btn("chip50", ui, main.fifityCoins);
-        Btn("chip100", ui, main.hundredCoins);
-        Btn("chip500", ui, main.fiveHundredCoins);
-        Btn("chip1000", ui, main.thousandCoins);
-        Btn("chip5000", ui, main.fiveThousandCoins);
+        main.chipHighlights = Enumerable.Range(0, 7).Select(i => Obj("chipHighlight" + i, ui, false)).ToArray();
+        main.passer = Obj("passer", ui).transform;
+        Chips(ui, main.oneCoins, main.fiveCoins, main.tenCoins, main.fifityCoins, main.hundredCoins, main.fiveHundredCoins,
+            main.thousandCoins, main.fiveThousandCoins);
 
-        var coin = Make("coin", null);
+        var coin = Obj("coin");
         coin.AddComponent<destroyCoins>();
         Engine.MakePrefab(coin);
-        var kick = Add<kickStart>("kicker", null);
-        kick.ball = Add<ballMove>("ball", null);
+        var kick = Add<kickStart>("kicker");
+        kick.ball = Add<ballMove>("ball");
         kick.endPos = new Transform[12];
         main.kickstart = kick;
         main.all = new buttonHoldATwo3[12];
@@ -98,7 +53,7 @@ public static class FootballScene
             cell.coinAnim = coin;
             main.all[i] = cell;
             main.buttonHighlights[i] = Add<Image>("highlight" + i, ui, false);
-            kick.endPos[i] = Make("goal" + i, null).transform;
+            kick.endPos[i] = Obj("goal" + i).transform;
             kick.endPos[i].position = new Vector3(i - 5.5f, 0, 20);
         }
         main.multTexts = new multipleSelection[3];
@@ -120,18 +75,18 @@ public static class FootballScene
             colour.gameObject.AddComponent<Button>().onClick.AddListener(colour.colorBet);
             main.colorButtonsone[c] = colour;
         }
-        Btn("family", ui, main.family);
-        Btn("undo", ui, main.cancelSpecificBet);
-        Btn("cancel", ui, main.cancelBetOpti);
-        main.previousbetButton = Btn("previous", ui, main.previousBet);
-        main.saveBet = Btn("save", ui, main.showList);
-        main.deleteButton = Btn("delete", ui, main.deleteticket);
-        main.exitButton = Btn("exit", ui, main.exit);
-        main.takeMoneyAnim = Btn("take", ui, main.takeMoney).gameObject.AddComponent<Animator>();
-        Btn("claim", ui, main.claimPointsFunc);
-        Btn("report", ui, main.reportScene);
+        Button("family", ui, main.family);
+        Button("undo", ui, main.cancelSpecificBet);
+        Button("cancel", ui, main.cancelBetOpti);
+        main.previousbetButton = Button("previous", ui, main.previousBet);
+        main.saveBet = Button("save", ui, main.showList);
+        main.deleteButton = Button("delete", ui, main.deleteticket);
+        main.exitButton = Button("exit", ui, main.exit);
+        main.takeMoneyAnim = Button("take", ui, main.takeMoney).gameObject.AddComponent<Animator>();
+        Button("claim", ui, main.claimPointsFunc);
+        Button("report", ui, main.reportScene);
         foreach (var game in new[] { "card", "horse", "thousand", "future", "hockey" })
-            Btn(game, ui, main.loadOtherGame);
+            Button(game, ui, main.loadOtherGame);
 
         var info = Add<infoAB3>("info", ui);
         info.wheelRot = main;
@@ -147,54 +102,52 @@ public static class FootballScene
         var print = Add<print3>("print", ui);
         print.wheelrotation = main;
         main.Print = print;
-        Btn("reprint", ui, main.Reprint);
-        main.reprintObj = Make("reprintPanel", ui, false);
+        Button("reprint", ui, main.Reprint);
+        main.reprintObj = Obj("reprintPanel", ui, false);
         print.reprintObj = new rePrintTwelve[8];
         for (int i = 0; i < 8; i++)
         {
-            var row = Add<rePrintTwelve>("reprintRow" + i, main.reprintObj);
+            var row = Add<rePrintTwelve>("reprintRow" + i, main.reprintObj.transform);
             row.button = row.gameObject.AddComponent<Button>();
             row.button.onClick.AddListener(print.pathSelect);
-            row.textName = Text("reprintText" + i, row.gameObject);
+            row.textName = Text("reprintText" + i, row.transform);
             print.reprintObj[i] = row;
         }
-        Btn("printSelected", main.reprintObj, print.ReprintButton);
-        Btn("viewFile", main.reprintObj, print.ViewFile);
-        Btn("closePrint", main.reprintObj, print.closePrint);
+        Button("printSelected", main.reprintObj.transform, print.ReprintButton);
+        Button("viewFile", main.reprintObj.transform, print.ViewFile);
+        Button("closePrint", main.reprintObj.transform, print.closePrint);
 
-        var advancePanel = Make("advancePanel", ui, false);
+        var advancePanel = Obj("advancePanel", ui, false);
         var adv = main.advBet = advancePanel.AddComponent<footballAdvanceBet>();
         adv.drawMinutes = 15;
         adv.selectNums = Text("advanceTimes", ui);
-        adv.timeParent = Make("advanceRows", advancePanel).transform;
-        var timeRow = Add<timeToggleClass>("timeRow", null);
+        adv.timeParent = Obj("advanceRows", advancePanel.transform).transform;
+        var timeRow = Add<timeToggleClass>("timeRow");
         timeRow.thisToggle = timeRow.gameObject.AddComponent<Toggle>();
-        timeRow.time = Text("time", timeRow.gameObject);
+        timeRow.time = Text("time", timeRow.transform);
         Engine.MakePrefab(timeRow.gameObject);
         adv.timePref = timeRow.gameObject;
-        Btn("advance", ui, () => advancePanel.SetActive(true));
-        Btn("advanceClose", advancePanel, () => advancePanel.SetActive(false));
-        main.advancePrompt = Prompt("advancePrompt", "Not enough time left for the advance draws", ui);
-        main.deleteTicket = Prompt("deletePrompt", "Ticket deleted", ui);
+        Button("advance", ui, () => advancePanel.SetActive(true));
+        Button("advanceClose", advancePanel.transform, () => advancePanel.SetActive(false));
+        main.advancePrompt = Prompt("advancePrompt", "Not enough time left for the advance draws", ui, "Close");
+        main.deleteTicket = Prompt("deletePrompt", "Ticket deleted", ui, "Close");
 
-        var results = Make("resultsPanel", ui, false);
-        int year = DateTime.Now.Year % 100;
-        main.month = Dropdown("month", results, Enumerable.Range(1, 12).Select(m => m.ToString("00")).ToArray());
-        main.day = Dropdown("day", results, Enumerable.Range(1, 31).Select(d => d.ToString("00")).ToArray());
-        main.year = Dropdown("year", results, new[] { (year - 1).ToString("00"), year.ToString("00") });
-        main.year.value = 1;
-        main.label = Text("dayLabel", main.day.gameObject);
-        main.dayContain.AddRange(new[] { 0, 2, 4, 6, 7, 9, 11 });
+        var results = Obj("resultsPanel", ui, false);
+        main.month = Dropdown("month", results.transform, Numbers(1, 12, "00"), 0, false);
+        main.day = Dropdown("day", results.transform, Numbers(1, 31, "00"), 0, false);
+        main.year = Dropdown("year", results.transform, Numbers(DateTime.Now.Year % 100 - 1, 2, "00"), 1, false);
+        main.label = Text("dayLabel", main.day.transform);
+        main.dayContain.AddRange(LongMonths);
         main.month.onValueChanged.AddListener(_ => main.dayAdjust());
         main.day.onValueChanged.AddListener(_ => main.dateChange());
         main.year.onValueChanged.AddListener(_ => main.dateChange());
-        main.dateClear = Text("resultsDate", results);
-        main.indiParent = Make("resultRows", results).transform;
-        var resultRow = Add<indiResultsSepOne>("resultRow", null);
-        resultRow.nums = Text("resultText", resultRow.gameObject);
+        main.dateClear = Text("resultsDate", results.transform);
+        main.indiParent = Obj("resultRows", results.transform).transform;
+        var resultRow = Add<indiResultsSepOne>("resultRow");
+        resultRow.nums = Text("resultText", resultRow.transform);
         Engine.MakePrefab(resultRow.gameObject);
         main.indiObj = resultRow.gameObject;
-        Btn("openResults", ui, () => { results.SetActive(true); main.openResults(); });
-        Btn("closeResults", results, () => results.SetActive(false));
+        Button("openResults", ui, () => { results.SetActive(true); main.openResults(); });
+        Button("closeResults", results.transform, () => results.SetActive(false));
     }
 }

@@ -2,39 +2,10 @@ using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using static SceneParts;
 
 public static class HorseScene
 {
-    static GameObject Make(string name, GameObject parent, bool active = true)
-    {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent.transform;
-        go.SetActive(active);
-        return go;
-    }
-
-    static T Add<T>(string name, GameObject parent, bool active = true) where T : Component, new()
-    {
-        return Make(name, parent, active).AddComponent<T>();
-    }
-
-    static TextMeshProUGUI Text(string name, GameObject parent)
-    {
-        return Add<TextMeshProUGUI>(name, parent);
-    }
-
-    static Button Btn(string name, GameObject parent, UnityEngine.Events.UnityAction onClick)
-    {
-        var b = Add<Button>(name, parent);
-        b.onClick.AddListener(onClick);
-        return b;
-    }
-
-    static Sprite[] Sprites(string prefix, int n)
-    {
-        return Enumerable.Range(0, n).Select(i => new Sprite(prefix + i)).ToArray();
-    }
-
     static void Box(GameObject go, Vector3 size, bool trigger)
     {
         var box = go.AddComponent<BoxCollider>();
@@ -44,11 +15,11 @@ public static class HorseScene
 
     public static void Build()
     {
-        var ui = Make("ui", null);
-        var raceRoot = Make("race", null, false);
-        var main = Add<mainLogicATwo2>("mainLogic", null);
-        main.UiScene = ui;
-        main.horseScene = raceRoot;
+        var ui = Obj("ui").transform;
+        var raceRoot = Obj("race", null, false).transform;
+        var main = Add<mainLogicATwo2>("mainLogic");
+        main.UiScene = ui.gameObject;
+        main.horseScene = raceRoot.gameObject;
         main.timer = 900; // serialized placeholder until the first last-results answer (0 would start a race at once)
         main.tickSound = main.gameObject.AddComponent<AudioSource>();
         main.fillImage = Add<Image>("timerFill", ui);
@@ -63,23 +34,17 @@ public static class HorseScene
         main.resultIm = Sprites("horseResult", 10);
         main.splitArray = new string[5];
         main.timetexts = new string[5];
-        main.touchDisable = Make("touchDisable", ui, false);
-        main.disableAll = Make("disableAll", ui);
-        main.disableGlowObj = Make("glowCover", ui, false);
-        main.takeGlow = Make("takeGlow", ui, false);
+        main.touchDisable = Obj("touchDisable", ui, false);
+        main.disableAll = Obj("disableAll", ui);
+        main.disableGlowObj = Obj("glowCover", ui, false);
+        main.takeGlow = Obj("takeGlow", ui, false);
 
-        main.chipHighlights = Enumerable.Range(0, 7).Select(i => Make("chipHighlight" + i, ui, false)).ToArray();
-        main.coinParent = Make("coinParent", ui).transform;
-        Btn("chip1", ui, main.oneCoins);
-        Btn("chip5", ui, main.fiveCoins);
-        Btn("chip10", ui, main.tenCoins);
-        Btn("chip50", ui, main.fifityCoins);
-        Btn("chip100", ui, main.hundredCoins);
-        Btn("chip500", ui, main.fiveHundredCoins);
-        Btn("chip1000", ui, main.thousandCoins);
-        Btn("chip5000", ui, main.fiveThousandCoins);
+        main.chipHighlights = Enumerable.Range(0, 7).Select(i => Obj("chipHighlight" + i, ui, false)).ToArray();
+        main.coinParent = Obj("coinParent", ui).transform;
+        Chips(ui, main.oneCoins, main.fiveCoins, main.tenCoins, main.fifityCoins, main.hundredCoins, main.fiveHundredCoins,
+            main.thousandCoins, main.fiveThousandCoins);
 
-        var coin = Make("coin", null);
+        var coin = Obj("coin");
         coin.AddComponent<destroyCoins>();
         Engine.MakePrefab(coin);
         main.all = new buttonHoldATwo2[10];
@@ -92,7 +57,7 @@ public static class HorseScene
             cell.names = "Horse " + i;
             cell.lastButtonPress = i;
             cell.gameObject.AddComponent<Button>();
-            cell.moneyText = Text("money" + i, cell.gameObject);
+            cell.moneyText = Text("money" + i, cell.transform);
             cell.coinAnim = coin;
             cell.passer = main.coinParent.gameObject;
             main.all[i] = cell;
@@ -103,31 +68,31 @@ public static class HorseScene
         }
         main.odd = new[] { 1, 3, 5, 7, 9 }.Select(i => main.all[i]).ToArray();
         main.even = new[] { 0, 2, 4, 6, 8 }.Select(i => main.all[i]).ToArray();
-        Btn("odd", ui, main.oddButtons);
-        Btn("even", ui, main.evenButtons);
-        Btn("double", ui, main.doubleAmount);
-        Btn("undo", ui, main.cancelSpecificBet);
-        Btn("cancel", ui, main.cancelBetOpti);
-        main.previousbetButton = Btn("previous", ui, main.previousBet);
-        main.saveBet = Btn("save", ui, main.showList);
-        main.deleteButton = Btn("delete", ui, main.deleteticket);
-        main.resultButton = Btn("result", ui, main.winCheck);
-        main.exitButton = Btn("exit", ui, main.exit);
-        var take = Btn("take", ui, main.takeMoney);
+        Button("odd", ui, main.oddButtons);
+        Button("even", ui, main.evenButtons);
+        Button("double", ui, main.doubleAmount);
+        Button("undo", ui, main.cancelSpecificBet);
+        Button("cancel", ui, main.cancelBetOpti);
+        main.previousbetButton = Button("previous", ui, main.previousBet);
+        main.saveBet = Button("save", ui, main.showList);
+        main.deleteButton = Button("delete", ui, main.deleteticket);
+        main.resultButton = Button("result", ui, main.winCheck);
+        main.exitButton = Button("exit", ui, main.exit);
+        var take = Button("take", ui, main.takeMoney);
         main.takeMoneyAnim = take.gameObject.AddComponent<Animator>();
-        Btn("claim", ui, main.claimPointsFunc);
-        Btn("report", ui, main.reportScene);
+        Button("claim", ui, main.claimPointsFunc);
+        Button("report", ui, main.reportScene);
         foreach (var game in new[] { "card", "football", "thousand", "future", "hockey" })
-            Btn(game, ui, main.loadOtherGame);
+            Button(game, ui, main.loadOtherGame);
 
         var info = Add<infoAB2>("info", ui);
         info.wheelRot = main;
         info.image = Enumerable.Range(0, 5).Select(i => Add<Image>("last" + i, ui)).ToArray();
         info.imageRef = Sprites("horse", 10);
-        info.anim = Make("scanResult", ui, false);
-        info.winImage = Add<Image>("scanImage", info.anim);
-        info.textIm = Add<Image>("scanLabel", info.anim);
-        info.ticketInfoText = Make("ticketInfo", info.anim, false);
+        info.anim = Obj("scanResult", ui, false);
+        info.winImage = Add<Image>("scanImage", info.anim.transform);
+        info.textIm = Add<Image>("scanLabel", info.anim.transform);
+        info.ticketInfoText = Obj("ticketInfo", info.anim.transform, false);
         info.scanText = info.ticketInfoText.AddComponent<TextMeshProUGUI>();
         info.invalid = new Sprite("invalid"); info.invalidtext = new Sprite("invalidText");
         info.counter = new Sprite("invalidCounter");
@@ -144,35 +109,35 @@ public static class HorseScene
         var print = Add<print2>("print", ui);
         print.wheelrotation = main;
         main.Print = print;
-        Btn("reprint", ui, main.Reprint);
-        main.reprintObj = Make("reprintPanel", ui, false);
+        Button("reprint", ui, main.Reprint);
+        main.reprintObj = Obj("reprintPanel", ui, false);
         print.reprintObj = new rePrintTwelve[8];
         for (int i = 0; i < 8; i++)
         {
-            var row = Add<rePrintTwelve>("row" + i, main.reprintObj);
+            var row = Add<rePrintTwelve>("row" + i, main.reprintObj.transform);
             row.button = row.gameObject.AddComponent<Button>();
             row.button.onClick.AddListener(print.pathSelect);
-            row.textName = Text("rowText" + i, row.gameObject);
+            row.textName = Text("rowText" + i, row.transform);
             print.reprintObj[i] = row;
         }
-        Btn("printAgain", main.reprintObj, print.ReprintButton);
-        Btn("view", main.reprintObj, print.ViewFile);
-        Btn("close", main.reprintObj, print.closePrint);
+        Button("printAgain", main.reprintObj.transform, print.ReprintButton);
+        Button("view", main.reprintObj.transform, print.ViewFile);
+        Button("close", main.reprintObj.transform, print.closePrint);
 
         BuildRace(raceRoot, main);
     }
 
-    static void BuildRace(GameObject root, mainLogicATwo2 main)
+    static void BuildRace(Transform root, mainLogicATwo2 main)
     {
         var race = Add<raceMain>("raceMain", root);
         race.mainlogic = main;
         main.racemain = race;
         race.ims = Sprites("horse", 10);
-        race.closedDoors = Make("closedDoors", root);
-        race.OpenDoors = Make("openDoors", root, false);
-        race.finalObj = Make("winnerPanel", root, false);
-        race.finalImage = Add<Image>("winnerImage", race.finalObj);
-        race.cineCamera = Make("cineCamera", root, false);
+        race.closedDoors = Obj("closedDoors", root);
+        race.OpenDoors = Obj("openDoors", root, false);
+        race.finalObj = Obj("winnerPanel", root, false);
+        race.finalImage = Add<Image>("winnerImage", race.finalObj.transform);
+        race.cineCamera = Obj("cineCamera", root, false);
         race.camShake = race.cineCamera.AddComponent<Animator>();
         race.cam = Add<Camera>("raceCamera", root);
         race.cam.transform.position = new Vector3(StartX, 4, -12);
@@ -187,18 +152,18 @@ public static class HorseScene
         view.speed = 2;
         rig.transform.position = new Vector3(StartX, 4, -12);
         view.sidePos = rig.transform;
-        view.topPos = Make("topView", root).transform;
+        view.topPos = Obj("topView", root).transform;
         view.topPos.position = new Vector3(StartX + FinishX / 2, 40, 0);
-        view.otherSidePos = Make("otherSideView", root).transform;
+        view.otherSidePos = Obj("otherSideView", root).transform;
         view.otherSidePos.position = new Vector3(StartX + FinishX / 2, 6, 30);
 
-        var finish = Make("finishLine", root);
+        var finish = Obj("finishLine", root);
         finish.tag = "Finish";
         finish.transform.position = new Vector3(StartX + FinishX, 0, 0);
         Box(finish, new Vector3(1, 2, 12), true);
         for (int k = 1; k <= Checkpoints; k++)
         {
-            var check = Make("check" + k, root);
+            var check = Obj("check" + k, root);
             check.tag = "midRace";
             check.transform.position = new Vector3(StartX + k * CheckpointGap, 0, 0);
             Box(check, new Vector3(1, 2, 12), true);
@@ -217,8 +182,8 @@ public static class HorseScene
             horse.one = rig;
             horse.finishLine = finish.transform;
             horse.anim = horse.gameObject.AddComponent<Animator>();
-            horse.textNums = Make("label" + i, root).transform;
-            race.textNums[i] = Make("rank" + i, root).transform;
+            horse.textNums = Obj("label" + i, root).transform;
+            race.textNums[i] = Obj("rank" + i, root).transform;
             race.textNums[i].position = new Vector3(0, 10 - i, 0);
             race.horsespeed[i] = horse;
         }

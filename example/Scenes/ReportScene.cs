@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
-using static ReportsScene;
+using static SceneParts;
 
 // The "report" scene (build index 1): resultTab's cash summary and ledger tabs, date pickers, filters and claim rows.
 public static class ReportScene
@@ -11,7 +11,7 @@ public static class ReportScene
         var r = new GameObject("report").AddComponent<resultTab>();
         var root = r.transform;
         r.dayContain = new List<int>(LongMonths);
-        r.dates = Panel("dates", root);
+        r.dates = Obj("dates", root);
         var d = r.dates.transform;
         r.month = Dropdown("month", d, Months);
         r.day = Dropdown("day", d, Days);
@@ -24,31 +24,30 @@ public static class ReportScene
         r.month.onValueChanged.AddListener(_ => r.dayAdjust());
         r.monthTwo.onValueChanged.AddListener(_ => r.dayAdjustwo());
 
-        r.result_tab = Panel("result_tab", root);
-        r.claimAll = Panel("claimAll", r.result_tab.transform);
-        r.claimPanelone = Panel("claimPanelone", r.claimAll.transform).transform;
+        r.result_tab = Obj("result_tab", root);
+        r.claimAll = Obj("claimAll", r.result_tab.transform);
+        r.claimPanelone = Obj("claimPanelone", r.claimAll.transform).transform;
         r.totalPlay = Add<TextMeshProUGUI>("totalPlay", r.claimAll.transform);
         r.totalWin = Add<TextMeshProUGUI>("totalWin", r.claimAll.transform);
         r.totalcomision = Add<TextMeshProUGUI>("totalcomision", r.claimAll.transform);
         r.totalOpoint = Add<TextMeshProUGUI>("totalOpoint", r.claimAll.transform);
-        r.ledgerAll = Panel("ledgerAll", r.result_tab.transform, false);
-        r.claimTab = Panel("claimTab", root, false);
+        r.ledgerAll = Obj("ledgerAll", r.result_tab.transform, false);
+        r.claimTab = Obj("claimTab", root, false);
         var ledger = r.claimTab.transform;
-        r.claimPanelTwo = Panel("claimPanelTwo", ledger).transform;
+        r.claimPanelTwo = Obj("claimPanelTwo", ledger).transform;
         r.ledgerPurchase = Add<TextMeshProUGUI>("ledgerPurchase", ledger);
         r.ledgercomision = Add<TextMeshProUGUI>("ledgercomision", ledger);
         r.ledgerPlay = Add<TextMeshProUGUI>("ledgerPlay", ledger);
         r.ledgerwinning = Add<TextMeshProUGUI>("ledgerwinning", ledger);
         r.ledgerNpCom = Add<TextMeshProUGUI>("ledgerNpCom", ledger);
         r.ledgerAgent = Add<TextMeshProUGUI>("ledgerAgent", ledger);
-        r.passwordChange = Panel("passwordChange", root, false);
+        r.passwordChange = Obj("passwordChange", root, false);
 
-        r.allHeader = Panel("allHeader", root);
-        r.winHeader = Panel("winHeader", root, false);
-        r.allticket = Add<UnityEngine.UI.Toggle>("allticket", root);
-        r.allticket.isOn = true;
+        r.allHeader = Obj("allHeader", root);
+        r.winHeader = Obj("winHeader", root, false);
+        r.allticket = Toggle("allticket", root, null, true);
         r.allticket.interactable = false;
-        r.winticket = Add<UnityEngine.UI.Toggle>("winticket", root);
+        r.winticket = Toggle("winticket", root);
         r.allticket.onValueChanged.AddListener(_ => r.allClaim());
         r.winticket.onValueChanged.AddListener(_ => r.winClaim());
 
@@ -58,7 +57,7 @@ public static class ReportScene
         r.passw = Button("passw", root, r.passwordPanel);
         Button("print", root, r.PrintFiles);
         Button("close", root, r.closeTab);
-        r.touchDisable = Panel("touchDisable", root);
+        r.touchDisable = Obj("touchDisable", root);
 
         var row = new GameObject("claimRow").AddComponent<claimData>();
         var t = row.transform;

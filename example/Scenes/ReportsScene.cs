@@ -1,16 +1,11 @@
 using System.Collections.Generic;
-using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
+using static SceneParts;
 
-// The "reports" scene: the reports script's two date pickers. Also the small builders the results and report scenes share.
+// The "reports" scene: the reports script's two date pickers.
 public static class ReportsScene
 {
-    internal static readonly List<int> LongMonths = new List<int> { 0, 2, 4, 6, 7, 9, 11 };
-    internal static readonly string[] Months = Numbers(1, 12), Days = Numbers(1, 31), Years = Numbers(22, 9);
-
     public static void Build()
     {
         var r = new GameObject("reports").AddComponent<reports>();
@@ -25,41 +20,5 @@ public static class ReportsScene
         r.label2 = (TextMeshProUGUI)r.dayTwo.captionText;
         r.month.onValueChanged.AddListener(_ => r.dayAdjust());
         r.monthTwo.onValueChanged.AddListener(_ => r.dayAdjustwo());
-    }
-
-    internal static string[] Numbers(int from, int count, string format = "0") => Enumerable.Range(from, count).Select(i => i.ToString(format)).ToArray();
-
-    internal static T Add<T>(string name, Transform parent) where T : Component, new()
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent;
-        return go.AddComponent<T>();
-    }
-
-    internal static GameObject Panel(string name, Transform parent, bool active = true)
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent;
-        go.SetActive(active);
-        return go;
-    }
-
-    internal static Button Button(string name, Transform parent, UnityAction click)
-    {
-        var b = Add<Button>(name, parent);
-        b.gameObject.AddComponent<Image>();
-        b.onClick.AddListener(click);
-        return b;
-    }
-
-    // A dropdown with its options, the selected one, and its caption text (a child named NAMECaption).
-    internal static TMP_Dropdown Dropdown(string name, Transform parent, IEnumerable<string> options, int value = 0)
-    {
-        var d = Add<TMP_Dropdown>(name, parent);
-        d.options.AddRange(options.Select(o => new TMP_Dropdown.OptionData(o)));
-        d.captionText = Add<TextMeshProUGUI>(name + "Caption", d.transform);
-        d.value = value;
-        d.RefreshShownValue();
-        return d;
     }
 }

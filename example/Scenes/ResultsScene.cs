@@ -4,7 +4,7 @@ using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static ReportsScene;
+using static SceneParts;
 
 // The "results" scene: resultApk with its date dropdowns (set to the day the scene opens), the four game buttons,
 // their panels and row parents, and the row prefabs.
@@ -24,9 +24,9 @@ public static class ResultsScene
 
         r.games = Enumerable.Range(0, 4).Select(i => Button(i.ToString(), root, r.openPanels)).ToArray();
         r.games[0].interactable = false;
-        r.parents = new[] { "belnorioPanel", "hockeyPanel", "footballPanel", "cardPanel" }.Select((n, i) => Panel(n, root, i == 0)).ToArray();
+        r.parents = new[] { "belnorioPanel", "hockeyPanel", "footballPanel", "cardPanel" }.Select((n, i) => Obj(n, root, i == 0)).ToArray();
         r.formParents = new[] { ("belnorioLeft", 0), ("belnorioRight", 0), ("hockeyRows", 1), ("footballRows", 2), ("cardRows", 3) }
-            .Select(p => Panel(p.Item1, r.parents[p.Item2].transform).transform).ToArray();
+            .Select(p => Obj(p.Item1, r.parents[p.Item2].transform).transform).ToArray();
         Button("exit", root, r.Exit);
 
         var sep = new GameObject("belnorioRow").AddComponent<indiResultsSep>();
@@ -38,7 +38,7 @@ public static class ResultsScene
         card.nums = Add<TextMeshProUGUI>("drawtime", card.transform);
         card.image = Add<Image>("card", card.transform);
         r.cardPref = Prefab(card);
-        r.cardImageRef = Enumerable.Range(0, 16).Select(i => new Sprite("card" + i)).ToArray();
+        r.cardImageRef = Sprites("card", 16);
     }
 
     static indiResultsSepOne One(string name)

@@ -1,8 +1,8 @@
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
+using static SceneParts;
 
 // The thousand (sceneNum 1, 4-digit numbers: series, set, 2 digits), future (2: 20 sets "A".."T") and hockey (3: 3-digit
 // numbers, bet types, motor mode) scenes: one builder. Names to click/type ("parent/child" picks one of a group, see Host.Find):
@@ -155,14 +155,8 @@ public static class ThousandScenes
 
         // chips, show even/odd/all, F2/F3, family, leaving
         logic.chipHighlights = Enumerable.Range(0, 7).Select(i => Obj("chipGlow" + i, null, i == 0)).ToArray();
-        Button("chip1", null, logic.oneCoins);
-        Button("chip5", null, logic.fiveCoins);
-        Button("chip10", null, logic.tenCoins);
-        Button("chip50", null, logic.fifityCoins);
-        Button("chip100", null, logic.hundredCoins);
-        Button("chip500", null, logic.fiveHundredCoins);
-        Button("chip1000", null, logic.thousandCoins);
-        Button("chip5000", null, logic.fiveThousandCoins);
+        Chips(null, logic.oneCoins, logic.fiveCoins, logic.tenCoins, logic.fifityCoins, logic.hundredCoins, logic.fiveHundredCoins,
+            logic.thousandCoins, logic.fiveThousandCoins);
         Button("even", null, logic.evenButtons);
         Button("odd", null, logic.oddButtons);
         Button("all", null, logic.allButtons);
@@ -258,54 +252,11 @@ public static class ThousandScenes
         Button("rangeBack2", range, m.normalModefromRange);
     }
 
-    static GameObject Obj(string name, Transform parent = null, bool active = true)
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent;
-        go.SetActive(active);
-        return go;
-    }
-
-    static TextMeshProUGUI Text(string name, Transform parent, string text = "")
-    {
-        var t = Obj(name, parent).AddComponent<TextMeshProUGUI>();
-        t.text = text;
-        return t;
-    }
-
-    static Button Button(string name, Transform parent, UnityAction click)
-    {
-        var go = Obj(name, parent);
-        go.AddComponent<Image>();
-        var b = go.AddComponent<Button>();
-        if (click != null) b.onClick.AddListener(click);
-        return b;
-    }
-
-    static Toggle Toggle(string name, Transform parent, UnityAction change = null, bool on = false)
-    {
-        var go = Obj(name, parent);
-        go.AddComponent<Image>();
-        var t = go.AddComponent<Toggle>();
-        t.SetIsOnWithoutNotify(on);
-        if (change != null) t.onValueChanged.AddListener(_ => change());
-        return t;
-    }
-
     static Toggle ToggleThousand(Toggle t, thousandmainLogic logic)
     {
         var tt = t.gameObject.AddComponent<toggleThousand>();
         tt.toggle = t;
         tt.thousandml = logic;
         return t;
-    }
-
-    static TMP_InputField Field(string name, Transform parent)
-    {
-        var go = Obj(name, parent);
-        go.AddComponent<Image>();
-        var f = go.AddComponent<TMP_InputField>();
-        f.characterLimit = 3;
-        return f;
     }
 }

@@ -7,7 +7,7 @@ using Xunit;
 
 public class CardTests : TestHost
 {
-    static readonly string Pdfs = Path.Combine(Application.dataPath, "printHistory", "card");
+    static string Pdfs => Path.Combine(Application.dataPath, "printHistory", "card");
 
     // Logs in as a retailer of its own and opens the card game; the server's open draw closes that many seconds later.
     static mainLogicATwo Enter(string id, int seconds = 60)
@@ -131,7 +131,6 @@ public class CardTests : TestHost
     [Fact]
     public void ReprintARecentTicketAndDeleteTheLastOrAllAdvanceTickets()
     {
-        foreach (var f in Directory.GetFiles(Pdfs, "*.pdf")) File.Delete(f);
         var main = Enter("5104");
         Host.Type("0", "50");
         Save(main, "5104", 1);

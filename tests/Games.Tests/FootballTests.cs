@@ -8,22 +8,9 @@ using Xunit;
 
 // The football client counts 15 minutes from the server's last draw on its own clock; the tests move the stand-in's
 // open draw (its schedule) to when they need the draw, and the client's countdown follows from the server's answer.
-public class FootballTests : TestHost, IDisposable
+public class FootballTests : TestHost
 {
-    static readonly string data = Path.Combine(Path.GetTempPath(), "football-tests-" + Environment.ProcessId), saved = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
-
-    public FootballTests()
-    {
-        if (Directory.Exists(data)) Directory.Delete(data, true);
-        Directory.CreateDirectory(data + "/printHistory/footBall");
-        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", data);
-    }
-
-    void IDisposable.Dispose()
-    {
-        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", saved);
-        Dispose();
-    }
+    static string data => Application.dataPath;
 
     static mainLogicATwo3 Enter(string retailer, DateTime nextDraw)
     {

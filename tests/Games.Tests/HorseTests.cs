@@ -13,22 +13,13 @@ using Xunit;
 public class HorseTests : TestHost, IDisposable
 {
     readonly int interval = Server.DrawInterval;
-    readonly string data = Directory.CreateTempSubdirectory("horse").FullName;
     mainLogicATwo2 main;
     string id;
 
-    public HorseTests()
-    {
-        Directory.CreateDirectory(Path.Combine(data, "printHistory", "horse"));
-        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", data);
-    }
-
     public new void Dispose()
     {
-        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
         Server.DrawInterval = interval;
         base.Dispose();
-        Directory.Delete(data, true);
     }
 
     // Sets the draw interval so that the open draw closes in min..max seconds from now.
@@ -131,7 +122,7 @@ public class HorseTests : TestHost, IDisposable
         string ticket = main.ticketNumprint;
         Assert.Equal((ticket, " Your Bet has been Accepted", "0"), (Text("lastTicket"), Text("instructions"), Text("betTotal")));
         Assert.Equal(("Saved", 200.0, 9800.0), (Ticket(ticket).State, Ticket(ticket).Points, Server.Balance(id)));
-        Assert.StartsWith(Path.Combine(data, "printHistory", "horse", ticket + "("), main.Print.path);
+        Assert.StartsWith(Path.Combine(Application.dataPath, "printHistory", "horse", ticket + "("), main.Print.path);
         string pdf = PdfText(main.Print.path);
         foreach (var line in new[] { "Retailer ID  : 7003", "Draw Time :" + Text("nextDraw"), "Ticket Number  : " + ticket,
             "Horse 3                     100", "Horse 7                         100", "Points  : 200" })

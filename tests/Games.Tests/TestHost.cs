@@ -13,6 +13,9 @@ using Xunit;
 public abstract class TestHost : IDisposable
 {
     public static readonly GameServer Server;
+    // The checkout's data folder, copied for each test into a scratch one (ticket folders and card images), so that tests
+    // neither see nor leave PDFs in the checkout.
+    static readonly string Assets = Application.dataPath, Data = Path.Combine(Path.GetTempPath(), "games-tests-" + Environment.ProcessId, "data");
 
     static TestHost()
     {
@@ -23,10 +26,20 @@ public abstract class TestHost : IDisposable
         Server = GameServer.Start("http://127.0.0.1:" + port + "/");
         Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "games-tests-" + Environment.ProcessId));
+        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Data);
         BuildSettings.Register();
     }
 
-    protected TestHost() => Engine.Reset();
+    protected TestHost()
+    {
+        Engine.Reset();
+        if (Directory.Exists(Data)) Directory.Delete(Data, true);
+        foreach (var folder in Directory.GetDirectories(Path.Combine(Assets, "printHistory")))
+            Directory.CreateDirectory(Path.Combine(Data, "printHistory", Path.GetFileName(folder)));
+        Directory.CreateDirectory(Path.Combine(Data, "Print_sprites"));
+        foreach (var image in Directory.GetFiles(Path.Combine(Assets, "Print_sprites")))
+            File.Copy(image, Path.Combine(Data, "Print_sprites", Path.GetFileName(image)));
+    }
 
     public void Dispose() => Engine.Reset();
 
