@@ -115,32 +115,10 @@ public static class CardScene
         var print = Add<print>("print", ui);
         main.Print = print;
         print.wheelrotation = main;
-        main.reprintObj = Obj("reprintPanel", ui, false);
-        print.reprintObj = new rePrintTwelve[10];
-        for (int i = 0; i < 10; i++)
-        {
-            var b = Button("reprint" + i, main.reprintObj.transform, print.pathSelect);
-            print.reprintObj[i] = b.gameObject.AddComponent<rePrintTwelve>();
-            print.reprintObj[i].button = b;
-            print.reprintObj[i].textName = Text("reprintName" + i, b.transform);
-        }
-        Button("reprintOk", main.reprintObj.transform, print.ReprintButton);
-        Button("viewFile", main.reprintObj.transform, print.ViewFile);
-        Button("closeReprint", main.reprintObj.transform, print.closePrint);
-        Button("reprint", ui, main.Reprint);
+        main.reprintObj = ReprintPanel(ui, 10, main.Reprint, print.pathSelect, print.ReprintButton, print.ViewFile, print.closePrint, out print.reprintObj);
 
-        var advancePanel = Obj("advancePanel", ui, false);
-        var adv = main.advBet = advancePanel.AddComponent<cardGameAdvance>();
-        adv.drawMinutes = 2;
-        adv.selectNums = Text("advanceTimes", ui);
-        adv.timeParent = Obj("advanceRows", advancePanel.transform).transform;
-        var timeRow = Add<timeToggleClass>("timeRow");
-        timeRow.thisToggle = timeRow.gameObject.AddComponent<Toggle>();
-        timeRow.time = Text("time", timeRow.transform);
-        Engine.MakePrefab(timeRow.gameObject);
-        adv.timePref = timeRow.gameObject;
-        Button("advance", ui, () => advancePanel.SetActive(true));
-        Button("advanceClose", advancePanel.transform, () => advancePanel.SetActive(false));
+        var adv = main.advBet = AdvancePanel<cardGameAdvance>(ui, 2);
+        Button("advance", ui, () => adv.gameObject.SetActive(true));
 
         var results = Obj("resultsPanel", ui, false);
         main.dayContain = LongMonths.ToList();

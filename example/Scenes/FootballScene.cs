@@ -102,33 +102,10 @@ public static class FootballScene
         var print = Add<print3>("print", ui);
         print.wheelrotation = main;
         main.Print = print;
-        Button("reprint", ui, main.Reprint);
-        main.reprintObj = Obj("reprintPanel", ui, false);
-        print.reprintObj = new rePrintTwelve[8];
-        for (int i = 0; i < 8; i++)
-        {
-            var row = Add<rePrintTwelve>("reprintRow" + i, main.reprintObj.transform);
-            row.button = row.gameObject.AddComponent<Button>();
-            row.button.onClick.AddListener(print.pathSelect);
-            row.textName = Text("reprintText" + i, row.transform);
-            print.reprintObj[i] = row;
-        }
-        Button("printSelected", main.reprintObj.transform, print.ReprintButton);
-        Button("viewFile", main.reprintObj.transform, print.ViewFile);
-        Button("closePrint", main.reprintObj.transform, print.closePrint);
+        main.reprintObj = ReprintPanel(ui, 8, main.Reprint, print.pathSelect, print.ReprintButton, print.ViewFile, print.closePrint, out print.reprintObj);
 
-        var advancePanel = Obj("advancePanel", ui, false);
-        var adv = main.advBet = advancePanel.AddComponent<footballAdvanceBet>();
-        adv.drawMinutes = 15;
-        adv.selectNums = Text("advanceTimes", ui);
-        adv.timeParent = Obj("advanceRows", advancePanel.transform).transform;
-        var timeRow = Add<timeToggleClass>("timeRow");
-        timeRow.thisToggle = timeRow.gameObject.AddComponent<Toggle>();
-        timeRow.time = Text("time", timeRow.transform);
-        Engine.MakePrefab(timeRow.gameObject);
-        adv.timePref = timeRow.gameObject;
-        Button("advance", ui, () => advancePanel.SetActive(true));
-        Button("advanceClose", advancePanel.transform, () => advancePanel.SetActive(false));
+        var adv = main.advBet = AdvancePanel<footballAdvanceBet>(ui, 15);
+        Button("advance", ui, () => adv.gameObject.SetActive(true));
         main.advancePrompt = Prompt("advancePrompt", "Not enough time left for the advance draws", ui, "Close");
         main.deleteTicket = Prompt("deletePrompt", "Ticket deleted", ui, "Close");
 

@@ -109,20 +109,7 @@ public static class HorseScene
         var print = Add<print2>("print", ui);
         print.wheelrotation = main;
         main.Print = print;
-        Button("reprint", ui, main.Reprint);
-        main.reprintObj = Obj("reprintPanel", ui, false);
-        print.reprintObj = new rePrintTwelve[8];
-        for (int i = 0; i < 8; i++)
-        {
-            var row = Add<rePrintTwelve>("row" + i, main.reprintObj.transform);
-            row.button = row.gameObject.AddComponent<Button>();
-            row.button.onClick.AddListener(print.pathSelect);
-            row.textName = Text("rowText" + i, row.transform);
-            print.reprintObj[i] = row;
-        }
-        Button("printAgain", main.reprintObj.transform, print.ReprintButton);
-        Button("view", main.reprintObj.transform, print.ViewFile);
-        Button("close", main.reprintObj.transform, print.closePrint);
+        main.reprintObj = ReprintPanel(ui, 8, main.Reprint, print.pathSelect, print.ReprintButton, print.ViewFile, print.closePrint, out print.reprintObj);
 
         BuildRace(raceRoot, main);
     }

@@ -80,6 +80,42 @@ public static class SceneParts
         return d;
     }
 
+    // The "reprint" button (open) and its hidden "reprintPanel": rows "reprintRow0".. (texts "reprintText0"..), "reprintPrint", "reprintView", "reprintClose".
+    internal static GameObject ReprintPanel(Transform ui, int count, UnityAction open, UnityAction pathSelect, UnityAction print, UnityAction view,
+        UnityAction close, out rePrintTwelve[] rows)
+    {
+        Button("reprint", ui, open);
+        var panel = Obj("reprintPanel", ui, false).transform;
+        rows = Enumerable.Range(0, count).Select(i =>
+        {
+            var row = Button("reprintRow" + i, panel, pathSelect).gameObject.AddComponent<rePrintTwelve>();
+            row.button = row.GetComponent<Button>();
+            row.textName = Text("reprintText" + i, row.transform);
+            return row;
+        }).ToArray();
+        Button("reprintPrint", panel, print);
+        Button("reprintView", panel, view);
+        Button("reprintClose", panel, close);
+        return panel.gameObject;
+    }
+
+    // The hidden advance-draw panel "advancePanel": the chosen times in "advanceTimes", a row per draw under "advanceRows"
+    // (toggles named by their time, from the prefab "timeRow"), "advanceClose".
+    internal static T AdvancePanel<T>(Transform ui, double drawMinutes) where T : cardGameAdvance, new()
+    {
+        var adv = Add<T>("advancePanel", ui, false);
+        adv.drawMinutes = drawMinutes;
+        adv.selectNums = Text("advanceTimes", ui);
+        adv.timeParent = Obj("advanceRows", adv.transform).transform;
+        var timeRow = Add<timeToggleClass>("timeRow");
+        timeRow.thisToggle = timeRow.gameObject.AddComponent<Toggle>();
+        timeRow.time = Text("time", timeRow.transform);
+        Engine.MakePrefab(timeRow.gameObject);
+        adv.timePref = timeRow.gameObject;
+        Button("advanceClose", adv.transform, () => adv.gameObject.SetActive(false));
+        return adv;
+    }
+
     // A hidden prompt with its text and a button (NAME + close) that hides it.
     internal static GameObject Prompt(string name, string text, Transform parent, string close = "Ok")
     {

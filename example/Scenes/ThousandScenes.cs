@@ -23,8 +23,8 @@ using static SceneParts;
 //     "fromRange", "toRange", "newNum", "qtyRange", "rangeGroup" (0 straight, 1 box), "rangeStraight", "rangeBox", "rangeFront",
 //     "rangeBack", "rangeSplit", "allRange", "addRange", "addNumber", "rangeBack2", rows under "rangeList".
 //   apiMain "api", printThousand "printer", "save", "delete", "reprint" opens "reprintPanel" (rows "reprintRow0".."7",
-//     "reprintPrint", "reprintView", "reprintClose"); advance draws (F5) "advance" with rows under "advanceTimes", "advanceClose",
-//     "advanceSelect", "advanceOutSelect"; page up/down over the set buttons (future) "pageUpDown".
+//     "reprintPrint", "reprintView", "reprintClose"); advance draws (F5) "advancePanel" with rows under "advanceRows", "advanceClose",
+//     "advanceTimes", "advanceOutSelect"; page up/down over the set buttons (future) "pageUpDown".
 public static class ThousandScenes
 {
     public static void BuildThousand() => Build(1);
@@ -174,32 +174,13 @@ public static class ThousandScenes
         // saving and printing (apiMain wires save and delete), reprint
         logic.saveButton = Button("save", null, api.saveBet);
         logic.deleteButton = Button("delete", null, api.deleteticket);
-        Button("reprint", null, printer.reprint);
-        logic.reprintObj = printer.rePrintObj = Obj("reprintPanel", null, false);
+        logic.reprintObj = printer.rePrintObj = ReprintPanel(null, 8, printer.reprint, printer.pathSelect, printer.ReprintButton, printer.ViewFile,
+            printer.closePrint, out printer.reprintObj);
         printer.no = 7;
-        printer.reprintObj = Enumerable.Range(0, 8).Select(i =>
-        {
-            var row = Button("reprintRow" + i, logic.reprintObj.transform, printer.pathSelect).gameObject.AddComponent<rePrintTwelve>();
-            row.button = row.GetComponent<Button>();
-            row.textName = Text("reprintText" + i, row.transform);
-            return row;
-        }).ToArray();
-        Button("reprintPrint", logic.reprintObj.transform, printer.ReprintButton);
-        Button("reprintView", logic.reprintObj.transform, printer.ViewFile);
-        Button("reprintClose", logic.reprintObj.transform, printer.closePrint);
 
         // advance draws (F5)
-        logic.advanceObj = Obj("advance", null, false);
-        var advance = api.advancebet = logic.advanceObj.AddComponent<cardGameAdvance>();
-        advance.timeParent = Obj("advanceTimes", logic.advanceObj.transform).transform;
-        var timeRow = Obj("timeRow").AddComponent<timeToggleClass>();
-        timeRow.thisToggle = Toggle("timeToggle", timeRow.transform);
-        timeRow.time = Text("time", timeRow.transform);
-        Engine.MakePrefab(timeRow.gameObject);
-        advance.timePref = timeRow.gameObject;
-        Button("advanceClose", logic.advanceObj.transform, () => logic.advanceObj.SetActive(false));
-        advance.selectNums = Text("advanceSelect", null);
-        advance.outSelectNums = Text("advanceOutSelect", null);
+        logic.advanceObj = (api.advancebet = AdvancePanel<cardGameAdvance>(null, 15)).gameObject;
+        api.advancebet.outSelectNums = Text("advanceOutSelect", null);
 
         // motor mode (hockey); the other scenes only hold the (hidden) motor object the scripts ask about
         logic.motor = Obj("motor", null, false);

@@ -46,9 +46,8 @@ public class ApiMainTests : TestHost
         var draws = Server.Draws("thousand");
         var open = draws.Single(d => d.Id.ToString() == api.currentdrawid);
         Assert.Equal(Named("thousand", draws[draws.IndexOf(open) - 1].Result), api.results);
-        string screen = Host.Show();
-        Assert.Contains("balance: 4321", screen);
-        Assert.Contains("nextDraw: " + open.Time.ToString("h:mm"), screen);
+        Assert.True(Engine.RunUntil(() => Host.Show().Contains("balance: 4321"), 5));
+        Assert.Contains("nextDraw: " + open.Time.ToString("h:mm"), Host.Show());
         string countdown = api.timetext.text;
         Host.Wait(1.2f);
         Assert.NotEqual(countdown, api.timetext.text);
@@ -82,8 +81,8 @@ public class ApiMainTests : TestHost
 
         Host.Key(KeyCode.F5);
         var times = api.advancebet.timeParent;
-        Host.Click(times.GetChild(0).name + "/timeToggle");
-        Host.Click(times.GetChild(1).name + "/timeToggle");
+        Host.Click(times.GetChild(0).name);
+        Host.Click(times.GetChild(1).name);
         Host.Click("advanceClose");
         Host.Type("cell05", "4");
         Save(api);

@@ -155,7 +155,7 @@ public class CardTests : TestHost
         var row = main.Print.reprintObj.First(r => r.textName.text.StartsWith(main.ticketNumprint));
         Assert.True(row.button.interactable);
         Host.Click(row.name);
-        Host.Click("reprintOk");
+        Host.Click("reprintPrint");
         Assert.False(row.button.interactable);
         Assert.False(main.deleteButton.interactable);
     }

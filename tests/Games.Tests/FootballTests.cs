@@ -94,9 +94,9 @@ public class FootballTests : TestHost
         Host.Click("reprint");
         Assert.StartsWith(first, Text("reprintText0"));
         Host.Click("reprintRow0");
-        Host.Click("printSelected");
+        Host.Click("reprintPrint");
         Assert.Equal((false, false), (Host.Find("reprintRow0").GetComponent<UnityEngine.UI.Button>().interactable, main.deleteButton.interactable));
-        Host.Click("closePrint");
+        Host.Click("reprintClose");
 
         Host.Click("6");
         Host.Key(KeyCode.F6);
@@ -117,9 +117,9 @@ public class FootballTests : TestHost
         Assert.Equal(times, advance.Select(t => t.At.ToString("HH:mm")));
         Assert.Equal(9985, Server.Balance("6003"));
         Host.Click("delete");
-        Assert.True(Engine.RunUntil(() => advance.All(t => t.State == "Deleted"), 5));
+        Assert.True(Engine.RunUntil(() => Directory.GetFiles(data + "/printHistory/footBall", "*deleted.pdf").Length == 3, 5));
+        Assert.True(advance.All(t => t.State == "Deleted"));
         Assert.Equal(9995, Server.Balance("6003"));
-        Assert.Equal(3, Directory.GetFiles(data + "/printHistory/footBall", "*deleted.pdf").Length);
     }
 
     [Fact]

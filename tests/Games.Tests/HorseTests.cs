@@ -141,9 +141,9 @@ public class HorseTests : TestHost, IDisposable
         var row = rows.Single(r => r.textName.text.StartsWith(first));
         Assert.Contains(rows, r => r.textName.text.StartsWith(second) && r.button.interactable);
         Host.Click(row.name);
-        Host.Click("printAgain");
+        Host.Click("reprintPrint");
         Assert.False(row.button.interactable);
-        Host.Click("close");
+        Host.Click("reprintClose");
         Host.Click("delete");
         Assert.True(Engine.RunUntil(() => !main.deleteButton.interactable, 5));
         Assert.Equal(("Deleted", 9990.0, "9990"), (Ticket(second).State, Server.Balance(id), Text("balance")));
