@@ -17,7 +17,7 @@ public class CardTests : TestHost
         Host.Type("idField", id);
         Host.Click("card");
         var main = Host.Find("mainLogic").GetComponent<mainLogicATwo>();
-        Assert.True(Engine.RunUntil(() => main.currentdrawid != null && Text("balance") != "", 5));
+        Assert.True(Engine.RunUntil(() => main.currentdrawid != null && Text("balance") == Server.Balance(id).ToString("f0"), 5));
         Engine.Frame();
         return main;
     }

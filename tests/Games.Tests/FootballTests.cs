@@ -19,7 +19,7 @@ public class FootballTests : TestHost
         Host.Type("idField", retailer);
         Host.Click("football");
         var main = Host.Find("footballMain").GetComponent<mainLogicATwo3>();
-        Assert.True(Engine.RunUntil(() => main.mainMoneyText.text != "" && main.splitArray[0] != null, 5));
+        Assert.True(Engine.RunUntil(() => main.mainMoneyText.text == Server.Balance(retailer).ToString("f0") && main.splitArray[0] != null, 5));
         Engine.Frame();
         return main;
     }

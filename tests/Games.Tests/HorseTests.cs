@@ -42,7 +42,6 @@ public class HorseTests : TestHost, IDisposable
     {
         CloseIn(min, max);
         id = retailer;
-        kickStart.mainMoney = 0; // as on a fresh start: the static outlives Engine.Reset
         Load("login");
         Host.Type("idField", id);
         Host.Click("horse");

@@ -33,6 +33,7 @@ public abstract class TestHost : IDisposable
     protected TestHost()
     {
         Engine.Reset();
+        kickStart.mainMoney = 0; // as on a fresh start: the static outlives Engine.Reset
         if (Directory.Exists(Data)) Directory.Delete(Data, true);
         foreach (var folder in Directory.GetDirectories(Path.Combine(Assets, "printHistory")))
             Directory.CreateDirectory(Path.Combine(Data, "printHistory", Path.GetFileName(folder)));
