@@ -23,7 +23,7 @@ public class ThousandTests : TestHost, IDisposable
         Host.Type("idField", "1001");
         Host.Click(game);
         var logic = Host.Find("logic").GetComponent<thousandmainLogic>();
-        Assert.True(Engine.RunUntil(() => logic.apimain.timer > 11, 10));
+        Assert.True(Engine.RunUntil(() => logic.apimain.results.Count > 0 && logic.mainmoneyText.text == Server.Balance("1001").ToString(), 10));
         return logic;
     }
 
