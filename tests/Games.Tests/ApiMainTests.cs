@@ -19,7 +19,7 @@ public class ApiMainTests : TestHost
         return api;
     }
 
-    static void Save(apiMain api)
+    internal static void Save(apiMain api)
     {
         Host.Click("save");
         Assert.True(Engine.RunUntil(() => api.TmainLogic.saveButton.interactable, 10));

@@ -241,4 +241,68 @@ public class ThousandTests : TestHost, IDisposable
         Assert.True(logic.groupToggle[0].isOn);
         Assert.Equal(20, logic.betvalue[0]["007B"]);
     }
+
+    static double Saved(thousandmainLogic logic)
+    {
+        ApiMainTests.Save(logic.apimain);
+        return logic.apimain.ticketNums.Sum(n => Server.Tickets().Single(t => t.Number == n).Points);
+    }
+
+    [Fact]
+    public void ThousandSetAndSeriesUntickKeepTheOtherBets()
+    {
+        var logic = Open("thousand");
+        Host.Click("seriesButtons/3");
+        Host.Click("allSeries");
+        Host.Click("allSeries");
+        Host.Type("cell09", "4");
+        Host.Click("setToggles/0");
+        Host.Click("setToggles/5");
+        Host.Type("cell22", "6");
+        Assert.Equal("32", Text("betDouble"));
+        Host.Click("setToggles/5");
+        Assert.Equal(new[] { "3009", "3022" }, logic.betvalue[0].Keys);
+        Assert.Equal(new[] { "10", "20" }, new[] { Text("bet"), Text("betDouble") });
+        Assert.Equal(20, Saved(logic));
+    }
+
+    [Fact]
+    public void FutureSetAndSecondHalfUntickKeepTheOtherBets()
+    {
+        var logic = Open("future");
+        Host.Click("setButtons/2");
+        Host.Type("cell05", "3");
+        Host.Click("setToggles/0");
+        Host.Click("setToggles/2");
+        Host.Type("cell11", "2");
+        Host.Click("setToggles/0");
+        Assert.Equal(new[] { "5", "10", "3", "2" }, new[] { Text("bet"), Text("betDouble"), Text("cell05"), Text("cell11") });
+        Host.Key(KeyCode.F7);
+        Assert.Equal("0", Text("betDouble"));
+        Host.Type("cell05", "2");
+        Host.Click("0102");
+        Host.Type("cell33", "1");
+        Host.Click("0102");
+        Assert.Equal(new[] { "C05" }, logic.betvalue[0].Keys);
+        Assert.Equal(new[] { "2", "4" }, new[] { Text("bet"), Text("betDouble") });
+        Assert.Equal(4, Saved(logic));
+    }
+
+    [Fact]
+    public void HockeyGroupCopyAndUntickWithAPairBet()
+    {
+        var logic = Open("hockey");
+        Host.Click("backPair");
+        Host.Click("groupC");
+        Host.Type("cell34", "6");
+        Host.Click("groupB");
+        Assert.Equal(new[] { "18", "180" }, new[] { Text("bet"), Text("betDouble") });
+        Host.Click("groupC");
+        Assert.Empty(logic.betvalue[2]);
+        Assert.Equal(new[] { "12", "120" }, new[] { Text("bet"), Text("betDouble") });
+        Assert.Equal(120, Saved(logic));
+        Host.Type("cell34", "5");
+        Host.Key(KeyCode.F7);
+        Assert.Equal("0", Text("betDouble"));
+    }
 }

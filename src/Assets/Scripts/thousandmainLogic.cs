@@ -258,14 +258,14 @@ public class thousandmainLogic : MonoBehaviour
                             if (betvalue[toggNum][first.Key] > betvalue[copyGroup][first.Key])
                             {
                                 Debug.Log("sefddddddddd");
-                                int numOUnt = int.Parse(first.Key[0].ToString());
+                                int numOUnt = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
                                 int fin = betvalue[toggNum][first.Key] - betvalue[copyGroup][first.Key];
                                 betvalue[toggNum][first.Key] = first.Value;
                                 rowInts[numOUnt] -= fin;
                                 Debug.Log(fin);
                             }else if(betvalue[toggNum][first.Key] < betvalue[copyGroup][first.Key])
                             {
-                                int numOUnt = int.Parse(first.Key[0].ToString());
+                                int numOUnt = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
                                 int fin = betvalue[copyGroup][first.Key] - betvalue[toggNum][first.Key];
                                 betvalue[toggNum][first.Key] = first.Value;
                                 rowInts[numOUnt] += fin;
@@ -276,7 +276,7 @@ public class thousandmainLogic : MonoBehaviour
                         else
                         {
                             Debug.Log("sefddddddddd");
-                            int numOUnt = int.Parse(first.Key[0].ToString());
+                            int numOUnt = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
                             rowInts[numOUnt] += first.Value;
                             betvalue[toggNum].Add(first.Key, first.Value);
                         }
@@ -369,7 +369,7 @@ public class thousandmainLogic : MonoBehaviour
                     List<string> thisval = new List<string>();
                     foreach (KeyValuePair<string, int> first in betvalue[toggNum])
                     {
-                        int fir = int.Parse(first.Key[0].ToString());
+                        int fir = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
                         numMoney += first.Value;
                         rowInts[fir] -= first.Value;
                         thisval.Add(first.Key);
@@ -385,6 +385,7 @@ public class thousandmainLogic : MonoBehaviour
                 {
                     betMoney += rowInts[i];
                 }
+                betText.text = betMoney.ToString();
                 betDoubleText.text = (betMoney * 10).ToString();
             }
             else
@@ -2688,7 +2689,7 @@ public class thousandmainLogic : MonoBehaviour
                 foreach (KeyValuePair<string, int> second in betvalue[j])
                 {
 
-                    if (second.Key[0].ToString() == first)
+                    if (second.Key[sceneNum == 1 ? 1 : 0].ToString() == first)
                     {
                         Debug.Log(second.Key[0].ToString() + "  " + first);
                         rowInts[clicbool] -= (second.Value);
@@ -2787,7 +2788,7 @@ public class thousandmainLogic : MonoBehaviour
             {
                 trueCount++;
             }
-            if (trueCount == 10)
+            if (trueCount == sets.Length)
             {
                 
                 
@@ -2803,7 +2804,7 @@ public class thousandmainLogic : MonoBehaviour
             }
         }
         Debug.Log(allTarget[0].inputField.text);
-        betDoubleText.text = (betMoney * 10).ToString();
+        betDoubleText.text = (betMoney * (sceneNum == 3 ? 10 : multiplier)).ToString();
     }
 
     public void tripleLogicSetsClear()
@@ -2976,7 +2977,7 @@ public class thousandmainLogic : MonoBehaviour
                         series[i].isOn = false;
                         seriesBool[i] = false;
                     }
-                    seriesBool[int.Parse(allTarget[0].nameInt[1].ToString())] = true;
+                    seriesBool[int.Parse(allTarget[0].nameInt[0].ToString())] = true;
                      toggleYes = false;
                    
                 }
@@ -3197,7 +3198,6 @@ public class thousandmainLogic : MonoBehaviour
                         }
 
                     }
-                    betMoney = 0;
                     for (int i = 10; i < sets.Length; i++)
                     {
                         sets[i].isOn = false;
@@ -3348,6 +3348,7 @@ public class thousandmainLogic : MonoBehaviour
         toggleYes = false;
         mainmoneyText.text = mainMoney.ToString();
         betText.text = betMoney.ToString();
+        betDoubleText.text = (betMoney * (sceneNum == 3 ? 10 : multiplier)).ToString();
         if (sceneNum == 1)
         {
             seriesBool[int.Parse(allTarget[0].nameInt[0].ToString())] = true;
