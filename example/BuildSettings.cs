@@ -14,5 +14,9 @@ public static class BuildSettings
         SceneManager.AddToBuildSettings(10, "hockey", ThousandScenes.BuildHockey);
         SceneManager.AddToBuildSettings(11, "results", ResultsScene.Build);
         SceneManager.AddToBuildSettings(12, "reports", ReportsScene.Build);
+        // scenes the scripts load that hold no script of this project (exit, the report's close, a lost connection): the login screen
+        SceneManager.AddToBuildSettings(2, "exit", LoginScene.Build);
+        SceneManager.AddToBuildSettings(3, "close", LoginScene.Build);
+        SceneManager.AddToBuildSettings(9, "connectionLost", LoginScene.Build);
     }
 }

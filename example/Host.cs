@@ -81,6 +81,7 @@ public static class Host
                     TMP_Text t when t.enabled => t.text ?? "",
                     TMP_InputField f => f.text,
                     TMP_Dropdown d => d.options.Count > d.value ? d.options[d.value].text : "",
+                    Image i when i.enabled && i.sprite => "[" + i.sprite.name + "]",
                     _ => null
                 };
                 if (text != null) screen.Append(go.name).Append(": ").Append(text).Append('\n');

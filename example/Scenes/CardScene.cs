@@ -89,6 +89,8 @@ public static class CardScene
         main.takeMoneyAnim = main.takeButton.gameObject.AddComponent<Animator>();
         Button("claim", ui, main.claimPointsFunc);
         Button("report", ui, main.reportScene);
+        foreach (var game in new[] { "horse", "football", "thousand", "future", "hockey" })
+            Button(game, ui, main.loadOtherGame);
 
         var info = Add<infoAB>("info", ui);
         main.abinfo = info;
@@ -96,6 +98,7 @@ public static class CardScene
         info.imageRef = cards;
         info.scanNum = main.ticketNumfield = Add<TMP_InputField>("scan", ui);
         main.ticketNumfield.onValueChanged.AddListener(_ => main.scanAuto());
+        main.ticketNumLength = 15; // "15C" and 12 digits
         info.anim = Obj("scanResult", ui, false);
         info.winImage = Add<Image>("scanImage", info.anim.transform);
         info.scanText = main.ticketScanText = Text("scanStatus", info.anim.transform);

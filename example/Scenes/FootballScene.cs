@@ -95,6 +95,7 @@ public static class FootballScene
         info.scanNum = Add<TMP_InputField>("scanField", ui);
         info.scanNum.onValueChanged.AddListener(_ => main.scanAuto());
         main.ticketNumfield = info.scanNum;
+        main.ticketNumLength = 15; // "15F" and 12 digits
         main.abinfo = info;
         main.splitArray = new string[5];
         main.timetexts = new string[5];

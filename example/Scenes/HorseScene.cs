@@ -76,6 +76,7 @@ public static class HorseScene
         main.previousbetButton = Button("previous", ui, main.previousBet);
         main.saveBet = Button("save", ui, main.showList);
         main.deleteButton = Button("delete", ui, main.deleteticket);
+        main.deleteButton.interactable = false; // a save turns it on
         main.resultButton = Button("result", ui, main.winCheck);
         main.exitButton = Button("exit", ui, main.exit);
         var take = Button("take", ui, main.takeMoney);
@@ -103,6 +104,7 @@ public static class HorseScene
         info.alreadyClaimed = new Sprite("claimed"); info.alreadyText = new Sprite("claimedText");
         info.scanNum = Add<TMP_InputField>("scanField", ui);
         info.scanNum.onValueChanged.AddListener(_ => main.scanAuto());
+        info.scanNum.onEndEdit.AddListener(_ => info.scanfunc()); // a scanner's Enter
         main.ticketNumfield = info.scanNum;
         main.abinfo = info;
 

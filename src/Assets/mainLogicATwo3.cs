@@ -802,6 +802,7 @@ public class mainLogicATwo3 : MonoBehaviour
                 kickStart.mainMoney = kickStart.mainMoney - all[x].previousMoney;
                 all[x].middleMoney = all[x].previousMoney;
                 betMoneyTarget = betMoneyTarget + (all[x].previousMoney);
+                betDouble = betDouble + (all[x].previousMoney);
                 all[x].inputField.text = all[x].Money.ToString();
             }
         }
@@ -1217,6 +1218,8 @@ public class mainLogicATwo3 : MonoBehaviour
 
                     touchDisable.SetActive(false);
                 }
+                kickStart.mainMoney = resultinfoobj.Balance;
+                mainMoneyText.text = kickStart.mainMoney.ToString();
 
                 UnityEngine.Debug.Log(resultinfoobj.Balance);
             }
@@ -1293,7 +1296,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
 
         }
-        else
+        else if (!cancelbetarrayobj.api_result[0].Message.Contains("over"))
         {
             var dirfile = Print.path;
             var oldpath = dirfile.Substring(0, dirfile.Length - 4);
@@ -1318,6 +1321,7 @@ public class mainLogicATwo3 : MonoBehaviour
             }
 
         }
+        taskdone = true;
 
     }
 

@@ -12,6 +12,7 @@ using ProcessStartInfo = System.Diagnostics.ProcessStartInfo;
 using ProcessWindowStyle = System.Diagnostics.ProcessWindowStyle;
 using System.IO;
 using System;
+using System.Linq;
 
 public class print2 : MonoBehaviour
 {
@@ -48,7 +49,7 @@ public class print2 : MonoBehaviour
         int c = 0;
 
         List<FileInfo> del_Store = new List<FileInfo>();
-        foreach (var file in info.GetFiles("*.pdf"))
+        foreach (var file in info.GetFiles("*.pdf").OrderBy(p => p.Name))
         {
 
             del_Store.Add(file);
@@ -78,7 +79,7 @@ public class print2 : MonoBehaviour
 
 
 
-        foreach (var file in info.GetFiles("*.pdf"))
+        foreach (var file in info.GetFiles("*.pdf").OrderBy(p => p.Name))
         {
             fi.Add(file);
 

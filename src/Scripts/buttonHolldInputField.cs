@@ -13,7 +13,7 @@ public class buttonHolldInputField : MonoBehaviour
     public int lastButtonPress;
     public void inputMoney()
     {
-        if (inputField.isFocused)
+        if (inputField.isFocused && !Atwo.touchDisable.activeInHierarchy)
         {
             float money;
             float.TryParse(inputField.text, out money);

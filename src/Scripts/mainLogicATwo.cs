@@ -55,6 +55,7 @@ public class mainLogicATwo : MonoBehaviour
         public string CURRENTDRAWID;
         public string CURRENTDRAWTIME;
         public string WINTYPE;
+        public float winner;
     }
     [System.Serializable]
     public class lastfiveObj
@@ -344,7 +345,7 @@ public class mainLogicATwo : MonoBehaviour
         {
             timesBet = 1;
         }
-        if ((betMoneyTarget*timesBet) <= kickStart.mainMoney)
+        if ((betMoneyTarget*(timesBet - 1)) <= kickStart.mainMoney)
         {
                 if (betMoneyTarget > 0)
                 {
@@ -818,6 +819,7 @@ public class mainLogicATwo : MonoBehaviour
                 kickStart.mainMoney -= all[i].previousMoney;
                 all[i].middleMoney = all[i].previousMoney;
                 betMoneyTarget += all[i].previousMoney;
+                betDouble += all[i].previousMoney;
                 all[i].inputField.text = all[i].Money.ToString();
                 
             }
@@ -875,7 +877,7 @@ public class mainLogicATwo : MonoBehaviour
             disableGlow();
             if (PlayerPrefs.GetString("cardadvBet")=="")
             {
-                deleteButton.interactable = true;
+                deleteButton.interactable = false;
             }
 
             
@@ -890,6 +892,7 @@ public class mainLogicATwo : MonoBehaviour
             string test = resultLast.api_result[0].RESULT;
             test=test.Replace(",", "");
             resultNum = int.Parse(test);
+            remMoney = Mathf.Round(resultLast.api_result[0].winner);
 
             for (int i = 0; i < resultLast.api_result.Length; i++)
             {
@@ -1151,11 +1154,11 @@ public class mainLogicATwo : MonoBehaviour
                     touchDisable.SetActive(false);
                     PlayerPrefs.SetString("cardadvBet", null);
                 }
-                taskdone = true;
 
                 submitBet = false;
             }
         }
+        taskdone = true;
     }
     public void claimPointsFunc()
     {

@@ -146,9 +146,10 @@ namespace TMPro
         internal override void OnSelect() { onSelect.Invoke(m_Text); ActivateInputField(); }
         internal override void OnDeselect()
         {
-            if (isFocused) { isFocused = false; onEndEdit.Invoke(m_Text); }
+            EndEdit();
             onDeselect.Invoke(m_Text);
         }
+        internal void EndEdit() { if (isFocused) { isFocused = false; onEndEdit.Invoke(m_Text); } } // Return, or focus lost
     }
 
     public class TMP_Dropdown : Selectable

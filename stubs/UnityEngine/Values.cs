@@ -123,7 +123,7 @@ namespace UnityEngine
         public static int Range(int minInclusive, int maxExclusive) => maxExclusive > minInclusive ? random.Next(minInclusive, maxExclusive) : minInclusive;
     }
 
-    public enum KeyCode { C, L, O, T, Alpha1, Alpha3, UpArrow, DownArrow, RightArrow, LeftArrow, PageUp, PageDown, F2, F3, F5, F6, F7, F11 }
+    public enum KeyCode { C, L, O, T, Alpha1, Alpha3, UpArrow, DownArrow, RightArrow, LeftArrow, PageUp, PageDown, F2, F3, F5, F6, F7, F11, Return }
 
     public static class Input
     {

@@ -117,8 +117,11 @@ public class ApiMainTests : TestHost
         Save(api);
         pdf = Pdf("hockey", api.ticketNums.Single() + "(");
         Assert.True(api.TmainLogic.deleteButton.interactable);
+        var kept = OlderTickets("hockey", 8);
         Host.Click("reprint");
         var printer = Host.Find("printer").GetComponent<printThousand>();
+        Assert.Equal(kept, printer.reprintObj.Select(r => r.dataPath));
+        Assert.Equal(kept.Order(), Directory.GetFiles(Folder("hockey")).Order());
         var row = printer.reprintObj.Single(r => r.dataPath == pdf);
         Assert.True(row.button.interactable);
         Assert.False(printer.reprintObj.Single(r => r.dataPath != null && r.dataPath.Contains("deleted")).button.interactable);

@@ -93,17 +93,20 @@ public class CardTests : TestHost
 
         Host.Type("2", "10");
         Host.Type("7", "5");
-        Save(main, "5102", 1);
+        Host.Key(KeyCode.F6);
+        Assert.True(Engine.RunUntil(() => Saved("5102").Length == 1 && main.saveBet.interactable, 5));
+        Assert.Equal("", Field("7").text);
         Host.Type("9", "1");
         Host.Click("result");
         Host.Click("previous");
         Assert.Equal(("10", "5", "0", "15"), (Field("2").text, Field("7").text, Field("9").text, Text("betTotal")));
+        Host.Type("11", "5");
+        Assert.Equal("20", Text("betTotal"));
 
         Host.Click("cancel");
         Host.Type("4", "6000");
-        Host.Click("save");
-        Assert.True(Host.Find("lowBalance").activeSelf);
-        Assert.Single(Saved("5102"));
+        Save(main, "5102", 2);
+        Assert.Equal(3985.0, Server.Balance("5102"));
     }
 
     [Fact]
@@ -151,13 +154,25 @@ public class CardTests : TestHost
 
         Host.Type("2", "10");
         Save(main, "5104", 1);
+        var kept = OlderTickets("card", 10);
         Host.Click("reprint");
+        Assert.Equal(kept, main.Print.reprintObj.Select(r => r.dataPath));
+        Assert.Equal(kept.Order(), Directory.GetFiles(Pdfs).Order());
         var row = main.Print.reprintObj.First(r => r.textName.text.StartsWith(main.ticketNumprint));
         Assert.True(row.button.interactable);
         Host.Click(row.name);
         Host.Click("reprintPrint");
         Assert.False(row.button.interactable);
         Assert.False(main.deleteButton.interactable);
+
+        Host.Type("1", "10");
+        PickAdvance(main, 0, 1);
+        Save(main, "5104", 3);
+        Saved("5104").Single(t => t.Number == PlayerPrefs.GetString("cardadvBet").Split(',')[0]).At = DateTime.Now.AddSeconds(-1); // its draw closes now
+        Server.Draws("card")[^1].Time = DateTime.Now;
+        Host.Click("delete");
+        Assert.True(Engine.RunUntil(() => !main.touchDisable.activeSelf && !main.deleteButton.interactable, 5));
+        Assert.Equal((2, 9980.0), (Saved("5104").Length, Server.Balance("5104")));
     }
 
     [Fact]
@@ -172,6 +187,7 @@ public class CardTests : TestHost
         Assert.Same(main.abinfo.imageRef[main.resultNum], main.abinfo.image[0].sprite);
         Host.Click("result");
         Assert.Equal(("Game Over. Press PreBetOK Button or Make Bet.", "0"), (Text("instructions"), Text("winAmount")));
+        Assert.False(main.deleteButton.interactable);
 
         Host.Click("results");
         var today = draws.Where(d => d.Result != null && d.Time.Date == DateTime.Today).ToList();
@@ -182,12 +198,27 @@ public class CardTests : TestHost
     }
 
     [Fact]
+    public void DrawShowsTheWinOfTheLastTicketAndTakeCreditsIt()
+    {
+        var main = Enter("5109", 14);
+        for (int r = 0; r < 4; r++) Host.Type("row" + r, "10");
+        Save(main, "5109", 1);
+        Assert.True(Engine.RunUntil(() => main.glowImage[main.resultNum].startBlink, 30));
+        Host.Click("result");
+        Assert.Equal(("Congratulations!!! You Win ", "150", true), (Text("instructions"), Text("winAmount"), main.takeButton.interactable));
+        Host.Click("take");
+        Assert.True(Engine.RunUntil(() => Server.Balance("5109") == 9990, 5));
+    }
+
+    [Fact]
     public void ScanShowsTheTicketStatusAndClaimCreditsAWinOnce()
     {
         var main = Enter("5106");
         for (int r = 0; r < 4; r++) Host.Type("row" + r, "10");
         Save(main, "5106", 1);
         string ticket = main.ticketNumprint;
+        Engine.Reset(); // a restart: only the scene's length tells when a typed ticket is complete
+        main = Enter("5106");
         Host.Type("scan", "15C" + ticket);
         Assert.True(Engine.RunUntil(() => Text("scanStatus") == "RESULT NOT DECLARED", 5));
 
@@ -210,11 +241,11 @@ public class CardTests : TestHost
     {
         var main = Enter("5107");
         Host.Type("0", "2000");
-        PickAdvance(main, 0, 1, 2, 3, 4);
+        PickAdvance(main, 0, 1, 2, 3, 4, 5);
         Host.Click("save");
         Assert.True(Host.Find("lowBalance").activeSelf);
         Host.Click("lowBalanceOk");
-        PickAdvance(main, 4);
+        PickAdvance(main, 4, 5);
         Save(main, "5107", 4);
         Assert.Equal(2000, Saved("5107")[0].Points);
 

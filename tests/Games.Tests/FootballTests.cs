@@ -77,6 +77,9 @@ public class FootballTests : TestHost
         Assert.True(Engine.RunUntil(() => main.lastTransaction.text.Length == 12, 5));
         Host.Click("previous");
         Assert.Equal(("50", "50", "9900"), (Text("2"), Text("betTotal"), Text("balance")));
+        Host.Click("chip5");
+        Host.Click("4");
+        Assert.Equal("55", Text("betTotal"));
     }
 
     [Fact]
@@ -115,7 +118,7 @@ public class FootballTests : TestHost
         Assert.True(Engine.RunUntil(() => Server.Tickets().Count(t => t.Retailer == "6003" && t.State == "Saved") == 3 && main.saveBet.interactable, 5));
         var advance = Server.Tickets().Where(t => t.Retailer == "6003" && t.State == "Saved" && t != ticket).ToList();
         Assert.Equal(times, advance.Select(t => t.At.ToString("HH:mm")));
-        Assert.Equal(9985, Server.Balance("6003"));
+        Assert.Equal((9985, "9985"), (Server.Balance("6003"), Text("balance")));
         Host.Click("delete");
         Assert.True(Engine.RunUntil(() => Directory.GetFiles(data + "/printHistory/footBall", "*deleted.pdf").Length == 3, 5));
         Assert.True(advance.All(t => t.State == "Deleted"));
@@ -150,9 +153,15 @@ public class FootballTests : TestHost
     {
         var main = Enter("6005");
         string number = SaveAllRows(main);
+        Engine.Reset(); // a restart: only the scene's length tells when a typed ticket is complete
+        Enter("6005");
         Host.Type("scanField", "15F" + number);
         Assert.True(Engine.RunUntil(() => Text("scanResult") == "RESULT NOT DECLARED", 5));
         Server.Games["football"].Open.Time = DateTime.Now;
+        Host.Click("delete");
+        Engine.Run(0.5f);
+        Assert.Equal(("Saved", false), (Server.Tickets().Single(t => t.Number == number).State, Host.Find("deletePrompt").activeSelf));
+        Assert.Empty(Directory.GetFiles(data + "/printHistory/footBall", "*deleted.pdf"));
         Host.Type("scanField", "15F" + number);
         Assert.True(Engine.RunUntil(() => Text("scanResult") == "YOU WIN  Win Points : 11", 5));
         Host.Click("claim");

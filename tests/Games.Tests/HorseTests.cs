@@ -133,10 +133,14 @@ public class HorseTests : TestHost, IDisposable
     public void ReprintListsRecentTicketsAndDeleteRefundsTheLast()
     {
         Enter("7004");
+        Assert.False(main.deleteButton.interactable);
         Host.Click("chip10");
         string first = Save("1"), second = Save("2");
+        var kept = OlderTickets("horse", 8);
         Host.Click("reprint");
         var rows = main.Print.reprintObj;
+        Assert.Equal(kept, rows.Select(r => r.dataPath));
+        Assert.Equal(kept.Order(), Directory.GetFiles(Path.GetDirectoryName(kept[0])).Order());
         var row = rows.Single(r => r.textName.text.StartsWith(first));
         Assert.Contains(rows, r => r.textName.text.StartsWith(second) && r.button.interactable);
         Host.Click(row.name);
@@ -194,12 +198,16 @@ public class HorseTests : TestHost, IDisposable
         {
             info.winImage.sprite = null;
             Host.Type("scanField", ticket);
+            Host.Key(KeyCode.Return);
             Assert.True(Engine.RunUntil(() => info.winImage.sprite == shown, 5), ticket + " " + info.winImage.sprite);
         }
         Host.Click("chip10");
         string all = Save("odd", "even"), one = Save("0"), gone = Save("1");
         Host.Click("delete");
         Assert.True(Engine.RunUntil(() => !main.deleteButton.interactable, 5));
+        Load("horse"); // a fresh scene knows no ticket length: the scanner's Enter scans
+        main = Host.Find("mainLogic").GetComponent<mainLogicATwo2>();
+        info = main.abinfo;
         Scan(gone, info.deleted);
         Scan("999999999999", info.invalid);
         Scan(all, info.notDeclared);
@@ -274,10 +282,10 @@ public class HorseTests : TestHost, IDisposable
             Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:9");
             Console.SetOut(log);
             Load("horse");
-            Assert.True(Engine.RunUntil(() => log.ToString().Contains("build index: 9"), 10));
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 9, 10));
         }
         finally { Console.SetOut(console); Environment.SetEnvironmentVariable("GAME_SERVER", server); }
-        Assert.Equal(6, SceneManager.GetActiveScene().buildIndex);
+        Assert.True(Host.Find("horse").activeInHierarchy);
     }
 
     static string PdfText(string path)

@@ -20,6 +20,22 @@ public class LoginTests : TestHost
         SceneManager.LoadScene(0);
         UnityEngine.Engine.Frame();
         Assert.Contains("errorText: Network Error", Host.Show());
-        loginID.networkError = null;
+        SceneManager.LoadScene(0);
+        UnityEngine.Engine.Frame();
+        Assert.Contains("errorText: \n", Host.Show());
+    }
+
+    [Fact]
+    public void ExitAndTheCardsGameButtonsLeadWhereTheUserCanGoOn()
+    {
+        Load("login");
+        Host.Type("idField", "1002");
+        Host.Click("card");
+        Host.Click("exit");
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Host.Type("idField", "1002");
+        Host.Click("card");
+        Host.Click("horse");
+        Assert.Equal("horse", SceneManager.GetActiveScene().name);
     }
 }

@@ -65,7 +65,7 @@ public class ResultsTests : TestHost
         Assert.True(Host.Find("allHeader").activeSelf && !Host.Find("winHeader").activeSelf);
         Host.Click("close");
         Engine.Frame();
-        Assert.Equal("report", SceneManager.GetActiveScene().name);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -43,6 +44,16 @@ public abstract class TestHost : IDisposable
     }
 
     public void Dispose() => Engine.Reset();
+
+    // Writes twelve older tickets into the game's ticket folder, not in the order of their names (as a file system may list
+    // them); returns the paths of the newest `keep` tickets there, newest first: those a reprint keeps and lists.
+    protected static string[] OlderTickets(string game, int keep)
+    {
+        string folder = Application.dataPath + "/printHistory/" + game;
+        foreach (int i in new[] { 5, 0, 11, 3, 8, 1, 10, 6, 2, 9, 4, 7 })
+            File.WriteAllText(folder + "/" + (100000000000 + i) + "(00_00(1(.pdf", "");
+        return Directory.GetFiles(folder, "*.pdf").OrderByDescending(f => f, StringComparer.Ordinal).Take(keep).ToArray();
+    }
 
     protected static void Load(string scene, int frames = 2)
     {

@@ -12,6 +12,7 @@ public class loginID : MonoBehaviour
     void Start()
     {
         errorText.text = networkError;
+        networkError = null;
     }
     public void login()
     {

@@ -31,7 +31,7 @@ public rePrintTwelve[] reprintObj;
 
 List<FileInfo> files= new List<FileInfo>();
 
-foreach (var file in dir.GetFiles("*.pdf"))
+foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
 {
      files.Add(file);
      if(count>9){
@@ -48,7 +48,7 @@ foreach (var file in dir.GetFiles("*.pdf"))
      result=0;
   List<FileInfo> files3= new List<FileInfo>(8);
 
- foreach (var file in dir.GetFiles("*.pdf"))
+ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
       {
         files3.Add(file);
       }

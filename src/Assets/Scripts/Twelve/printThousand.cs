@@ -58,7 +58,7 @@ public class printThousand : MonoBehaviour
         int num = 0;
 
         List<System.IO.FileInfo> pdfFiles1 = new List<System.IO.FileInfo>();
-        foreach (var file in directory1.GetFiles("*.pdf"))
+        foreach (var file in directory1.GetFiles("*.pdf").OrderBy(p => p.Name))
         {
             pdfFiles1.Add(file);
             if (num > no)
@@ -78,7 +78,7 @@ public class printThousand : MonoBehaviour
         }
         
         List<System.IO.FileInfo> pdfFiles = new List<System.IO.FileInfo>(8);
-        foreach (var file in directory1.GetFiles("*.pdf"))
+        foreach (var file in directory1.GetFiles("*.pdf").OrderBy(p => p.Name))
         {
             pdfFiles.Add(file);
         }
