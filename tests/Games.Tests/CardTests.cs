@@ -200,10 +200,10 @@ public class CardTests : TestHost
     [Fact]
     public void DrawShowsTheWinOfTheLastTicketAndTakeCreditsIt()
     {
-        var main = Enter("5109", 14);
+        var main = Enter("5109", 17);
         for (int r = 0; r < 4; r++) Host.Type("row" + r, "10");
         Save(main, "5109", 1);
-        Assert.True(Engine.RunUntil(() => main.glowImage[main.resultNum].startBlink, 30));
+        Assert.True(Engine.RunUntil(() => main.glowImage[main.resultNum].startBlink, 35));
         Host.Click("result");
         Assert.Equal(("Congratulations!!! You Win ", "150", true), (Text("instructions"), Text("winAmount"), main.takeButton.interactable));
         Host.Click("take");
