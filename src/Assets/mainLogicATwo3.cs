@@ -861,7 +861,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
             if (x < info.Length)
             {
-                Print.path = info[x].DirectoryName + "/" + info[x].Name;
+                Print.path = info.First(p => p.Name.StartsWith(deleteTicketArray[x])).FullName;
             }
 
 

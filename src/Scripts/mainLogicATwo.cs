@@ -723,7 +723,7 @@ public class mainLogicATwo : MonoBehaviour
             
             if (i < files.Length)
             {
-                Print.path = files[i].DirectoryName + "/" + files[i].Name;
+                Print.path = files.First(p => p.Name.StartsWith(deleteTicketArray[i])).FullName;
             }
 
             if (deleteTicketArray[i].Length > 3)
@@ -1108,7 +1108,6 @@ public class mainLogicATwo : MonoBehaviour
         nextRound = true;
         result.text = "0";
         previousbetButton.interactable = true;
-        timeBool = true;
         oneTime = false;
         betMoneyTarget = 0;
 

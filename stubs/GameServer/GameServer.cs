@@ -46,7 +46,7 @@ public class GameServer
     readonly List<Ticket> tickets = new();
     readonly object gate = new();
     readonly Random rng = new();
-    long nextTicket = 100000000000 + Random.Shared.NextInt64(800000000000);
+    long nextTicket = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 10; // 12 digits that keep growing across starts
     TcpListener listener;
 
     public GameServer()

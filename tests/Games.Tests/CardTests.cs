@@ -168,11 +168,13 @@ public class CardTests : TestHost
         Host.Type("1", "10");
         PickAdvance(main, 0, 1);
         Save(main, "5104", 3);
-        Saved("5104").Single(t => t.Number == PlayerPrefs.GetString("cardadvBet").Split(',')[0]).At = DateTime.Now.AddSeconds(-1); // its draw closes now
+        var advance = PlayerPrefs.GetString("cardadvBet").Split(',');
+        Saved("5104").Single(t => t.Number == advance[0]).At = DateTime.Now.AddSeconds(-1); // its draw closes now
         Server.Draws("card")[^1].Time = DateTime.Now;
         Host.Click("delete");
         Assert.True(Engine.RunUntil(() => !main.touchDisable.activeSelf && !main.deleteButton.interactable, 5));
         Assert.Equal((2, 9980.0), (Saved("5104").Length, Server.Balance("5104")));
+        Assert.Equal((0, 1), (Directory.GetFiles(Pdfs, advance[0] + "*deleted.pdf").Length, Directory.GetFiles(Pdfs, advance[1] + "*  deleted.pdf").Length));
     }
 
     [Fact]
@@ -206,8 +208,11 @@ public class CardTests : TestHost
         Assert.True(Engine.RunUntil(() => main.glowImage[main.resultNum].startBlink, 35));
         Host.Click("result");
         Assert.Equal(("Congratulations!!! You Win ", "150", true), (Text("instructions"), Text("winAmount"), main.takeButton.interactable));
+        string draw = main.currentdrawid;
+        Server.Draws("card")[^1].Time = DateTime.Now.AddSeconds(12);
         Host.Click("take");
         Assert.True(Engine.RunUntil(() => Server.Balance("5109") == 9990, 5));
+        Assert.True(Engine.RunUntil(() => main.currentdrawid != draw, 20)); // the countdown runs on to the next draw
     }
 
     [Fact]
