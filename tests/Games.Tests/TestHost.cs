@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -53,6 +55,42 @@ public abstract class TestHost : IDisposable
         foreach (int i in new[] { 5, 0, 11, 3, 8, 1, 10, 6, 2, 9, 4, 7 })
             File.WriteAllText(folder + "/" + (100000000000 + i) + "(00_00(1(.pdf", "");
         return Directory.GetFiles(folder, "*.pdf").OrderByDescending(f => f, StringComparer.Ordinal).Take(keep).ToArray();
+    }
+
+    // A game server gone wrong: every request gets an error page (HTTP 500, HTML). GAME_SERVER points at it until Dispose.
+    protected sealed class FailingServer : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        readonly string before = Environment.GetEnvironmentVariable("GAME_SERVER");
+
+        public FailingServer()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            Task.Run(async () =>
+            {
+                byte[] page = Encoding.UTF8.GetBytes("<html><body>500 Internal Server Error</body></html>");
+                while (true)
+                {
+                    HttpListenerContext context;
+                    try { context = await listener.GetContextAsync(); } catch (Exception) { return; }
+                    context.Response.StatusCode = 500;
+                    context.Response.OutputStream.Write(page);
+                    context.Response.Close();
+                }
+            });
+            Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER", before);
+            listener.Close();
+        }
     }
 
     protected static void Load(string scene, int frames = 2)
