@@ -152,11 +152,12 @@ public class print2 : MonoBehaviour
 
             printProcess.Start();
             printProcess.EnableRaisingEvents = true;
+            string printedPath = CurrentDataPath;
             printProcess.Exited += new EventHandler((sender, e) =>
             {
-                string removedPDF = CurrentDataPath.Substring(0,CurrentDataPath.Length - 4);
+                string removedPDF = printedPath.Substring(0,printedPath.Length - 4);
 
-                File.Move(CurrentDataPath ,removedPDF+"     reprinted.pdf");
+                File.Move(printedPath ,removedPDF+"     reprinted.pdf");
 
             });
 
@@ -170,7 +171,7 @@ public class print2 : MonoBehaviour
     public void GenerateFile()
     {
         path = Application.dataPath + "/printHistory/horse/" + wheelrotation.ticketNumprint + "(" + wheelrotation.dateValue5.ToString("h_mm") + "(" + wheelrotation.betMoneyTarget.ToString().ToString() +  "(" + ".pdf";
-        using (FileStream stream = new FileStream(path, FileMode.OpenOrCreate, System.IO.FileAccess.Write))
+        using (FileStream stream = new FileStream(path, FileMode.Create, System.IO.FileAccess.Write))
         {
 
             Document pdfDoc = new Document(new iTextSharp.text.Rectangle(210, 800), 1f, 1f, 1f, 1f);

@@ -84,7 +84,6 @@ public class infoAB2 : MonoBehaviour
 
         Debug.Log(www.downloadHandler.text);
 
-        summary = JsonUtility.FromJson<scanObj>(www.downloadHandler.text);
 
         if (www.error != null)
         {
@@ -94,6 +93,7 @@ public class infoAB2 : MonoBehaviour
         }
         else
         {
+            summary = JsonUtility.FromJson<scanObj>(www.downloadHandler.text);
 
             string[] winNum = summary.Get_TICKETDETAILS_Result[0].NARRATION.Split(char.Parse(","));
             anim.SetActive(true);

@@ -548,7 +548,7 @@ public class mainLogicATwo : MonoBehaviour
             all[i].Money = 0;
             all[i].thisVal = 0;
             all[i].middleMoney = 0;
-            PlayerPrefs.DeleteKey(" all" + i);
+            PlayerPrefs.DeleteKey("allAB" + i);
                 
         }
         for (int i = 0; i < atwoMult.Length; i++)
@@ -980,7 +980,6 @@ public class mainLogicATwo : MonoBehaviour
         Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
 
         yield return zzz.SendWebRequest();
-        ticketNumResult = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
 
         if (zzz.error != null)
         {
@@ -989,6 +988,7 @@ public class mainLogicATwo : MonoBehaviour
         }
         else
         {
+            ticketNumResult = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
             ticketNumprint = ticketNumResult.SaveTicket_Generatenew2_result[0].Ticket_Number;
             ticketNumLength = ticketNumprint.Length + 3;
             abinfo.scanNum.characterLimit = ticketNumLength;
@@ -1101,6 +1101,12 @@ public class mainLogicATwo : MonoBehaviour
         yield return www.SendWebRequest();
 
         Debug.Log(www.downloadHandler.text);
+        if (www.error != null)
+        {
+            Debug.Log("Error" + www.error);
+            SceneManager.LoadScene(9);
+            yield break;
+        }
         takeMoneyAnim.Play("New State");
         Debug.Log("multiple?");
         cancelBetOpti();
@@ -1131,13 +1137,13 @@ public class mainLogicATwo : MonoBehaviour
 
         yield return www.SendWebRequest();
         Debug.Log(www.downloadHandler.text);
-        cancelbetResult = JsonUtility.FromJson<cancelbetarray>(www.downloadHandler.text);
         if (www.error != null)
         {
             Debug.Log("Error" + www.error);
         }
         else
         {
+            cancelbetResult = JsonUtility.FromJson<cancelbetarray>(www.downloadHandler.text);
             if (!cancelbetResult.api_result[0].Message.Contains("over"))
             {
                 string te = Print.path.Substring(0, Print.path.Length - 4);
@@ -1242,7 +1248,6 @@ public class mainLogicATwo : MonoBehaviour
         Debug.Log(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
 
         yield return zzz.SendWebRequest();
-        otherResults = JsonUtility.FromJson<resultsApi>(zzz.downloadHandler.text);
 
 
         if (zzz.error != null)
@@ -1253,6 +1258,7 @@ public class mainLogicATwo : MonoBehaviour
         }
         else
         {
+            otherResults = JsonUtility.FromJson<resultsApi>(zzz.downloadHandler.text);
             dateClear.text = "20" + year.options[year.value].text + " - " + month.options[month.value].text + " - " + day.options[day.value].text;
 
 

@@ -208,6 +208,16 @@ public class CardTests : TestHost
         Assert.True(Engine.RunUntil(() => main.glowImage[main.resultNum].startBlink, 35));
         Host.Click("result");
         Assert.Equal(("Congratulations!!! You Win ", "150", true), (Text("instructions"), Text("winAmount"), main.takeButton.interactable));
+        using (new FailingServer())
+        {
+            Host.Click("take");
+            Assert.True(Engine.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 9, 5));
+            Assert.Equal("150", main.result.text); // not cleared as if taken
+        }
+        Load("card");
+        main = Host.Find("mainLogic").GetComponent<mainLogicATwo>();
+        Assert.True(Engine.RunUntil(() => main.remMoney == 150, 5)); // the win is still there
+        Host.Click("result");
         string draw = main.currentdrawid;
         Server.Draws("card")[^1].Time = DateTime.Now.AddSeconds(12);
         Host.Click("take");
@@ -239,6 +249,31 @@ public class CardTests : TestHost
         Host.Click("claim");
         Engine.Run(0.5f);
         Assert.Equal(9990.0, Server.Balance("5106"));
+    }
+
+    [Fact]
+    public void AServerErrorPageEndsTheAdvanceDeleteTheResultsAndTheSaveAsTheirErrorsDo()
+    {
+        var main = Enter("5110");
+        Host.Type("1", "10");
+        PickAdvance(main, 0, 1);
+        Save(main, "5110", 2);
+        using (new FailingServer())
+        {
+            Host.Click("delete");
+            Assert.True(Engine.RunUntil(() => !main.touchDisable.activeSelf, 5));
+            Host.Click("results");
+            Assert.True(Engine.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 0, 5));
+            loginID.networkError = null;
+        }
+        Assert.Equal(2, Saved("5110").Length);
+        main = Enter("5111");
+        Host.Type("1", "10");
+        using (new FailingServer())
+        {
+            Host.Click("save");
+            Assert.True(Engine.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 9, 5));
+        }
     }
 
     [Fact]

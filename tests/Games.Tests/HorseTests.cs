@@ -165,6 +165,10 @@ public class HorseTests : TestHost, IDisposable
         Assert.True(Engine.RunUntil(() => race.gameObject.activeInHierarchy, 25));
         Assert.False(Host.Find("ui").activeSelf);
         Assert.True(Engine.RunUntil(() => race.horsespeed[0].startRace, 3));
+        var follow = race.horsespeed[0].one;
+        race.horsespeed[0].speed = race.horsespeed.Max(h => h.speed) + 1;
+        Engine.Frame();
+        Assert.Equal(race.horsespeed[0].speed + follow.speedboost, follow.speed); // the camera keeps up with the leader
         CloseIn(40, 90);
         var view = Host.Find("raceCamera").GetComponent<camera>();
         Host.Key(KeyCode.T);
@@ -182,6 +186,14 @@ public class HorseTests : TestHost, IDisposable
         Host.Click("result");
         Assert.Equal(("Congratulations!!! You Win ", "90"), (Text("instructions"), Text("winAmount")));
         double balance = Server.Balance(id);
+        using (new FailingServer())
+        {
+            Host.Click("take");
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 9, 5));
+        }
+        Load("horse");
+        Assert.True(Engine.RunUntil(() => Host.Find("mainLogic").GetComponent<mainLogicATwo2>() is var m && m.remMoney == 90, 5)); // the win is still there
+        main = Host.Find("mainLogic").GetComponent<mainLogicATwo2>();
         Host.Click("take");
         Assert.True(Engine.RunUntil(() => main.remMoney == 0, 5));
         Host.Click("take");
@@ -274,6 +286,14 @@ public class HorseTests : TestHost, IDisposable
         Assert.Equal(("10000", "", true), (Text("balance"), Text("money4"), main.disableAll.activeSelf));
         main.OnApplicationPause(false);
         Assert.True(Engine.RunUntil(() => !main.disableAll.activeSelf, 5));
+        Host.Click("4");
+        using (new FailingServer())
+        {
+            Host.Click("save");
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 9, 5));
+            Load("horse");
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 9, 5));
+        }
         var server = Environment.GetEnvironmentVariable("GAME_SERVER");
         var log = new StringWriter();
         var console = Console.Out;

@@ -28,6 +28,24 @@ public class ResultsTests : TestHost
     }
 
     [Fact]
+    public void AServerErrorPageOnAnyResultsTabGoesBackToLoginWithTheError()
+    {
+        foreach (string tab in new[] { "1", "2", "3" })
+        {
+            Login("1001", "results");
+            Engine.Run(1);
+            using (new FailingServer())
+            {
+                Host.Click(tab);
+                Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 0, 5), "tab " + tab);
+            }
+            Engine.Frame();
+            Assert.Equal("Slow Connection Detected", Text("errorText"));
+            loginID.networkError = null;
+        }
+    }
+
+    [Fact]
     public void ReportShowsTodaysCashSummaryAndLedgerAndPrintsThem()
     {
         SaveCardTicket("7301", 100);

@@ -69,7 +69,7 @@ public abstract class TestHost : IDisposable
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Prefixes.Add("http://+:" + port + "/");
             listener.Start();
             Task.Run(async () =>
             {

@@ -12,7 +12,7 @@ public class cameraHelp : MonoBehaviour
         if(!endRace){
         float lead=0;
         for(int i=0;i<racemain.horsespeed.Length;i++){
-          lead= racemain.horsespeed[i].speed;
+          if(racemain.horsespeed[i].speed>lead) lead= racemain.horsespeed[i].speed;
         }
             speed=lead+speedboost;
             transform.Translate(speed*Time.deltaTime,0,0);

@@ -290,7 +290,6 @@ public class resultApk : MonoBehaviour
         yield return req.SendWebRequest();
         string jsonArray = "{\"api_result\":" + req.downloadHandler.text + "}";
         Debug.Log(jsonArray);
-        result = JsonUtility.FromJson<resultsApi>(jsonArray);
 
         if (req.error != null)
         {
@@ -301,6 +300,7 @@ public class resultApk : MonoBehaviour
         }
         else
         {
+            result = JsonUtility.FromJson<resultsApi>(jsonArray);
             List<string> firstTime = new List<string>();
             foreach (Transform child in formParents[2])
             {
@@ -323,7 +323,6 @@ public class resultApk : MonoBehaviour
         var req = UnityWebRequest.Get(urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
         Debug.Log(urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
         yield return req.SendWebRequest();
-        result = JsonUtility.FromJson<resultsApi>(req.downloadHandler.text);
 
         if (req.error != null)
         {
@@ -334,6 +333,7 @@ public class resultApk : MonoBehaviour
         }
         else
         {
+            result = JsonUtility.FromJson<resultsApi>(req.downloadHandler.text);
             List<string> firstTime = new List<string>();
             foreach (Transform child in formParents[4])
             {
@@ -358,7 +358,6 @@ public class resultApk : MonoBehaviour
         Debug.Log(urlThree + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
         yield return req.SendWebRequest();
         string jsonArray = "{\"api_result\":" + req.downloadHandler.text + "}";
-        result = JsonUtility.FromJson<resultsApi>(jsonArray);
 
         if (req.error != null)
         {
@@ -368,6 +367,7 @@ public class resultApk : MonoBehaviour
         }
         else
         {
+            result = JsonUtility.FromJson<resultsApi>(jsonArray);
             List<string> firstTime = new List<string>();
             foreach (Transform child in formParents[3])
             {

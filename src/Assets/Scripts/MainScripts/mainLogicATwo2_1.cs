@@ -18,7 +18,6 @@ public partial class mainLogicATwo2 : MonoBehaviour
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);
         {
-            temp = JsonUtility.FromJson<balanceclassArray>(www.downloadHandler.text);
             if (www.error != null)
             {
                 UnityEngine.Debug.Log("Error" + www.error);
@@ -27,6 +26,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
             }
             else
             {
+                temp = JsonUtility.FromJson<balanceclassArray>(www.downloadHandler.text);
                 kickStart.mainMoney = temp.api_result[0].BALANCE_POINTS;
                 UnityEngine.Debug.Log(kickStart.mainMoney);
                 mainMoneyText.text = (kickStart.mainMoney).ToString("f0");
@@ -43,7 +43,6 @@ public partial class mainLogicATwo2 : MonoBehaviour
         www.timeout = 4;
         yield return www.SendWebRequest();
 
-        temp = JsonUtility.FromJson<lastfiveObj>(www.downloadHandler.text);
         if (www.error != null)
         {
             UnityEngine.Debug.Log("Error" + www.error);
@@ -52,6 +51,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
         }
         else
         {
+            temp = JsonUtility.FromJson<lastfiveObj>(www.downloadHandler.text);
             UnityEngine.Debug.Log(www.downloadHandler.text);
             mainMoneyText.text = (kickStart.mainMoney).ToString("f0");
             dateValue5 = DateTime.Parse(temp.api_result[0].CURRENTDRAWTIME);
@@ -112,7 +112,6 @@ public partial class mainLogicATwo2 : MonoBehaviour
         UnityEngine.Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
         yield return zzz.SendWebRequest();
         {
-            temporary = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
             if (zzz.error != null)
             {
                 UnityEngine.Debug.Log("Error" + zzz.error);
@@ -121,6 +120,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
             }
             else
             {
+                temporary = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
                 ticketNumprint = temporary.SaveTicket_Generatenew2_result[0].Ticket_Number;
                 ticketNumLength = ticketNumprint.Length;
                 UnityEngine.Debug.Log(zzz.downloadHandler.text);

@@ -70,7 +70,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
             all[i].Money = 0;
             all[i].thisVal = 0;
             all[i].middleMoney = 0;
-            PlayerPrefs.DeleteKey(" all" + i);
+            PlayerPrefs.DeleteKey("allAB" + i);
         }
         PlayerPrefs.DeleteKey("ABbetMoney");
 

@@ -15,6 +15,12 @@ public partial class mainLogicATwo2 : MonoBehaviour
         UnityEngine.Debug.Log(loginID.urlFour + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
         yield return zzz.SendWebRequest();
         UnityEngine.Debug.Log(zzz.downloadHandler.text);
+        if (zzz.error != null)
+        {
+            UnityEngine.Debug.Log("Error" + zzz.error);
+            SceneManager.LoadScene(sceneBuildIndex: 9);
+        }
+        else
         {
             takeMoneyAnim.Play("New State");
             UnityEngine.Debug.Log("multiple?");
@@ -47,13 +53,13 @@ public partial class mainLogicATwo2 : MonoBehaviour
         yield return zzz.SendWebRequest();
         UnityEngine.Debug.Log(zzz.downloadHandler.text);
 
-        cancelBetVal = JsonUtility.FromJson<cancelbetarray>(zzz.downloadHandler.text);
         if (zzz.error != null)
         {
             UnityEngine.Debug.Log("Error" + zzz.error);
         }
         else
         {
+            cancelBetVal = JsonUtility.FromJson<cancelbetarray>(zzz.downloadHandler.text);
             string firstPart = Print.path.Substring(0, Print.path.Length - 4);
             System.IO.File.Move(Print.path, firstPart + "  deleted.pdf");
             kickStart.mainMoney = cancelBetVal.api_result[0].Balance;
