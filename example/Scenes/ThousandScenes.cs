@@ -12,8 +12,7 @@ using static SceneParts;
 //   series (thousand): switch "seriesButtons/0".."9", select several "seriesToggles/0".."9", "allSeries".
 //   sets: select several "setToggles/0".. (future 20), switch "setButtons/0".. (future, hockey), all sets "0100",
 //     first and second half "0101", "0102" (future); the script parses these names as numbers.
-//   groups (hockey; elsewhere hidden, A on): toggles "groupA", "groupB", "groupC" (D and E hidden: the scripts count five),
-//     shown group "groupButtons/0".."2".
+//   groups (hockey; elsewhere hidden, A on): toggles "groupA".."groupE", shown group "groupButtons/0".."4".
 //   bet types (hockey; future without box): "straight", "box", "frontPair", "backPair", "splitPair", "anyPair".
 //   "chip1".."chip5000", "even", "odd", "all", "ftwo", "fthree", "family", "exit", other games "thousand", "future", "hockey".
 //   texts: "balance", "bet", "betDouble", "timer", "nextDraw", "lastTransaction", per set "rowTotal0..", "rowDouble0..", "mult0..", "rowRange0".."9", results "result0".."9".
@@ -139,10 +138,9 @@ public static class ThousandScenes
         {
             int group = g;
             logic.groupToggle[g].onValueChanged.AddListener(_ => logic.copyGroupFunc(group));
-            if (g > 2) logic.groupToggle[g].gameObject.SetActive(false);
         }
         var groupButtons = Obj("groupButtons", groups).transform;
-        for (int g = 0; g < 3; g++) Button(g.ToString(), groupButtons, logic.changeGroup);
+        for (int g = 0; g < 5; g++) Button(g.ToString(), groupButtons, logic.changeGroup);
         var betTypes = Obj("betTypes", null, sceneNum != 1).transform;
         logic.stanButton = Button("straight", betTypes, logic.normalBox);
         logic.stanButton.interactable = false;

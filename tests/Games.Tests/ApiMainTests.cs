@@ -4,6 +4,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using iTextSharp.text.pdf;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // apiMain: the thousand, hockey and future games' countdown, results, saving, printing and delete, through their scenes.
@@ -178,5 +179,47 @@ public class ApiMainTests : TestHost
         Assert.EndsWith("(30(.pdf", Pdf("hockey", ticket + "("));
         Assert.Equal(30, Server.Tickets().Single(t => t.Number == ticket).Points);
         Assert.Equal(9970, Server.Balance("8106"));
+    }
+
+    [Fact]
+    public void HockeyFourthAndFifthGroupsTakeBetsAndArePrinted()
+    {
+        var api = Enter("hockey", "8107");
+        Host.Type("cell05", "4");
+        Host.Click("groupD");
+        Host.Click("groupE");
+        Host.Click("frontPair");
+        Host.Type("cell12", "2");
+        Assert.Equal(new[] { "005B", "12*" }, api.TmainLogic.betvalue[3].Keys);
+        Assert.Equal("180", api.TmainLogic.betDoubleText.text);
+        Save(api);
+        string text = PdfText(Pdf("hockey", api.ticketNums[0] + "#" + api.ticketNums[2]));
+        Assert.Contains("D-005B", text);
+        Assert.Contains("E-12*", text);
+    }
+
+    [Fact]
+    public void AFailedTicketNumberGoesToTheConnectionLostScene()
+    {
+        Enter("thousand", "8108");
+        Host.Type("cell05", "7");
+        using (new FailingServer())
+        {
+            Host.Click("save");
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 9, 5));
+        }
+    }
+
+    [Fact]
+    public void AFailedDeleteFreesTheScreen()
+    {
+        var api = Enter("hockey", "8109");
+        Host.Type("cell05", "4");
+        Save(api);
+        using (new FailingServer())
+        {
+            Host.Click("delete");
+            Assert.True(Engine.RunUntil(() => !api.TmainLogic.touchDisable.activeSelf, 5));
+        }
     }
 }

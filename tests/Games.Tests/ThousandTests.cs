@@ -305,4 +305,32 @@ public class ThousandTests : TestHost, IDisposable
         Host.Key(KeyCode.F7);
         Assert.Equal("0", Text("betDouble"));
     }
+
+    [Fact]
+    public void HalfUntickClearsTheShownSetOnlyInItsHalf()
+    {
+        Open("future");
+        Host.Click("setButtons/12");
+        Host.Type("cell05", "3");
+        Host.Click("0101");
+        Host.Click("0101");
+        Assert.Equal(new[] { "3", "3" }, new[] { Text("cell05"), Text("bet") });
+        Host.Click("0102");
+        Host.Click("0102");
+        Assert.Equal(new[] { "", "0" }, new[] { Text("cell05"), Text("bet") });
+    }
+
+    [Fact]
+    public void F3RaiseOnASetToggleGoesToThatSetsRow()
+    {
+        var logic = Open("hockey");
+        Host.Key(KeyCode.F3);
+        Host.Click("setButtons/3");
+        Host.Type("cell05", "2");
+        Host.Click("setButtons/0");
+        Host.Type("cell05", "8");
+        Host.Click("setToggles/3");
+        Assert.Equal(new[] { 8, 8 }, new[] { logic.rowInts[0], logic.rowInts[3] });
+        Assert.Equal(new[] { "8", "16" }, new[] { Text("rowTotal3"), Text("bet") });
+    }
 }

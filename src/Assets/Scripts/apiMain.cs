@@ -68,7 +68,7 @@ public class apiMain : MonoBehaviour
     }
     IEnumerator balanceAPI()
     {
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
+        using UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
         www.timeout = 4;
         yield return www.SendWebRequest();
         if (www.error != null)
@@ -85,7 +85,7 @@ public class apiMain : MonoBehaviour
     }
     public IEnumerator lastfiveAPI()
     {
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_sp_last5result_Mobile/?RETAILERID=" + loginID.logedId + "&game=" + gameName);
+        using UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_sp_last5result_Mobile/?RETAILERID=" + loginID.logedId + "&game=" + gameName);
         www.timeout = 4;
         yield return www.SendWebRequest();
         if (www.error != null)
@@ -195,9 +195,8 @@ public class apiMain : MonoBehaviour
     }
     IEnumerator ticketInfAPI(string drawtime, int h)
     {
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId + "&game=" + gameName);
+        using UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId + "&game=" + gameName);
         yield return zzz.SendWebRequest();
-        mainLogicATwo.ticketNumarray ticketNumResult = JsonUtility.FromJson<mainLogicATwo.ticketNumarray>(zzz.downloadHandler.text);
         if (zzz.error != null)
         {
             Debug.Log("Error" + zzz.error);
@@ -205,6 +204,7 @@ public class apiMain : MonoBehaviour
         }
         else
         {
+            mainLogicATwo.ticketNumarray ticketNumResult = JsonUtility.FromJson<mainLogicATwo.ticketNumarray>(zzz.downloadHandler.text);
             StartCoroutine(sendInfoAPI(drawtime, ticketNumResult.SaveTicket_Generatenew2_result[0].Ticket_Number, h));
         }
     }
@@ -239,7 +239,7 @@ public class apiMain : MonoBehaviour
         form.AddField("setnames", set);
         form.AddField("game", gameName);
         form.AddField("IMEIno", imeii);
-        UnityWebRequest zzz = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
+        using UnityWebRequest zzz = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
         yield return zzz.SendWebRequest();
         Debug.Log(zzz.downloadHandler.text);
         if (zzz.error != null)
@@ -278,15 +278,17 @@ public class apiMain : MonoBehaviour
     {
         string[] deleteTicketArray = PlayerPrefs.GetString(gameName + "advBet").Split(',');
         int deleted = 0;
+        List<string> left = new List<string>();
         for (int i = 0; i < deleteTicketArray.Length; i++)
         {
-            UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + deleteTicketArray[i] + "&game=" + gameName);
+            using UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + deleteTicketArray[i] + "&game=" + gameName);
             yield return www.SendWebRequest();
             Debug.Log(www.downloadHandler.text);
-            mainLogicATwo.cancelbetarray cancelbetResult = JsonUtility.FromJson<mainLogicATwo.cancelbetarray>(www.downloadHandler.text);
+            mainLogicATwo.cancelbetarray cancelbetResult = www.error != null ? null : JsonUtility.FromJson<mainLogicATwo.cancelbetarray>(www.downloadHandler.text);
             if (www.error != null)
             {
                 Debug.Log("Error" + www.error);
+                left.Add(deleteTicketArray[i]);
             }
             else if (!cancelbetResult.api_result[0].Message.Contains("over"))
             {
@@ -301,8 +303,8 @@ public class apiMain : MonoBehaviour
             File.Move(TmainLogic.printObj.path, te + "  deleted.pdf");
             lastTransaction.text = "Ticket Deleted";
         }
-        PlayerPrefs.SetString(gameName + "advBet", "");
-        TmainLogic.deleteButton.interactable = false;
+        PlayerPrefs.SetString(gameName + "advBet", string.Join(",", left));
+        TmainLogic.deleteButton.interactable = left.Count > 0;
         TmainLogic.touchDisable.SetActive(false);
     }
 }

@@ -38,7 +38,7 @@ public class buttonHoldTripleFun : MonoBehaviour
         {
             if (funtarget.familytree == true)
             {
-                if (inputFieldArray[0] = parentButtonHoldTriple)
+                if (inputFieldArray[0] == parentButtonHoldTriple)
                 {
                     for (int i = 0; i < inputFieldArray.Length; i++)
                     {
@@ -64,7 +64,7 @@ public class buttonHoldTripleFun : MonoBehaviour
         {
             if (funtarget.familytree == true)
             {
-                if (inputFieldArray[0] = parentButtonHoldTriple)
+                if (inputFieldArray[0] == parentButtonHoldTriple)
                 {
                     for (int i = 0; i < inputFieldArray.Length; i++)
                     {

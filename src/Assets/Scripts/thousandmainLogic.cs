@@ -52,7 +52,7 @@ public class thousandmainLogic : MonoBehaviour
     public hockeyPageUpDown hkUP;
 
     public List<string> alphaNames = new List<string>();
-    public SortedDictionary<string, int>[] betvalue = new SortedDictionary<string, int>[3];
+    public SortedDictionary<string, int>[] betvalue = new SortedDictionary<string, int>[5];
     public Transform preview;
     public TextMeshProUGUI mainmoneyText;
     public TextMeshProUGUI betText, betDoubleText, previewText;
@@ -2127,6 +2127,10 @@ public class thousandmainLogic : MonoBehaviour
                     initials = j.ToString();
                     for (int z = 0; z < betvalue.Length; z++)
                     {
+                        if (!groupToggle[z].isOn)
+                        {
+                            continue;
+                        }
                         for (int i = 0; i < allTarget.Length; i++)
                         {
                             if (i < 10)
@@ -2393,7 +2397,7 @@ public class thousandmainLogic : MonoBehaviour
                                             {
                                                 betMoney += vari;
                                                 betvalue[n][name] = allTarget[i].Money;
-                                                int tempNum = j;
+                                                int tempNum = alphaNames.IndexOf(name[0].ToString());
                                                 rowInts[tempNum] += vari;
                                                 rowTexts[tempNum].text = rowInts[tempNum].ToString();
                                                 if (sceneNum == 1)
@@ -3098,7 +3102,7 @@ public class thousandmainLogic : MonoBehaviour
                         setsIndiClear(i.ToString());
                     }
 
-                    if (int.Parse(allTarget[0].nameInt[1].ToString()) < 10)
+                    if (alphaNames.IndexOf(allTarget[0].nameInt[0].ToString()) < 10)
                     {
                         for (int i = 0; i < allTarget.Length; i++)
                         {
@@ -3177,7 +3181,7 @@ public class thousandmainLogic : MonoBehaviour
                         setsIndiClear(i.ToString());
                     }
 
-                    if (int.Parse(allTarget[0].nameInt[1].ToString()) > 10)
+                    if (alphaNames.IndexOf(allTarget[0].nameInt[0].ToString()) >= 10)
                     {
                         for (int i = 0; i < allTarget.Length; i++)
                         {

@@ -241,7 +241,7 @@ public class printThousand : MonoBehaviour
                     break;
             }
 
-                using (FileStream stream = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
+                using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write))
             {
                 Document doc = new Document(new iTextSharp.text.Rectangle(210, 800), 1, 1, 1, 1);
 
@@ -424,7 +424,7 @@ public class printThousand : MonoBehaviour
                 
                 path = Application.dataPath + "/printHistory/future/" + tickNum + "(" + time1 + "(" + (wheelrotation.TmainLogic.betMoney* 2)  + "(.pdf";
             }
-            using (FileStream stream = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
+            using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write))
             {
                 Document doc = new Document(new iTextSharp.text.Rectangle(210, 800), 1, 1, 1, 1);
 
@@ -478,7 +478,7 @@ public class printThousand : MonoBehaviour
 
                 Font dataFont1 = FontFactory.GetFont("Consolas", 9, Font.BOLD, iTextSharp.text.BaseColor.Black);
                 int amount = 0;
-                for (int k = 0; k < 3; k++)
+                for (int k = 0; k < 5; k++)
                 {
 
                     PdfPTable tableLayout = new PdfPTable(3);
@@ -646,7 +646,7 @@ public class printThousand : MonoBehaviour
                 FileName = path,
                 Verb = "Print"
             };
-            Process process = new Process();
+            using Process process = new Process();
             process.StartInfo = info;
             process.Start();
             process.EnableRaisingEvents = true;

@@ -11,7 +11,7 @@ public class rowTripleFun : MonoBehaviour
     {
         for (int i = 0; i < trip.allTarget.Length; i++)
         {
-            nextten = int.Parse(trip.allTarget[i].nameInt);
+            nextten = int.Parse(trip.allTarget[i].nameInt.TrimStart('A'));
             trip.allTarget[i].nameInt = "A" + nextten.ToString();
             trip.allTarget[i].nameText.text = "A" + nextten.ToString();
         }
