@@ -176,9 +176,11 @@ public class ThousandTests : TestHost, IDisposable
         Assert.Equal("6x10=60", Text("motorTotal2"));
         Assert.Equal("120", Text("betDouble"));
         Host.Click("2005");
+        Host.Click("groupE");
         Host.Click("generate");
         Assert.Equal("6x5=30", Text("motorTotal0"));
-        Assert.Equal(5, logic.betvalue[0]["12*"]);
+        Assert.Equal((5, 5), (logic.betvalue[0]["12*"], logic.betvalue[4]["12*"]));
+        Host.Click("groupE");
 
         Host.Click("rangeButton");
         Host.Click("rangeStraight");
@@ -195,6 +197,7 @@ public class ThousandTests : TestHost, IDisposable
         Host.Click("rangeBack2");
         Assert.False(logic.motor.activeSelf);
         Assert.Empty(logic.betvalue[0]);
+        Assert.Empty(logic.betvalue[4]);
         Assert.Equal("0", Text("betDouble"));
     }
 

@@ -79,7 +79,7 @@ public class motorMode : MonoBehaviour
         int totalNumCount = 0;
         api.TmainLogic.betMoney = 0;
         string AllNum;
-        for (int j = 0; j < 3; j++)
+        for (int j = 0; j < 5; j++)
         {
 
             api.TmainLogic.betvalue[j].Clear();
@@ -114,7 +114,7 @@ public class motorMode : MonoBehaviour
                         if (filters[2].isOn == true && numNames[i] == numNames[j] && numNames[j] == numNames[k])
                         {
                             AllNum = numNames[i] + numNames[j] + numNames[k];
-                                for (int z = 0; z < 3; z++)
+                                for (int z = 0; z < 5; z++)
                                 {
                                     if(api.TmainLogic.groupToggle[z].isOn==true)
                                     {
@@ -135,7 +135,7 @@ public class motorMode : MonoBehaviour
                                 (numNames[j] == numNames[k] && numNames[i] != numNames[k]) || (numNames[i] == numNames[k] && numNames[i] != numNames[j])))
                             {
                                 AllNum = numNames[i] + numNames[j] + numNames[k];
-                                for (int z = 0; z < 3; z++)
+                                for (int z = 0; z < 5; z++)
                                 {
                                     if (api.TmainLogic.groupToggle[z].isOn == true)
                                     {
@@ -154,7 +154,7 @@ public class motorMode : MonoBehaviour
                                 if (filters[0].isOn == true && numNames[i] != numNames[j] && numNames[i] != numNames[k] && numNames[j] != numNames[k])
                                 {
                                     AllNum = numNames[i] + numNames[j] + numNames[k];
-                                    for (int z = 0; z < 3; z++)
+                                    for (int z = 0; z < 5; z++)
                                     {
                                         if (api.TmainLogic.groupToggle[z].isOn == true)
                                         {
@@ -189,7 +189,7 @@ public class motorMode : MonoBehaviour
                         if (filters[2].isOn == true && numNames[i] == numNames[j] && numNames[j] == numNames[k])
                         {
                             AllNum = numNames[i] + numNames[j] + numNames[k] + "B";
-                            for (int z = 0; z < 3; z++)
+                            for (int z = 0; z < 5; z++)
                             {
                                 if (api.TmainLogic.groupToggle[z].isOn == true)
                                 {
@@ -210,7 +210,7 @@ public class motorMode : MonoBehaviour
                                 (numNames[j] == numNames[k] && numNames[i] != numNames[k]) || (numNames[i] == numNames[k] && numNames[i] != numNames[j])))
                             {
                                 AllNum = numNames[i] + numNames[j] + numNames[k] + "B";
-                                for (int z = 0; z < 3; z++)
+                                for (int z = 0; z < 5; z++)
                                 {
                                     if (api.TmainLogic.groupToggle[z].isOn == true)
                                     {
@@ -229,7 +229,7 @@ public class motorMode : MonoBehaviour
                                 if (filters[0].isOn == true && numNames[i] != numNames[j] && numNames[i] != numNames[k] && numNames[j] != numNames[k])
                                 {
                                     AllNum = numNames[i] + numNames[j] + numNames[k] + "B";
-                                    for (int z = 0; z < 3; z++)
+                                    for (int z = 0; z < 5; z++)
                                     {
                                         if (api.TmainLogic.groupToggle[z].isOn == true)
                                         {
@@ -263,7 +263,7 @@ public class motorMode : MonoBehaviour
                     if (filters[1].isOn == true && numNames[i] == numNames[j])
                     {
                         AllNum = numNames[i] + numNames[j] + "*";
-                        for (int z = 0; z < 3; z++)
+                        for (int z = 0; z < 5; z++)
                         {
                             if (api.TmainLogic.groupToggle[z].isOn == true)
                             {
@@ -282,7 +282,7 @@ public class motorMode : MonoBehaviour
                         if (filters[0].isOn == true && numNames[i] != numNames[j])
                         {
                             AllNum = numNames[i] + numNames[j] + "*";
-                            for (int z = 0; z < 3; z++)
+                            for (int z = 0; z < 5; z++)
                             {
                                 if (api.TmainLogic.groupToggle[z].isOn == true)
                                 {
@@ -314,7 +314,7 @@ public class motorMode : MonoBehaviour
                     if (filters[1].isOn == true && numNames[i] == numNames[j])
                     {
                         AllNum = "*" + numNames[i] + numNames[j];
-                        for (int z = 0; z < 3; z++)
+                        for (int z = 0; z < 5; z++)
                         {
                             if (api.TmainLogic.groupToggle[z].isOn == true)
                             {
@@ -333,7 +333,7 @@ public class motorMode : MonoBehaviour
                         if (filters[0].isOn == true && numNames[i] != numNames[j])
                         {
                             AllNum = "*" + numNames[i] + numNames[j];
-                            for (int z = 0; z < 3; z++)
+                            for (int z = 0; z < 5; z++)
                             {
                                 if (api.TmainLogic.groupToggle[z].isOn == true)
                                 {
@@ -365,7 +365,7 @@ public class motorMode : MonoBehaviour
                     if (filters[1].isOn == true && numNames[i] == numNames[j])
                     {
                         AllNum = numNames[i] + "*" + numNames[j];
-                        for (int z = 0; z < 3; z++)
+                        for (int z = 0; z < 5; z++)
                         {
                             if (api.TmainLogic.groupToggle[z].isOn == true)
                             {
@@ -384,7 +384,7 @@ public class motorMode : MonoBehaviour
                         if (filters[0].isOn == true && numNames[i] != numNames[j])
                         {
                             AllNum = numNames[i] + "*" + numNames[j];
-                            for (int z = 0; z < 3; z++)
+                            for (int z = 0; z < 5; z++)
                             {
                                 if (api.TmainLogic.groupToggle[z].isOn == true)
                                 {
@@ -545,7 +545,7 @@ public class motorMode : MonoBehaviour
         if (NewNum.text.Length == num)
         {
             string num2;
-            for (int j = 0; j < 3; j++)
+            for (int j = 0; j < 5; j++)
             {
                 if (api.TmainLogic.groupToggle[j].isOn == true)
                 {
@@ -668,7 +668,7 @@ if(type==true)
     }
     public void clearNewMotor()
     {
-        for (int j = 0; j < 3; j++)
+        for (int j = 0; j < 5; j++)
         {
 
             api.TmainLogic.betvalue[j].Clear();

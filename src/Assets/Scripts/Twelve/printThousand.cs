@@ -646,7 +646,7 @@ public class printThousand : MonoBehaviour
                 FileName = path,
                 Verb = "Print"
             };
-            using Process process = new Process();
+            Process process = new Process();
             process.StartInfo = info;
             process.Start();
             process.EnableRaisingEvents = true;
