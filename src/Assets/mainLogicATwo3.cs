@@ -1094,7 +1094,6 @@ public class mainLogicATwo3 : MonoBehaviour
 
         UnityEngine.Debug.Log(zzz.downloadHandler.text);
 
-        ticketnumobj = JsonUtility.FromJson<ticketNum>(zzz.downloadHandler.text);
         if (zzz.error != null)
         {
             loginID.networkError = "Slow Connection Detected";
@@ -1108,6 +1107,7 @@ public class mainLogicATwo3 : MonoBehaviour
         }
         else
         {
+        ticketnumobj = JsonUtility.FromJson<ticketNum>(zzz.downloadHandler.text);
         ticketNumprint = ticketnumobj.TicketNumber;
         ticketNumLength = ticketNumprint.Length + 3;
         abinfo.scanNum.characterLimit = ticketNumLength;
@@ -1227,6 +1227,11 @@ public class mainLogicATwo3 : MonoBehaviour
             {
 
                     lastTransaction.text = "Ticket Not Saved";
+                    if (advBet.selectedTimes.Count == 0)
+                    {
+                        saveBet.interactable = true;
+                        touchDisable.SetActive(false);
+                    }
                 }
 
                 taskdone = true;
@@ -1245,7 +1250,14 @@ public class mainLogicATwo3 : MonoBehaviour
         UnityEngine.Debug.Log(loginID.urlFour + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);
-
+        if (www.error != null)
+        {
+            loginID.networkError = "Slow Connection Detected";
+            UnityEngine.Debug.Log("Error" + www.error);
+            SceneManager.LoadScene(0);
+        }
+        else
+        {
         takeMoneyAnim.Play("New State");
         UnityEngine.Debug.Log("multiple?");
         cancelBetOpti();
@@ -1268,7 +1280,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
         }
         previousbetButton.gameObject.SetActive(true);
-       
+        }
 
     }
 
@@ -1286,7 +1298,6 @@ public class mainLogicATwo3 : MonoBehaviour
         yield return www.SendWebRequest();
         string validationdata0 = "{" + "\"api_result\":" + (www.downloadHandler.text) + "}";
         UnityEngine.Debug.Log(validationdata0);
-        cancelbetarrayobj = JsonUtility.FromJson<cancelbetarray>(validationdata0);
 
         if (www.error != null)
         {
@@ -1296,7 +1307,10 @@ public class mainLogicATwo3 : MonoBehaviour
 
 
         }
-        else if (!cancelbetarrayobj.api_result[0].Message.Contains("over"))
+        else
+        {
+        cancelbetarrayobj = JsonUtility.FromJson<cancelbetarray>(validationdata0);
+        if (!cancelbetarrayobj.api_result[0].Message.Contains("over"))
         {
             var dirfile = Print.path;
             var oldpath = dirfile.Substring(0, dirfile.Length - 4);
@@ -1320,6 +1334,7 @@ public class mainLogicATwo3 : MonoBehaviour
                 PlayerPrefs.SetString("balladvBet", null);
             }
 
+        }
         }
         taskdone = true;
 
@@ -1347,12 +1362,20 @@ public class mainLogicATwo3 : MonoBehaviour
         yield return www.SendWebRequest();
         string validationdata0 = "{" + "\"Get_ClaimDetails_Result\":" + (www.downloadHandler.text) + "}";
         UnityEngine.Debug.Log(www.downloadHandler.text);
-
+        if (www.error != null)
+        {
+            loginID.networkError = "Slow Connection Detected";
+            UnityEngine.Debug.Log("Error" + www.error);
+            SceneManager.LoadScene(0);
+        }
+        else
+        {
         kickStart.mainMoney = JsonUtility.FromJson<claimpointsArray>(validationdata0).Get_ClaimDetails_Result[0].Balance;
 
         mainMoneyText.text = kickStart.mainMoney.ToString();
 
         abinfo.scanNum.text = "";
+        }
 
     }
 
@@ -1445,7 +1468,7 @@ public class mainLogicATwo3 : MonoBehaviour
         else
         {
             day.options.Clear();
-            for (int x = 1; x < 31; x++)
+            for (int x = 1; x < (month.value == 1 ? 30 : 31); x++)
             {
                 if (x < 10)
                 {
@@ -1480,7 +1503,6 @@ public class mainLogicATwo3 : MonoBehaviour
         yield return zzz.SendWebRequest();
         var f = "{" + "\"api_result\":" + (zzz.downloadHandler.text) + "}";
 
-        resultsobj = JsonUtility.FromJson<resultsApi>(f);
         if (zzz.error != null)
         {
             loginID.networkError = "Slow Connection Detected";
@@ -1493,6 +1515,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
         else
         {
+            resultsobj = JsonUtility.FromJson<resultsApi>(f);
             dateClear.text = "20" + year.options[year.value].text + " - " + month.options[month.value].text + " - " + day.options[day.value].text;
             
 

@@ -97,10 +97,11 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
                  process.StartInfo.Verb = "Print";
                  process.Start();
                  process.EnableRaisingEvents = true;
+                 string printedPath = CurrentDataPath;
                  process.Exited += (sender, e) =>
            {
-                string datPath = CurrentDataPath.Substring(0, CurrentDataPath.Length - 4);
-                File.Move(CurrentDataPath, datPath+"     reprinted.pdf");
+                string datPath = printedPath.Substring(0, printedPath.Length - 4);
+                File.Move(printedPath, datPath+"     reprinted.pdf");
 
            };
             }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The football client counts 15 minutes from the server's last draw on its own clock; the tests move the stand-in's
@@ -203,5 +204,66 @@ public class FootballTests : TestHost
         main = Enter("6007", DateTime.Today.AddHours(22));
         Host.Wait(1.1f);
         Assert.Equal(("05:00", false), (Text("timer"), main.saveBet.interactable));
+    }
+
+    static bool OnLoginWithError() => SceneManager.GetActiveScene().buildIndex == 0 && Host.Show().Contains("errorText: Slow Connection Detected");
+
+    [Fact]
+    public void AnErrorPageOnSaveResultsOrTakeLeadsToTheLoginScreen()
+    {
+        Enter("6008");
+        Host.Click("5");
+        using (new FailingServer())
+        {
+            Host.Key(KeyCode.F6);
+            Assert.True(Engine.RunUntil(OnLoginWithError, 5));
+        }
+        Enter("6008");
+        using (new FailingServer())
+        {
+            Host.Click("openResults");
+            Assert.True(Engine.RunUntil(OnLoginWithError, 5));
+        }
+        SaveAllRows(Enter("6008"));
+        Server.Games["football"].Open.Time = DateTime.Now;
+        Server.Draws("football"); // the draw closes: the ticket wins 11
+        var main = Enter("6008");
+        Host.Event("footballMain", "winCheck");
+        Assert.Equal("11", Text("winAmount"));
+        using (new FailingServer())
+        {
+            Host.Click("take");
+            Assert.True(Engine.RunUntil(() => OnLoginWithError() || main.result.text == "0", 5));
+            Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        }
+    }
+
+    [Fact]
+    public void AnErrorPageWhileDeletingAdvanceTicketsFreesTheBoard()
+    {
+        var main = Enter("6009");
+        Host.Click("advance");
+        foreach (var row in Host.Find("advanceRows").transform.Cast<Transform>().Skip(1).Take(2).ToList()) Host.Click(row.name);
+        Host.Click("7");
+        Host.Click("save");
+        Assert.True(Engine.RunUntil(() => Server.Tickets().Count(t => t.Retailer == "6009" && t.State == "Saved") == 2 && main.saveBet.interactable, 5));
+        using (new FailingServer())
+        {
+            Host.Click("delete");
+            Assert.True(Engine.RunUntil(() => !main.touchDisable.activeSelf, 5));
+        }
+    }
+
+    [Fact]
+    public void ARefusedTicketLeavesSaveAndTheBoardFree()
+    {
+        var main = Enter("6010");
+        Server.Balances["6010"] = 1; // spent at another terminal
+        Host.Click("5");
+        Host.Key(KeyCode.F6);
+        Assert.True(Engine.RunUntil(() => main.lastTransaction.text == "Ticket Not Saved", 5));
+        Assert.Equal((true, false), (main.saveBet.interactable, main.touchDisable.activeSelf));
+        Host.Key(KeyCode.F7);
+        Assert.Equal(("", "10000"), (Text("5"), Text("balance")));
     }
 }
