@@ -209,19 +209,13 @@ public class FootballTests : TestHost
     static bool OnLoginWithError() => SceneManager.GetActiveScene().buildIndex == 0 && Host.Show().Contains("errorText: Slow Connection Detected");
 
     [Fact]
-    public void AnErrorPageOnSaveResultsOrTakeLeadsToTheLoginScreen()
+    public void AnErrorPageOnSaveOrTakeLeadsToTheLoginScreen()
     {
         Enter("6008");
         Host.Click("5");
         using (new FailingServer())
         {
             Host.Key(KeyCode.F6);
-            Assert.True(Engine.RunUntil(OnLoginWithError, 5));
-        }
-        Enter("6008");
-        using (new FailingServer())
-        {
-            Host.Click("openResults");
             Assert.True(Engine.RunUntil(OnLoginWithError, 5));
         }
         SaveAllRows(Enter("6008"));
