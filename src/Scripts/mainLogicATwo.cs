@@ -1185,6 +1185,12 @@ public class mainLogicATwo : MonoBehaviour
         UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text.Substring(3));
 
         yield return www.SendWebRequest();
+        if (www.error != null)
+        {
+            Debug.Log("Error" + www.error);
+            SceneManager.LoadScene(9);
+            yield break;
+        }
 
         claimpointsArray test = JsonUtility.FromJson<claimpointsArray>(www.downloadHandler.text);
         Debug.Log(www.downloadHandler.text);

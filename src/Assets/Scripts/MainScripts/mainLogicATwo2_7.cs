@@ -92,6 +92,12 @@ public partial class mainLogicATwo2 : MonoBehaviour
         UnityEngine.Debug.Log(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
         UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
         yield return zzz.SendWebRequest();
+        if (zzz.error != null)
+        {
+            UnityEngine.Debug.Log("Error" + zzz.error);
+            SceneManager.LoadScene(sceneBuildIndex: 9);
+            yield break;
+        }
         claimPointsHolder = JsonUtility.FromJson<claimpointsArray>(zzz.downloadHandler.text);
         UnityEngine.Debug.Log(zzz.downloadHandler.text);
         kickStart.mainMoney = claimPointsHolder.Get_ClaimDetails_Result[0].BALANCE_POINTS;
