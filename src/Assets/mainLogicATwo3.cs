@@ -1250,14 +1250,14 @@ public class mainLogicATwo3 : MonoBehaviour
         UnityEngine.Debug.Log(loginID.urlFour + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);
+
         if (www.error != null)
         {
             loginID.networkError = "Slow Connection Detected";
             UnityEngine.Debug.Log("Error" + www.error);
             SceneManager.LoadScene(0);
+            yield break;
         }
-        else
-        {
         takeMoneyAnim.Play("New State");
         UnityEngine.Debug.Log("multiple?");
         cancelBetOpti();
@@ -1280,7 +1280,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
         }
         previousbetButton.gameObject.SetActive(true);
-        }
+       
 
     }
 
@@ -1298,6 +1298,7 @@ public class mainLogicATwo3 : MonoBehaviour
         yield return www.SendWebRequest();
         string validationdata0 = "{" + "\"api_result\":" + (www.downloadHandler.text) + "}";
         UnityEngine.Debug.Log(validationdata0);
+        cancelbetarrayobj = www.error != null ? null : JsonUtility.FromJson<cancelbetarray>(validationdata0);
 
         if (www.error != null)
         {
@@ -1307,10 +1308,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
 
         }
-        else
-        {
-        cancelbetarrayobj = JsonUtility.FromJson<cancelbetarray>(validationdata0);
-        if (!cancelbetarrayobj.api_result[0].Message.Contains("over"))
+        else if (!cancelbetarrayobj.api_result[0].Message.Contains("over"))
         {
             var dirfile = Print.path;
             var oldpath = dirfile.Substring(0, dirfile.Length - 4);
@@ -1334,7 +1332,6 @@ public class mainLogicATwo3 : MonoBehaviour
                 PlayerPrefs.SetString("balladvBet", null);
             }
 
-        }
         }
         taskdone = true;
 
@@ -1362,20 +1359,19 @@ public class mainLogicATwo3 : MonoBehaviour
         yield return www.SendWebRequest();
         string validationdata0 = "{" + "\"Get_ClaimDetails_Result\":" + (www.downloadHandler.text) + "}";
         UnityEngine.Debug.Log(www.downloadHandler.text);
+
         if (www.error != null)
         {
             loginID.networkError = "Slow Connection Detected";
             UnityEngine.Debug.Log("Error" + www.error);
             SceneManager.LoadScene(0);
+            yield break;
         }
-        else
-        {
         kickStart.mainMoney = JsonUtility.FromJson<claimpointsArray>(validationdata0).Get_ClaimDetails_Result[0].Balance;
 
         mainMoneyText.text = kickStart.mainMoney.ToString();
 
         abinfo.scanNum.text = "";
-        }
 
     }
 
