@@ -176,7 +176,7 @@ public class resultApk : MonoBehaviour
         }
         else
         {
-            result = JsonUtility.FromJson<resultsApi>("{" + '"' + "api_result" + '"' + ':' + req.downloadHandler.text + '}');
+            result = JsonUtility.FromJson<resultsApi>(jsonArray);
 
             string temp = "";
 
@@ -237,11 +237,11 @@ public class resultApk : MonoBehaviour
 
         for (int l = 0; l < 2; l++)
         {
-            splitarray = resultsData["result" + l.ToString()].Split(char.Parse("("));
+            splitarray = resultsData["result" + l.ToString()].Split('(');
 
             for (int i = 1; i < splitarray.Length; i++)
             {
-                var one = splitarray[i].Split(char.Parse(","));
+                var one = splitarray[i].Split(',');
                 if (l == 0)
                 {
                     indi = Instantiate(belnorioPref, formParents[0]).GetComponent<indiResultsSep>();
@@ -301,7 +301,6 @@ public class resultApk : MonoBehaviour
         else
         {
             result = JsonUtility.FromJson<resultsApi>(jsonArray);
-            List<string> firstTime = new List<string>();
             foreach (Transform child in formParents[2])
             {
                 Destroy(child.gameObject);
@@ -334,7 +333,6 @@ public class resultApk : MonoBehaviour
         else
         {
             result = JsonUtility.FromJson<resultsApi>(req.downloadHandler.text);
-            List<string> firstTime = new List<string>();
             foreach (Transform child in formParents[4])
             {
                 Destroy(child.gameObject);
@@ -368,7 +366,6 @@ public class resultApk : MonoBehaviour
         else
         {
             result = JsonUtility.FromJson<resultsApi>(jsonArray);
-            List<string> firstTime = new List<string>();
             foreach (Transform child in formParents[3])
             {
                 Destroy(child.gameObject);

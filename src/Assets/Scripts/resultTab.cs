@@ -149,8 +149,8 @@ public class resultTab : MonoBehaviour
         month.value = System.DateTime.Now.Month - 1;
         monthTwo.value = System.DateTime.Now.Month - 1;
 
-        string yrofSalah = System.DateTime.Now.Year.ToString();
-        year.value = int.Parse(yrofSalah.Substring(2)) - 22;
+        string yearText = System.DateTime.Now.Year.ToString();
+        year.value = int.Parse(yearText.Substring(2)) - 22;
 
         yearTwo.value = year.value;
 
@@ -158,10 +158,10 @@ public class resultTab : MonoBehaviour
         {
             day.ClearOptions();
             dayTwo.ClearOptions();
-            for (int dymee = 1; dymee < 32; dymee++)
+            for (int i = 1; i < 32; i++)
             {
-                dayTwo.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
-                day.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+                dayTwo.options.Add(new TMP_Dropdown.OptionData(i.ToString()));
+                day.options.Add(new TMP_Dropdown.OptionData(i.ToString()));
 
 
             }
@@ -170,10 +170,10 @@ public class resultTab : MonoBehaviour
         {
             day.options.Clear();
             dayTwo.ClearOptions();
-            for (int dynoe = 1; dynoe < 31; dynoe++)
+            for (int i = 1; i < 31; i++)
             {
-                dayTwo.options.Add(new TMP_Dropdown.OptionData(dynoe.ToString()));
-                day.options.Add(new TMP_Dropdown.OptionData(dynoe.ToString()));
+                dayTwo.options.Add(new TMP_Dropdown.OptionData(i.ToString()));
+                day.options.Add(new TMP_Dropdown.OptionData(i.ToString()));
             }
         }
         day.value = System.DateTime.Now.Day - 1;
@@ -202,10 +202,10 @@ public class resultTab : MonoBehaviour
         if (month.value == 1)
         {
             day.ClearOptions();
-            for (int dymee = 1; dymee < 30; dymee++)
+            for (int i = 1; i < 30; i++)
             {
 
-                day.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+                day.options.Add(new TMP_Dropdown.OptionData(i.ToString()));
 
 
             }
@@ -224,10 +224,10 @@ public class resultTab : MonoBehaviour
             if (dayContain.Contains(month.value))
             {
                 day.ClearOptions();
-                for (int dymee = 1; dymee < 32; dymee++)
+                for (int i = 1; i < 32; i++)
                 {
 
-                    day.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+                    day.options.Add(new TMP_Dropdown.OptionData(i.ToString()));
 
 
                 }
@@ -243,9 +243,9 @@ public class resultTab : MonoBehaviour
             else
             {
                 day.ClearOptions();
-                for (int dymee = 1; dymee < 31; dymee++)
+                for (int i = 1; i < 31; i++)
                 {
-                    day.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+                    day.options.Add(new TMP_Dropdown.OptionData(i.ToString()));
                 }
                 if (day.value == 0)
                 {
@@ -266,10 +266,10 @@ public class resultTab : MonoBehaviour
         if (monthTwo.value == 1)
         {
             dayTwo.ClearOptions();
-            for (int dymee = 1; dymee < 30; dymee++)
+            for (int i = 1; i < 30; i++)
             {
 
-                dayTwo.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+                dayTwo.options.Add(new TMP_Dropdown.OptionData(i.ToString()));
 
 
             }
@@ -288,10 +288,10 @@ public class resultTab : MonoBehaviour
             if (dayContain.Contains(monthTwo.value))
             {
                 dayTwo.ClearOptions();
-                for (int dymee = 1; dymee < 32; dymee++)
+                for (int i = 1; i < 32; i++)
                 {
 
-                    dayTwo.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+                    dayTwo.options.Add(new TMP_Dropdown.OptionData(i.ToString()));
 
 
                 }
@@ -307,9 +307,9 @@ public class resultTab : MonoBehaviour
             else
             {
                 dayTwo.ClearOptions();
-                for (int dymee = 1; dymee < 31; dymee++)
+                for (int i = 1; i < 31; i++)
                 {
-                    dayTwo.options.Add(new TMP_Dropdown.OptionData(dymee.ToString()));
+                    dayTwo.options.Add(new TMP_Dropdown.OptionData(i.ToString()));
                 }
                 if (dayTwo.value == 0)
                 {
@@ -453,10 +453,10 @@ public class resultTab : MonoBehaviour
 
 
 
-                float njj;
+                float value;
                 try
                 {
-                    for (int jiji = 0; jiji < objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result.Length; jiji++)
+                    for (int i = 0; i < objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result.Length; i++)
                     {
                         GameObject bet = Instantiate(claimallprefab, new Vector3(0, 0, 0), Quaternion.identity);
 
@@ -479,25 +479,25 @@ public class resultTab : MonoBehaviour
                                 currentClaim.gameName = "E";
                                 break;
                         }
-                        Debug.Log(jiji);
+                        Debug.Log(i);
                         bet.transform.parent = claimPanelone.transform;
                         bet.transform.localScale = new Vector3(1f, 1f, 1f);
                         recieveList.Add(currentClaim);
 
                         currentClaim.gamename.text = currentClaim.gameName;
-                        currentClaim.Ticket.text = objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].RDATE;
-                        njj = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Play);
-                        currentClaim.qty.text = njj.ToString("f0");
-                        njj = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Winning);
-                        currentClaim.points.text = njj.ToString("f0");
-                        njj = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].COMMISSION);
-                        currentClaim.status.text = njj.ToString("f2");
-                        njj = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Points);
-                        currentClaim.drawpoints.text = njj.ToString("f2");
-                        sentPoints += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Play);
-                        winPoints += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Winning);
-                        opPoint += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].Points);
-                        commission += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[jiji].COMMISSION);
+                        currentClaim.Ticket.text = objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].RDATE;
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].Play);
+                        currentClaim.qty.text = value.ToString("f0");
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].Winning);
+                        currentClaim.points.text = value.ToString("f0");
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].COMMISSION);
+                        currentClaim.status.text = value.ToString("f2");
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].Points);
+                        currentClaim.drawpoints.text = value.ToString("f2");
+                        sentPoints += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].Play);
+                        winPoints += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].Winning);
+                        opPoint += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].Points);
+                        commission += float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].COMMISSION);
                     }
                     scanDone = true;
                 }
@@ -520,8 +520,7 @@ public class resultTab : MonoBehaviour
             www.timeout = 4;
             yield return www.SendWebRequest();
 
-            string jsn = "";
-            jsn = "{\"Fun_GET_SP_CASHSUMMARY_FROMTO_Result\":" + www.downloadHandler.text + "}";
+            string jsn = "{\"Fun_GET_SP_CASHSUMMARY_FROMTO_Result\":" + www.downloadHandler.text + "}";
             Debug.Log(jsn);
             if (www.error != null)
             {
@@ -537,13 +536,13 @@ public class resultTab : MonoBehaviour
                     objlist = JsonUtility.FromJson<ledgerobj>(jsn);
                     Debug.Log(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result.Length);
 
-                    float nds;
+                    float value;
 
-                    for (int iu = 0; iu < objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result.Length; iu++)
+                    for (int i = 0; i < objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result.Length; i++)
                     {
-                        Debug.Log(iu);
-                        GameObject beti = Instantiate(claimPrefab, claimPanelTwo);
-                        claimData currentClaim = beti.GetComponent<claimData>();
+                        Debug.Log(i);
+                        GameObject bet = Instantiate(claimPrefab, claimPanelTwo);
+                        claimData currentClaim = bet.GetComponent<claimData>();
                         switch (gameName)
                         {
                             case 0:
@@ -564,34 +563,34 @@ public class resultTab : MonoBehaviour
                         }
                         recieveList.Add(currentClaim);
 
-                        currentClaim.Ticket.text = objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].rDATE;
+                        currentClaim.Ticket.text = objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].rDATE;
 
 
-                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].Purchase);
-                        opPoint += nds;
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].Purchase);
+                        opPoint += value;
 
-                        currentClaim.qty.text = nds.ToString("f2");
-                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].cOMMISSION);
-                        commission += nds;
+                        currentClaim.qty.text = value.ToString("f2");
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].cOMMISSION);
+                        commission += value;
 
-                        currentClaim.points.text = nds.ToString("f2");
-                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].POINT);
-                        sentPoints += nds;
-                        currentClaim.status.text = nds.ToString("f2");
-                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].WINNING);
-                        winPoints += nds;
-                        currentClaim.drawpoints.text = nds.ToString("f2");
+                        currentClaim.points.text = value.ToString("f2");
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].POINT);
+                        sentPoints += value;
+                        currentClaim.status.text = value.ToString("f2");
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].WINNING);
+                        winPoints += value;
+                        currentClaim.drawpoints.text = value.ToString("f2");
 
-                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].NETTOPAYRetailer);
-                        ntwoCom += nds;
-                        currentClaim.DrawDate.text = nds.ToString("f2");
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].NETTOPAYRetailer);
+                        ntwoCom += value;
+                        currentClaim.DrawDate.text = value.ToString("f2");
 
-                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].NetToPayPer);
-                        currentClaim.drawtime.text = nds.ToString("f2");
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].NetToPayPer);
+                        currentClaim.drawtime.text = value.ToString("f2");
 
-                        nds = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[iu].NETTOPAY);
-                        agentPay += nds;
-                        currentClaim.amount.text = nds.ToString("f2");
+                        value = float.Parse(objlist.Fun_GET_SP_CASHSUMMARY_FROMTO_Result[i].NETTOPAY);
+                        agentPay += value;
+                        currentClaim.amount.text = value.ToString("f2");
                         currentClaim.gamename.text = currentClaim.gameName;
                     }
                     scanDone = true;
@@ -608,13 +607,13 @@ public class resultTab : MonoBehaviour
     private bool scanDone = false;
     IEnumerator reportAll()
     {
-        for (int y55 = 0; y55 < 5; y55++)
+        for (int game = 0; game < 5; game++)
         {
-            switch (y55)
+            switch (game)
             {
                 case 0:
                     loginID.urlFour = "http://gt1api15.reports.example/Home/";
-                    StartCoroutine(sentPointsAPI(y55));
+                    StartCoroutine(sentPointsAPI(game));
                     scanDone = false;
                     while (!scanDone)
                     {
@@ -623,7 +622,7 @@ public class resultTab : MonoBehaviour
                     break;
                 case 1:
                     loginID.urlFour = "http://gt2api15.reports.example/Home/";
-                    StartCoroutine(sentPointsAPI(y55));
+                    StartCoroutine(sentPointsAPI(game));
                     
                     scanDone = false;
                     while (!scanDone)
@@ -634,7 +633,7 @@ public class resultTab : MonoBehaviour
                 case 2:
                     loginID.urlFour = "http://gt3api15.reports.example/Home/";
                     
-                    StartCoroutine(sentPointsAPI(y55));
+                    StartCoroutine(sentPointsAPI(game));
                     scanDone = false;
                     while (!scanDone)
                     {
@@ -643,7 +642,7 @@ public class resultTab : MonoBehaviour
                     break;
                 case 3:
                     loginID.urlFour = "http://gt4api15.reports.example/Home/";
-                    StartCoroutine(sentPointsAPI(y55));
+                    StartCoroutine(sentPointsAPI(game));
                     
                     scanDone = false;
                     while (!scanDone)
@@ -653,7 +652,7 @@ public class resultTab : MonoBehaviour
                     break;
                 case 4:
                     loginID.urlFour = "http://gt5api15.reports.example/Home/";
-                    StartCoroutine(sentPointsAPI(y55));
+                    StartCoroutine(sentPointsAPI(game));
                     
                     scanDone = false;
                     while (!scanDone)
@@ -674,13 +673,13 @@ public class resultTab : MonoBehaviour
 
     IEnumerator reportAllTwo()
     {
-        for (int y55 = 0; y55 < 5; y55++)
+        for (int game = 0; game < 5; game++)
         {
-            switch (y55)
+            switch (game)
             {
                 case 0:
                     loginID.urlFour = "http://gt1api15.reports.example/Home/";
-                    StartCoroutine(ledgerPointsAPI(y55));
+                    StartCoroutine(ledgerPointsAPI(game));
                     scanDone = false;
                     while (!scanDone)
                     {
@@ -689,7 +688,7 @@ public class resultTab : MonoBehaviour
                     break;
                 case 1:
                     loginID.urlFour = "http://gt2api15.reports.example/Home/";
-                    StartCoroutine(ledgerPointsAPI(y55));
+                    StartCoroutine(ledgerPointsAPI(game));
 
                     scanDone = false;
                     while (!scanDone)
@@ -700,7 +699,7 @@ public class resultTab : MonoBehaviour
                 case 2:
                     loginID.urlFour = "http://gt3api15.reports.example/Home/";
 
-                    StartCoroutine(ledgerPointsAPI(y55));
+                    StartCoroutine(ledgerPointsAPI(game));
                     scanDone = false;
                     while (!scanDone)
                     {
@@ -709,7 +708,7 @@ public class resultTab : MonoBehaviour
                     break;
                 case 3:
                     loginID.urlFour = "http://gt4api15.reports.example/Home/";
-                    StartCoroutine(ledgerPointsAPI(y55));
+                    StartCoroutine(ledgerPointsAPI(game));
 
                     scanDone = false;
                     while (!scanDone)
@@ -719,7 +718,7 @@ public class resultTab : MonoBehaviour
                     break;
                 case 4:
                     loginID.urlFour = "http://gt5api15.reports.example/Home/";
-                    StartCoroutine(ledgerPointsAPI(y55));
+                    StartCoroutine(ledgerPointsAPI(game));
 
                     scanDone = false;
                     while (!scanDone)
