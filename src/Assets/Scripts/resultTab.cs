@@ -753,36 +753,36 @@ public class resultTab : MonoBehaviour
             PdfWriter writer = PdfWriter.GetInstance(doc, fs);
             doc.Open();
             doc.NewPage();
-            iTextSharp.text.Font font7Tam = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
-            Paragraph day = new Paragraph(String.Format("                        " + loginID.logedId), font7Tam);
-            day = new Paragraph(String.Format("------------------------------------------------"), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("Cash Summary"), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
+            iTextSharp.text.Font arialFont = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
+            Paragraph para = new Paragraph(String.Format("                        " + loginID.logedId), arialFont);
+            para = new Paragraph(String.Format("------------------------------------------------"), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("Cash Summary"), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
 
-            doc.Add(day);
-            day = new Paragraph(String.Format("------------------------------------------------"), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("------------------------------------------------"), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para.Alignment = Element.ALIGN_LEFT;
 
 
-            day = new Paragraph(String.Format("From Date :" + label.text + "-" + label3.text + "-20" + label2.text), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("To Date : " + label21.text + "-" + label23.text + "-20" + label22.text), font7Tam);
+            para = new Paragraph(String.Format("From Date :" + label.text + "-" + label3.text + "-20" + label2.text), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("To Date : " + label21.text + "-" + label23.text + "-20" + label22.text), arialFont);
 
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("Print Date: " + DateTime.Now.ToString()), font7Tam);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("Print Date: " + DateTime.Now.ToString()), arialFont);
 
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
 
-            day = new Paragraph(String.Format("Retailer ID: " + loginID.logedId), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
+            para = new Paragraph(String.Format("Retailer ID: " + loginID.logedId), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
             int totBetSale = 0;
             float totWin = 0;
             float totComm = 0;
@@ -797,32 +797,32 @@ public class resultTab : MonoBehaviour
                 atCount += float.Parse(UIInfo.drawpoints.text);
 
             }
-            day = new Paragraph(String.Format("-------------------------------------------"), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("Total Sale: " + totBetSale), font7Tam);
+            para = new Paragraph(String.Format("-------------------------------------------"), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("Total Sale: " + totBetSale), arialFont);
 
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("Total Winning: " + totWin), font7Tam);
-
-
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("Total Commision: " + totComm), font7Tam);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("Total Winning: " + totWin), arialFont);
 
 
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("-------------------------------------------"), font7Tam);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("Total Commision: " + totComm), arialFont);
 
 
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("Total At Counter: " + atCount), font7Tam);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("-------------------------------------------"), arialFont);
 
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
+
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("Total At Counter: " + atCount), arialFont);
+
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
 
             doc.Close();
             writer.Close();
@@ -878,40 +878,39 @@ public class resultTab : MonoBehaviour
             PdfWriter writer = PdfWriter.GetInstance(doc, fs);
             doc.Open();
             doc.NewPage();
-            iTextSharp.text.Font font7Tam = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
-            Paragraph day = new Paragraph(String.Format("                        " + loginID.logedId), font7Tam);
-            day = new Paragraph(String.Format("----------------------------------------------"), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("Summarized Ledger"), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
+            iTextSharp.text.Font arialFont = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
+            Paragraph para = new Paragraph(String.Format("                        " + loginID.logedId), arialFont);
+            para = new Paragraph(String.Format("----------------------------------------------"), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("Summarized Ledger"), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
 
-            doc.Add(day);
-            day = new Paragraph(String.Format("----------------------------------------------"), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("----------------------------------------------"), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para.Alignment = Element.ALIGN_LEFT;
 
 
-            day = new Paragraph(String.Format("From Date :" + label.text + "-" + label3.text + "-20" + label2.text), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("To Date : " + label21.text + "-" + label23.text + "-20" + label22.text), font7Tam);
+            para = new Paragraph(String.Format("From Date :" + label.text + "-" + label3.text + "-20" + label2.text), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("To Date : " + label21.text + "-" + label23.text + "-20" + label22.text), arialFont);
 
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("Print Date: " + DateTime.Now.ToString()), font7Tam);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("Print Date: " + DateTime.Now.ToString()), arialFont);
 
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
 
-            day = new Paragraph(String.Format("Retailer ID: " + loginID.logedId), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
+            para = new Paragraph(String.Format("Retailer ID: " + loginID.logedId), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
             float totBetSale = 0;
             float totWin = 0;
             float totComm = 0;
-            iTextSharp.text.Font font7Comic = FontFactory.GetFont("Arial", 8, iTextSharp.text.Font.BOLD, BaseColor.Black);
 
 
             foreach (Transform child in claimPanelTwo.transform)
@@ -922,31 +921,31 @@ public class resultTab : MonoBehaviour
                 totComm += float.Parse(UIInfo.qty.text);
 
             }
-            day = new Paragraph(String.Format("-------------------------------------------"), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("Total Purchase Points : " + totComm), font7Tam);
+            para = new Paragraph(String.Format("-------------------------------------------"), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("Total Purchase Points : " + totComm), arialFont);
 
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
 
-            day = new Paragraph(String.Format("Total Winning : " + totWin), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-
-
-            day = new Paragraph(String.Format("-------------------------------------------"), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("Total Net Points : " + totBetSale), font7Tam);
+            para = new Paragraph(String.Format("Total Winning : " + totWin), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
 
 
+            para = new Paragraph(String.Format("-------------------------------------------"), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("Total Net Points : " + totBetSale), arialFont);
 
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
-            day = new Paragraph(String.Format("-------------------------------------------"), font7Tam);
-            day.Alignment = Element.ALIGN_LEFT;
-            doc.Add(day);
+
+
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
+            para = new Paragraph(String.Format("-------------------------------------------"), arialFont);
+            para.Alignment = Element.ALIGN_LEFT;
+            doc.Add(para);
 
             doc.Close();
             writer.Close();
