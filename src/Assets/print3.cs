@@ -52,8 +52,8 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
     }else{
     reprintObj[result].button.interactable=true;
     }
-     String sd=   files3[n].Name.Substring(0,files3[n].Name.Length-4).Replace("_",":").Replace("(",  "                ");
-       reprintObj[result].textName.text=sd;
+     String shownName=   files3[n].Name.Substring(0,files3[n].Name.Length-4).Replace("_",":").Replace("(",  "                ");
+       reprintObj[result].textName.text=shownName;
    result++;
 
 
@@ -112,11 +112,11 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
 
        }
 
-    public void GenerateFile(string Times)
+    public void GenerateFile(string drawTime)
     {
-     string ticketune= Times;
-     ticketune=  Times.Replace(":","_");
-     path= Application.dataPath+"/printHistory/footBall/"+wheelrotation.ticketNumprint+"("+ticketune+"("+wheelrotation.betMoneyTarget.ToString()+"(.pdf";
+     string fileTime= drawTime;
+     fileTime=  drawTime.Replace(":","_");
+     path= Application.dataPath+"/printHistory/footBall/"+wheelrotation.ticketNumprint+"("+fileTime+"("+wheelrotation.betMoneyTarget.ToString()+"(.pdf";
      using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
         { iTextSharp.text.Document document = new iTextSharp.text.Document(new Rectangle(210f,800), 1f, 1f, 1f, 1f);
           PdfWriter writer = PdfWriter.GetInstance(document, fs);
@@ -125,14 +125,14 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
           iTextSharp.text.Font font = FontFactory. GetFont ("Arial", 8, 1, iTextSharp.text.BaseColor.Black);
            Paragraph para2;
 
-          String l = "   Draw Time :";
-            DateTime myTime=System.DateTime.Parse(Times);
+          String drawTimeLabel = "   Draw Time :";
+            DateTime myTime=System.DateTime.Parse(drawTime);
             String myTrimmedTime=myTime.ToString("hh:mm");
 
-            String jh = " Date: ";
+            String dateLabel = " Date: ";
             String date= DateTime.Today.Date.ToShortDateString();
 
-         para2 = new Paragraph(string.Format(l+myTrimmedTime+jh +date),font);
+         para2 = new Paragraph(string.Format(drawTimeLabel+myTrimmedTime+dateLabel +date),font);
 
           para2.Alignment = Element.ALIGN_LEFT;
           document.Add(para2);
@@ -142,11 +142,11 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
           para2.Alignment = Element.ALIGN_LEFT;
           document.Add(para2);
 
-           String e = "   DOP    :   ";
+           String dopLabel = "   DOP    :   ";
 
-           String r = System.DateTime.Now.ToString();
+           String purchaseTime = System.DateTime.Now.ToString();
 
-         para2 = new Paragraph(string.Format(e+ r),font);
+         para2 = new Paragraph(string.Format(dopLabel+ purchaseTime),font);
 
           para2.Alignment = Element.ALIGN_LEFT;
           document.Add(para2);
