@@ -1087,17 +1087,17 @@ public class mainLogicATwo3 : MonoBehaviour
        
 
         ticketNum ticketnumobj = new ticketNum();
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
         UnityEngine.Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
 
-        yield return zzz.SendWebRequest();
+        yield return www.SendWebRequest();
 
-        UnityEngine.Debug.Log(zzz.downloadHandler.text);
+        UnityEngine.Debug.Log(www.downloadHandler.text);
 
-        if (zzz.error != null)
+        if (www.error != null)
         {
             loginID.networkError = "Slow Connection Detected";
-            UnityEngine.Debug.Log("Error" + zzz.error);
+            UnityEngine.Debug.Log("Error" + www.error);
 
             
 
@@ -1107,7 +1107,7 @@ public class mainLogicATwo3 : MonoBehaviour
         }
         else
         {
-        ticketnumobj = JsonUtility.FromJson<ticketNum>(zzz.downloadHandler.text);
+        ticketnumobj = JsonUtility.FromJson<ticketNum>(www.downloadHandler.text);
         ticketNumprint = ticketnumobj.TicketNumber;
         ticketNumLength = ticketNumprint.Length + 3;
         abinfo.scanNum.characterLimit = ticketNumLength;
@@ -1164,22 +1164,22 @@ public class mainLogicATwo3 : MonoBehaviour
         UnityEngine.Debug.Log(info2);
         UnityEngine.Debug.Log(info);
         UnityEngine.Debug.Log(info3);
-        UnityWebRequest zzz = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
-        yield return zzz.SendWebRequest();
-        UnityEngine.Debug.Log(zzz.downloadHandler.text);
-        if (zzz.error != null)
+        UnityWebRequest www = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
+        yield return www.SendWebRequest();
+        UnityEngine.Debug.Log(www.downloadHandler.text);
+        if (www.error != null)
         {
 
-            UnityEngine.Debug.Log("Error" + zzz.error);
+            UnityEngine.Debug.Log("Error" + www.error);
             SceneManager.LoadScene(0);
         }
         else
         {
             oneTime = false;
-            resultinfoobj = JsonUtility.FromJson<resultInfo>(zzz.downloadHandler.text);
-            if (zzz.error != null)
+            resultinfoobj = JsonUtility.FromJson<resultInfo>(www.downloadHandler.text);
+            if (www.error != null)
             {
-                UnityEngine.Debug.Log("Error" + zzz.error);
+                UnityEngine.Debug.Log("Error" + www.error);
                 loginID.networkError = "Slow Connection Detected";
                 SceneManager.LoadScene(0);
 
@@ -1494,15 +1494,15 @@ public class mainLogicATwo3 : MonoBehaviour
     private IEnumerator otherResultsFunc()
     {
         resultsApi resultsobj = new resultsApi();
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text+"-" + month.options[month.value].text + "-" + day.options[day.value].text);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text+"-" + month.options[month.value].text + "-" + day.options[day.value].text);
         UnityEngine.Debug.Log(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
-        yield return zzz.SendWebRequest();
-        var f = "{" + "\"api_result\":" + (zzz.downloadHandler.text) + "}";
+        yield return www.SendWebRequest();
+        var validationdata0 = "{" + "\"api_result\":" + (www.downloadHandler.text) + "}";
 
-        if (zzz.error != null)
+        if (www.error != null)
         {
             loginID.networkError = "Slow Connection Detected";
-            UnityEngine.Debug.Log("Error" + zzz.error);
+            UnityEngine.Debug.Log("Error" + www.error);
 
             
 
@@ -1511,7 +1511,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
         else
         {
-            resultsobj = JsonUtility.FromJson<resultsApi>(f);
+            resultsobj = JsonUtility.FromJson<resultsApi>(validationdata0);
             dateClear.text = "20" + year.options[year.value].text + " - " + month.options[month.value].text + " - " + day.options[day.value].text;
             
 
