@@ -117,7 +117,7 @@ public class mainLogicATwo3 : MonoBehaviour
     private bool taskdone;
     public int ticketNumLength;
     public DateTime dateValue5;
-    private int advanceDate;
+    private int advanceIndex;
     private string advBetDelete;
 
     public Image[] buttonHighlights;
@@ -460,7 +460,7 @@ public class mainLogicATwo3 : MonoBehaviour
         saveBet.interactable = true;
         touchDisable.SetActive(false);
 
-        advanceDate = 0;
+        advanceIndex = 0;
         cancelbetClear();
     }
     public void exit()
@@ -1125,28 +1125,28 @@ public class mainLogicATwo3 : MonoBehaviour
     private IEnumerator sendInfoAPI(string info, string ticketNumber, string info2, string info3)
 
     {
-        string tomor="";
+        string drawTime="";
         if (advBet.selectedTimes.Count > 0)
         {
-            tomor = DateTime.Parse(advBet.selectedTimes[advanceDate]).ToString("HH:mm");
+            drawTime = DateTime.Parse(advBet.selectedTimes[advanceIndex]).ToString("HH:mm");
 
 
-            UnityEngine.Debug.Log(advBet.selectedTimes[advanceDate]);
-            UnityEngine.Debug.Log(tomor);
+            UnityEngine.Debug.Log(advBet.selectedTimes[advanceIndex]);
+            UnityEngine.Debug.Log(drawTime);
             UnityEngine.Debug.Log(advBet);
 
-            advanceDate++;
+            advanceIndex++;
         }
         else
         {
-            tomor = datetime3;
+            drawTime = datetime3;
         }
         resultInfo resultinfoobj = new resultInfo();
         WWWForm form = new WWWForm();
-        int tester = int.Parse(currentdrawid);
-        tester = tester + 1;
-        form.AddField("drawtime", tomor);
-        form.AddField("drawid", tester.ToString());
+        int nextDrawId = int.Parse(currentdrawid);
+        nextDrawId = nextDrawId + 1;
+        form.AddField("drawtime", drawTime);
+        form.AddField("drawid", nextDrawId.ToString());
         form.AddField("retailerid", loginID.logedId);
         form.AddField("ticketnumber", ticketNumber);
         form.AddField("totalqty", (betMoneyTarget).ToString());
@@ -1160,7 +1160,7 @@ public class mainLogicATwo3 : MonoBehaviour
         UnityEngine.Debug.Log(datetime3);
         UnityEngine.Debug.Log(imeii);
         UnityEngine.Debug.Log(ticketNumber);
-        UnityEngine.Debug.Log(tester);
+        UnityEngine.Debug.Log(nextDrawId);
         UnityEngine.Debug.Log(info2);
         UnityEngine.Debug.Log(info);
         UnityEngine.Debug.Log(info3);
@@ -1186,7 +1186,7 @@ public class mainLogicATwo3 : MonoBehaviour
             }
             else if (resultinfoobj.Status != "False")
             {
-                    Print.GenerateFile(tomor);
+                    Print.GenerateFile(drawTime);
 
                     colorButton = false;
                     moveMade = false;
