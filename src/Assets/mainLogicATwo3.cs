@@ -367,9 +367,9 @@ public class mainLogicATwo3 : MonoBehaviour
     {
        
 
-        string infoOne = null;
-        string infoTwo = null;
-        string infoThree = null;
+        string numbers = null;
+        string quantities = null;
+        string points = null;
         int advBetCount = 1;
         advBetCount = advBet.selectedTimes.Count;
         if (advBetCount == 0)
@@ -385,15 +385,15 @@ public class mainLogicATwo3 : MonoBehaviour
             for (int x = 0; x < all.Length; x++)
             {
                 all[x].previousMoney = all[x].Money;
-                infoOne = infoOne + (all[x]).name.ToString() + ",";
-                infoTwo = infoTwo + ((all[x].Money) * 5).ToString() + ",";
-                infoThree = infoThree + "1" + ",";
+                numbers = numbers + (all[x]).name.ToString() + ",";
+                quantities = quantities + ((all[x].Money) * 5).ToString() + ",";
+                points = points + "1" + ",";
 
                 saveBet.interactable = false;
 
             }
-            UnityEngine.Debug.Log(infoOne);
-            UnityEngine.Debug.Log(infoTwo);
+            UnityEngine.Debug.Log(numbers);
+            UnityEngine.Debug.Log(quantities);
             submitBet = true;
             touchDisable.SetActive(true);
             if (advBet.selectedTimes.Count > 0)
@@ -403,7 +403,7 @@ public class mainLogicATwo3 : MonoBehaviour
                     touchDisable.SetActive(true);
                 
                 
-                    advanceBetSend(infoOne, infoTwo, infoThree);
+                    advanceBetSend(numbers, quantities, points);
                 
               
             }
@@ -412,18 +412,18 @@ public class mainLogicATwo3 : MonoBehaviour
                 PlayerPrefs.SetString("balladvBet", null);
                 advBetDelete = "";
              
-                StartCoroutine(ticketInfAPI(infoOne, infoTwo, infoThree));
+                StartCoroutine(ticketInfAPI(numbers, quantities, points));
             }
         }
        
     }
-    void advanceBetSend(string info,string info2,string info3)
+    void advanceBetSend(string numbers,string quantities,string points)
     {
 
       
             if ((advBet.selectedTimes.Count * 3) < (timer - 10))
             {
-                StartCoroutine(advanceEnum(info, info2, info3));
+                StartCoroutine(advanceEnum(numbers, quantities, points));
 
             }
             else
@@ -439,12 +439,12 @@ public class mainLogicATwo3 : MonoBehaviour
       
 
     }
-    private IEnumerator advanceEnum(string info, string info2, string info3)
+    private IEnumerator advanceEnum(string numbers, string quantities, string points)
     {
         for (int x = 0; x < advBet.selectedTimes.Count; x++)
         {
             taskdone = false;
-            StartCoroutine(ticketInfAPI(info, info2, info3));
+            StartCoroutine(ticketInfAPI(numbers, quantities, points));
             while (taskdone == false)
             {
                 yield return null;
@@ -1082,7 +1082,7 @@ public class mainLogicATwo3 : MonoBehaviour
     }
 
 
-    private IEnumerator ticketInfAPI(string info, string info2, string info3)
+    private IEnumerator ticketInfAPI(string numbers, string quantities, string points)
     {
        
 
@@ -1114,7 +1114,7 @@ public class mainLogicATwo3 : MonoBehaviour
 
         UnityEngine.Debug.Log(ticketnumobj.TicketNumber);
 
-            StartCoroutine(sendInfoAPI(info, ticketnumobj.TicketNumber, info2, info3));
+            StartCoroutine(sendInfoAPI(numbers, ticketnumobj.TicketNumber, quantities, points));
 
         }
     }
@@ -1122,7 +1122,7 @@ public class mainLogicATwo3 : MonoBehaviour
  
 
 
-    private IEnumerator sendInfoAPI(string info, string ticketNumber, string info2, string info3)
+    private IEnumerator sendInfoAPI(string numbers, string ticketNumber, string quantities, string points)
 
     {
         string drawTime="";
@@ -1151,19 +1151,19 @@ public class mainLogicATwo3 : MonoBehaviour
         form.AddField("ticketnumber", ticketNumber);
         form.AddField("totalqty", (betMoneyTarget).ToString());
         form.AddField("totalpoints", (betMoneyTarget).ToString());
-        form.AddField("number", info);
-        form.AddField("qty", info2);
-        form.AddField("point", info3);
-        form.AddField("numbers1", info);
-        form.AddField("setnames", info3);
+        form.AddField("number", numbers);
+        form.AddField("qty", quantities);
+        form.AddField("point", points);
+        form.AddField("numbers1", numbers);
+        form.AddField("setnames", points);
         form.AddField("IMEIno", imeii);
         UnityEngine.Debug.Log(datetime3);
         UnityEngine.Debug.Log(imeii);
         UnityEngine.Debug.Log(ticketNumber);
         UnityEngine.Debug.Log(nextDrawId);
-        UnityEngine.Debug.Log(info2);
-        UnityEngine.Debug.Log(info);
-        UnityEngine.Debug.Log(info3);
+        UnityEngine.Debug.Log(quantities);
+        UnityEngine.Debug.Log(numbers);
+        UnityEngine.Debug.Log(points);
         UnityWebRequest www = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);
