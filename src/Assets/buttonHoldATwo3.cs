@@ -10,7 +10,7 @@ public class buttonHoldATwo3 : MonoBehaviour,IUpdateSelectedHandler,IPointerDown
    public float previousMoney;
    public mainLogicATwo3 Atwo;
    public TMP_InputField inputField;
-   private float invokeHelp;
+   private float holdTime;
    public int lastButtonPress;
    public GameObject coinAnim;
    private GameObject newAnim;
@@ -29,14 +29,14 @@ public class buttonHoldATwo3 : MonoBehaviour,IUpdateSelectedHandler,IPointerDown
          animOver=false;
         }
 
-         invokeHelp+=Time.deltaTime;
-       if(invokeHelp >0.2)
+         holdTime+=Time.deltaTime;
+       if(holdTime >0.2)
           {
              if(kickStart.mainMoney>0 && !Atwo.touchDisable.activeInHierarchy){
              Debug.Log(kickStart.coinCancel);
              refundOpti();
               }
-         invokeHelp=0;
+         holdTime=0;
        }
      }
      }
@@ -55,7 +55,7 @@ public class buttonHoldATwo3 : MonoBehaviour,IUpdateSelectedHandler,IPointerDown
          Atwo.refundTarget=  Atwo.coinCancelTarget;
          }
       kickStart.coinCancel=0;
-       invokeHelp = 0;
+       holdTime = 0;
 
      }
       public void refundOpti(){
@@ -86,16 +86,16 @@ public class buttonHoldATwo3 : MonoBehaviour,IUpdateSelectedHandler,IPointerDown
        }
     }
 
-     public void assignMoneyFuncOut(int mon, bool foc)
+     public void assignMoneyFuncOut(int amount, bool focused)
     {
-       if(kickStart.mainMoney>=mon && !Atwo.touchDisable.activeInHierarchy && Money+mon>=0 && Money+mon<=5000.00f){
-          Money+= mon;
+       if(kickStart.mainMoney>=amount && !Atwo.touchDisable.activeInHierarchy && Money+amount>=0 && Money+amount<=5000.00f){
+          Money+= amount;
           thisVal= Money;
           middleMoney= Money;
-          kickStart.mainMoney-= mon;
+          kickStart.mainMoney-= amount;
           Atwo.mainMoneyText.text= kickStart.mainMoney.ToString("f0");
-           Atwo.betMoneyTarget+= mon;
-         Atwo.betDouble+= mon;
+           Atwo.betMoneyTarget+= amount;
+         Atwo.betDouble+= amount;
           Atwo.betText.text=Atwo.betDouble.ToString();
           inputField.text  =  thisVal==0 ? "" : thisVal.ToString();
        }
