@@ -52,9 +52,9 @@ public class infoAB3 : MonoBehaviour
         else
         {
             summary = JsonUtility.FromJson<scanObj>(www.downloadHandler.text);
-            string[] winNum = summary.Get_TICKETDETAILS_Result[0].NARRATION.Split(char.Parse(","));
-            scanText.text = winNum[0];
-            if (winNum[0] == "YOU WIN")
+            string[] narrationParts = summary.Get_TICKETDETAILS_Result[0].NARRATION.Split(char.Parse(","));
+            scanText.text = narrationParts[0];
+            if (narrationParts[0] == "YOU WIN")
             {
                 youWin = true;
                 scanText.text = "YOU WIN  Win Points : " + summary.Get_TICKETDETAILS_Result[0].WINAMOUNT.ToString("f0");
