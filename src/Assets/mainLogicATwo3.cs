@@ -1516,10 +1516,10 @@ public class mainLogicATwo3 : MonoBehaviour
             
 
             
-                    foreach (Transform childr in indiParent)
+                    foreach (Transform child in indiParent)
                     {
 
-                        Destroy((childr).gameObject);
+                        Destroy((child).gameObject);
                     }
 
 
