@@ -170,7 +170,7 @@ public class print2 : MonoBehaviour
 
     public void GenerateFile()
     {
-        path = Application.dataPath + "/printHistory/horse/" + wheelrotation.ticketNumprint + "(" + wheelrotation.dateValue5.ToString("h_mm") + "(" + wheelrotation.betMoneyTarget.ToString().ToString() +  "(" + ".pdf";
+        path = Application.dataPath + "/printHistory/horse/" + wheelrotation.ticketNumprint + "(" + wheelrotation.dateValue5.ToString("h_mm") + "(" + wheelrotation.betMoneyTarget.ToString() +  "(" + ".pdf";
         using (FileStream stream = new FileStream(path, FileMode.Create, System.IO.FileAccess.Write))
         {
 

@@ -43,7 +43,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
         if (timeBool == true)
         {
             timer -= Time.deltaTime;
-            fillImage.fillAmount = (float)timer / (float)(maxTimer);
+            fillImage.fillAmount = (float)timer / maxTimer;
 
             TimeSpan timespan = TimeSpan.FromSeconds(timer);
             if (timespan.Minutes > 9)

@@ -37,10 +37,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
 
     public void oddButtons()
     {
-        float temp = default;
-
-        temp = (chipMoney * 5);
-        if (kickStart.mainMoney >= temp)
+        if (kickStart.mainMoney >= chipMoney * 5)
         {
             for (int i = 0; i < odd.Length; i++)
             {
@@ -58,11 +55,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
 
     public void evenButtons()
     {
-        float temp = default;
-
-        temp = (chipMoney * 5);
-        
-        if (kickStart.mainMoney >= temp)
+        if (kickStart.mainMoney >= chipMoney * 5)
         {
             for (int i = 0; i < even.Length; i++)
             {
