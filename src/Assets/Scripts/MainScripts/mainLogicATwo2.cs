@@ -37,7 +37,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
 
     public void oddButtons()
     {
-        if (kickStart.mainMoney >= chipMoney * 5)
+        if (kickStart.mainMoney >= chipMoney * odd.Length)
         {
             for (int i = 0; i < odd.Length; i++)
             {
@@ -55,7 +55,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
 
     public void evenButtons()
     {
-        if (kickStart.mainMoney >= chipMoney * 5)
+        if (kickStart.mainMoney >= chipMoney * even.Length)
         {
             for (int i = 0; i < even.Length; i++)
             {
