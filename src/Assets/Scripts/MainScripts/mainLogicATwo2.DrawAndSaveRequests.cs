@@ -104,38 +104,38 @@ public partial class mainLogicATwo2 : MonoBehaviour
         }
     }
 
-    IEnumerator ticketInfAPI(string info, string info2, string info3)
+    IEnumerator ticketInfAPI(string numberData, string sellingAmountData, string setnameData)
     {
         ticketNumarray temporary = new ticketNumarray();
 
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
         UnityEngine.Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
-        yield return zzz.SendWebRequest();
+        yield return www.SendWebRequest();
         {
-            if (zzz.error != null)
+            if (www.error != null)
             {
-                UnityEngine.Debug.Log("Error" + zzz.error);
+                UnityEngine.Debug.Log("Error" + www.error);
 
                 SceneManager.LoadScene(sceneBuildIndex: 9);
             }
             else
             {
-                temporary = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
+                temporary = JsonUtility.FromJson<ticketNumarray>(www.downloadHandler.text);
                 ticketNumprint = temporary.SaveTicket_Generatenew2_result[0].Ticket_Number;
                 ticketNumLength = ticketNumprint.Length;
-                UnityEngine.Debug.Log(zzz.downloadHandler.text);
+                UnityEngine.Debug.Log(www.downloadHandler.text);
                 UnityEngine.Debug.Log(temporary.SaveTicket_Generatenew2_result[0].Ticket_Number);
 
 
-                StartCoroutine(sendInfoAPI(info, temporary.SaveTicket_Generatenew2_result[0].Ticket_Number, info2, info3));
+                StartCoroutine(sendInfoAPI(numberData, temporary.SaveTicket_Generatenew2_result[0].Ticket_Number, sellingAmountData, setnameData));
             }
         }
     }
 
 
-    IEnumerator sendInfoAPI(string info, string ticketNumber, string info2, string info3)
+    IEnumerator sendInfoAPI(string numberData, string ticketNumber, string sellingAmountData, string setnameData)
     {
-        resultsInfo test = new resultsInfo();
+        resultsInfo saveResult = new resultsInfo();
         WWWForm mform = new WWWForm();
 
         mform.AddField("drawtime", datetime3);
@@ -144,40 +144,40 @@ public partial class mainLogicATwo2 : MonoBehaviour
         mform.AddField("ticketnumber", ticketNumber);
         mform.AddField("totalqty", betMoneyTarget.ToString());
         mform.AddField("totalpoints", betMoneyTarget.ToString());
-        mform.AddField("number", info);
-        mform.AddField("qty", info2);
-        mform.AddField("point", info3);
+        mform.AddField("number", numberData);
+        mform.AddField("qty", sellingAmountData);
+        mform.AddField("point", setnameData);
 
-        mform.AddField("numbers1", info);
-        mform.AddField("setnames", info3);
+        mform.AddField("numbers1", numberData);
+        mform.AddField("setnames", setnameData);
         mform.AddField("IMEIno", imeii);
 
         UnityEngine.Debug.Log(betMoneyTarget);
-        UnityEngine.Debug.Log(info2);
+        UnityEngine.Debug.Log(sellingAmountData);
 
 
-        UnityWebRequest zzz = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", mform);
+        UnityWebRequest www = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", mform);
 
-        yield return zzz.SendWebRequest();
-        UnityEngine.Debug.Log(zzz.downloadHandler.text);
+        yield return www.SendWebRequest();
+        UnityEngine.Debug.Log(www.downloadHandler.text);
         {
-            if (zzz.error != null)
+            if (www.error != null)
             {
-                UnityEngine.Debug.Log("Error" + zzz.error);
+                UnityEngine.Debug.Log("Error" + www.error);
                 SceneManager.LoadScene(sceneBuildIndex: 9);
             }
             else
             {
-                test = JsonUtility.FromJson<resultsInfo>(zzz.downloadHandler.text);
-                if (zzz.error != null)
+                saveResult = JsonUtility.FromJson<resultsInfo>(www.downloadHandler.text);
+                if (www.error != null)
                 {
-                    UnityEngine.Debug.Log("Error" + zzz.error);
+                    UnityEngine.Debug.Log("Error" + www.error);
                     loginID.networkError = "Slow Connection Detected";
                     SceneManager.LoadScene(sceneBuildIndex: 0);
                 }
                 else
                 {
-                    if (test.api_result[0].Status != "False")
+                    if (saveResult.api_result[0].Status != "False")
                     {
                         Print.GenerateFile();
                         oneTime = false;
@@ -186,7 +186,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
                         deleteButton.interactable = true;
                         instructions.text = " Your Bet has been Accepted";
                         cancelbetClear();
-                        UnityEngine.Debug.Log(test.api_result[0].Balance);
+                        UnityEngine.Debug.Log(saveResult.api_result[0].Balance);
                     }
                     else
                     {

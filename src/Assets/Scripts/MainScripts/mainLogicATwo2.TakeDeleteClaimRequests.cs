@@ -11,13 +11,13 @@ public partial class mainLogicATwo2 : MonoBehaviour
     //api functions
     IEnumerator takebuttonAPI()
     {
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "gettakepoints?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "gettakepoints?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
         UnityEngine.Debug.Log(loginID.urlFour + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
-        yield return zzz.SendWebRequest();
-        UnityEngine.Debug.Log(zzz.downloadHandler.text);
-        if (zzz.error != null)
+        yield return www.SendWebRequest();
+        UnityEngine.Debug.Log(www.downloadHandler.text);
+        if (www.error != null)
         {
-            UnityEngine.Debug.Log("Error" + zzz.error);
+            UnityEngine.Debug.Log("Error" + www.error);
             SceneManager.LoadScene(sceneBuildIndex: 9);
         }
         else
@@ -48,18 +48,18 @@ public partial class mainLogicATwo2 : MonoBehaviour
     IEnumerator cancelBetAPI()
     {
         var cancelBetVal = new cancelbetarray();
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticketNumprint);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticketNumprint);
         UnityEngine.Debug.Log(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticketNumprint);
-        yield return zzz.SendWebRequest();
-        UnityEngine.Debug.Log(zzz.downloadHandler.text);
+        yield return www.SendWebRequest();
+        UnityEngine.Debug.Log(www.downloadHandler.text);
 
-        if (zzz.error != null)
+        if (www.error != null)
         {
-            UnityEngine.Debug.Log("Error" + zzz.error);
+            UnityEngine.Debug.Log("Error" + www.error);
         }
         else
         {
-            cancelBetVal = JsonUtility.FromJson<cancelbetarray>(zzz.downloadHandler.text);
+            cancelBetVal = JsonUtility.FromJson<cancelbetarray>(www.downloadHandler.text);
             string firstPart = Print.path.Substring(0, Print.path.Length - 4);
             System.IO.File.Move(Print.path, firstPart + "  deleted.pdf");
             kickStart.mainMoney = cancelBetVal.api_result[0].Balance;
@@ -90,16 +90,16 @@ public partial class mainLogicATwo2 : MonoBehaviour
         var claimPointsHolder = new claimpointsArray();
 
         UnityEngine.Debug.Log(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
-        yield return zzz.SendWebRequest();
-        if (zzz.error != null)
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
+        yield return www.SendWebRequest();
+        if (www.error != null)
         {
-            UnityEngine.Debug.Log("Error" + zzz.error);
+            UnityEngine.Debug.Log("Error" + www.error);
             SceneManager.LoadScene(sceneBuildIndex: 9);
             yield break;
         }
-        claimPointsHolder = JsonUtility.FromJson<claimpointsArray>(zzz.downloadHandler.text);
-        UnityEngine.Debug.Log(zzz.downloadHandler.text);
+        claimPointsHolder = JsonUtility.FromJson<claimpointsArray>(www.downloadHandler.text);
+        UnityEngine.Debug.Log(www.downloadHandler.text);
         kickStart.mainMoney = claimPointsHolder.Get_ClaimDetails_Result[0].BALANCE_POINTS;
         mainMoneyText.text = kickStart.mainMoney.ToString();
         abinfo.scanNum.text = "";
