@@ -25,7 +25,7 @@ public class camera : MonoBehaviour
         topPosition();
         }
         else if(!top){
-          otherside();
+          otherSidePosition();
         }
     }
        else if(top){
@@ -56,7 +56,7 @@ public class camera : MonoBehaviour
         cam.transform.position= Vector3.Lerp(cam.transform.position,sidePos.transform.position,speed*Time.deltaTime);
         cam.transform.rotation = Quaternion.Lerp(cam.transform.rotation,sidePos.transform.rotation,speed*Time.deltaTime);
      }
-     void otherside(){
+     void otherSidePosition(){
         cam.transform.position= Vector3.Lerp(cam.transform.position,otherSidePos.transform.position,speed*Time.deltaTime);
         cam.transform.rotation = Quaternion.Lerp(cam.transform.rotation,otherSidePos.transform.rotation,speed*Time.deltaTime);
      }
