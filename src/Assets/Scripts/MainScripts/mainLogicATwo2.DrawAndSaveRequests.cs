@@ -10,7 +10,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
 {
     IEnumerator balanceAPI()
     {
-        balanceclassArray temp = new balanceclassArray();
+        balanceclassArray balance = new balanceclassArray();
 
         UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
         UnityEngine.Debug.Log(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
@@ -26,8 +26,8 @@ public partial class mainLogicATwo2 : MonoBehaviour
             }
             else
             {
-                temp = JsonUtility.FromJson<balanceclassArray>(www.downloadHandler.text);
-                kickStart.mainMoney = temp.api_result[0].BALANCE_POINTS;
+                balance = JsonUtility.FromJson<balanceclassArray>(www.downloadHandler.text);
+                kickStart.mainMoney = balance.api_result[0].BALANCE_POINTS;
                 UnityEngine.Debug.Log(kickStart.mainMoney);
                 mainMoneyText.text = (kickStart.mainMoney).ToString("f0");
             }
@@ -36,7 +36,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
 
     public IEnumerator lastfiveAPI()
     {
-        lastfiveObj temp = new lastfiveObj();
+        lastfiveObj lastFive = new lastfiveObj();
 
         UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_sp_last5result/?PlayerID=" + loginID.logedId);
         UnityEngine.Debug.Log(loginID.urlFour + "Fun_sp_last5result/?PlayerID=" + loginID.logedId);
@@ -51,34 +51,34 @@ public partial class mainLogicATwo2 : MonoBehaviour
         }
         else
         {
-            temp = JsonUtility.FromJson<lastfiveObj>(www.downloadHandler.text);
+            lastFive = JsonUtility.FromJson<lastfiveObj>(www.downloadHandler.text);
             UnityEngine.Debug.Log(www.downloadHandler.text);
             mainMoneyText.text = (kickStart.mainMoney).ToString("f0");
-            dateValue5 = DateTime.Parse(temp.api_result[0].CURRENTDRAWTIME);
+            dateValue5 = DateTime.Parse(lastFive.api_result[0].CURRENTDRAWTIME);
             nextDrawText.text = dateValue5.ToString("h:mm");
-            currentdrawid = temp.api_result[0].CURRENTDRAWID;
-            drawidText = temp.api_result[0].DrawID;
+            currentdrawid = lastFive.api_result[0].CURRENTDRAWID;
+            drawidText = lastFive.api_result[0].DrawID;
 
-            drawtimetext = temp.api_result[0].drawtime;
-            resultNum = int.Parse(temp.api_result[0].RESULT);
+            drawtimetext = lastFive.api_result[0].drawtime;
+            resultNum = int.Parse(lastFive.api_result[0].RESULT);
 
-            remMoney = Mathf.Round(temp.api_result[0].winner);
+            remMoney = Mathf.Round(lastFive.api_result[0].winner);
 
 
-            for (int i = 0; i < temp.api_result.Length; i++)
+            for (int i = 0; i < lastFive.api_result.Length; i++)
             {
-                splitArray[i] = temp.api_result[i].RESULT;
+                splitArray[i] = lastFive.api_result[i].RESULT;
             }
 
-            for (int i = 0; i < temp.api_result.Length; i++)
+            for (int i = 0; i < lastFive.api_result.Length; i++)
             {
-                timetexts[i] = temp.api_result[i].drawtime1;
+                timetexts[i] = lastFive.api_result[i].drawtime1;
             }
 
-            datevalue2 = DateTime.Parse(temp.api_result[0].ServerTime);
+            datevalue2 = DateTime.Parse(lastFive.api_result[0].ServerTime);
 
-            DateTime datevalue = DateTime.Parse(temp.api_result[0].CURRENTDRAWTIME);
-            datetime3 = temp.api_result[0].CURRENTDRAWTIME;
+            DateTime datevalue = DateTime.Parse(lastFive.api_result[0].CURRENTDRAWTIME);
+            datetime3 = lastFive.api_result[0].CURRENTDRAWTIME;
 
             UnityEngine.Debug.Log(remMoney);
             timer = (datevalue - datevalue2).TotalSeconds;
@@ -106,7 +106,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
 
     IEnumerator ticketInfAPI(string numberData, string sellingAmountData, string setnameData)
     {
-        ticketNumarray temporary = new ticketNumarray();
+        ticketNumarray generatedTicket = new ticketNumarray();
 
         UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
         UnityEngine.Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
@@ -120,14 +120,14 @@ public partial class mainLogicATwo2 : MonoBehaviour
             }
             else
             {
-                temporary = JsonUtility.FromJson<ticketNumarray>(www.downloadHandler.text);
-                ticketNumprint = temporary.SaveTicket_Generatenew2_result[0].Ticket_Number;
+                generatedTicket = JsonUtility.FromJson<ticketNumarray>(www.downloadHandler.text);
+                ticketNumprint = generatedTicket.SaveTicket_Generatenew2_result[0].Ticket_Number;
                 ticketNumLength = ticketNumprint.Length;
                 UnityEngine.Debug.Log(www.downloadHandler.text);
-                UnityEngine.Debug.Log(temporary.SaveTicket_Generatenew2_result[0].Ticket_Number);
+                UnityEngine.Debug.Log(generatedTicket.SaveTicket_Generatenew2_result[0].Ticket_Number);
 
 
-                StartCoroutine(sendInfoAPI(numberData, temporary.SaveTicket_Generatenew2_result[0].Ticket_Number, sellingAmountData, setnameData));
+                StartCoroutine(sendInfoAPI(numberData, generatedTicket.SaveTicket_Generatenew2_result[0].Ticket_Number, sellingAmountData, setnameData));
             }
         }
     }
