@@ -976,23 +976,23 @@ public class mainLogicATwo : MonoBehaviour
     IEnumerator ticketInfAPI(string info, string info2, string info3)
     {
         ticketNumarray ticketNumResult = new ticketNumarray();
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
         Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
 
-        yield return zzz.SendWebRequest();
+        yield return www.SendWebRequest();
 
-        if (zzz.error != null)
+        if (www.error != null)
         {
-            Debug.Log("Error" + zzz.error);
+            Debug.Log("Error" + www.error);
             SceneManager.LoadScene(9);
         }
         else
         {
-            ticketNumResult = JsonUtility.FromJson<ticketNumarray>(zzz.downloadHandler.text);
+            ticketNumResult = JsonUtility.FromJson<ticketNumarray>(www.downloadHandler.text);
             ticketNumprint = ticketNumResult.SaveTicket_Generatenew2_result[0].Ticket_Number;
             ticketNumLength = ticketNumprint.Length + 3;
             abinfo.scanNum.characterLimit = ticketNumLength;
-            Debug.Log(zzz.downloadHandler.text);
+            Debug.Log(www.downloadHandler.text);
             Debug.Log(ticketNumResult.SaveTicket_Generatenew2_result[0].Ticket_Number);
             StartCoroutine(sendInfoAPI(info, ticketNumResult.SaveTicket_Generatenew2_result[0].Ticket_Number, info2, info3));
         }
@@ -1028,25 +1028,25 @@ public class mainLogicATwo : MonoBehaviour
         form.AddField("numbers1", info);
         form.AddField("setnames", info3);
         form.AddField("IMEIno", imeii);
-        UnityEngine.Networking.UnityWebRequest zzz = UnityEngine.Networking.UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
+        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
 
-        yield return zzz.SendWebRequest();
-        Debug.Log(zzz.downloadHandler.text);
+        yield return www.SendWebRequest();
+        Debug.Log(www.downloadHandler.text);
 
-        if (zzz.error != null)
+        if (www.error != null)
         {
-            Debug.Log("Error" + zzz.error);
+            Debug.Log("Error" + www.error);
             SceneManager.LoadScene(9);
         }
 
         else
         {
-            string testdemo = zzz.downloadHandler.text;
+            string testdemo = www.downloadHandler.text;
             Debug.Log(testdemo);
             sendInfoResult = JsonUtility.FromJson<resultsInfo>(testdemo);
-            if (zzz.error != null)
+            if (www.error != null)
             {
-                Debug.Log("Error" + zzz.error);
+                Debug.Log("Error" + www.error);
                 loginID.networkError = "Slow Connection Detected";
                 SceneManager.LoadScene(0);
             }
@@ -1249,22 +1249,22 @@ public class mainLogicATwo : MonoBehaviour
     IEnumerator otherResultsFunc()
     {
         resultsApi otherResults = new resultsApi();
-        UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
 
         Debug.Log(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
 
-        yield return zzz.SendWebRequest();
+        yield return www.SendWebRequest();
 
 
-        if (zzz.error != null)
+        if (www.error != null)
         {
             loginID.networkError = "Slow Connection Detected";
-            Debug.Log("Error" + zzz.error);
+            Debug.Log("Error" + www.error);
             SceneManager.LoadScene(0);
         }
         else
         {
-            otherResults = JsonUtility.FromJson<resultsApi>(zzz.downloadHandler.text);
+            otherResults = JsonUtility.FromJson<resultsApi>(www.downloadHandler.text);
             dateClear.text = "20" + year.options[year.value].text + " - " + month.options[month.value].text + " - " + day.options[day.value].text;
 
 
