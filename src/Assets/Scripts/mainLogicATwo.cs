@@ -387,12 +387,12 @@ public class mainLogicATwo : MonoBehaviour
         }
        
     }
-    void advanceBetSend(string info, string info2, string info3)
+    void advanceBetSend(string numbers, string quantities, string sets)
     {
         float checkSeconds =  (advBet.selectedTimes.Count * 3);
         if (checkSeconds < (timer - 10))
         {
-            StartCoroutine(advanceEnum(info, info2, info3));
+            StartCoroutine(advanceEnum(numbers, quantities, sets));
         }
         else
         {
@@ -403,12 +403,12 @@ public class mainLogicATwo : MonoBehaviour
         }
         
     }
-    IEnumerator advanceEnum(string info, string info2, string info3)
+    IEnumerator advanceEnum(string numbers, string quantities, string sets)
     {
         for (int i = 0; i < advBet.selectedTimes.Count; i++)
         {
             taskdone = false;
-            StartCoroutine(ticketInfAPI(info, info2, info3));
+            StartCoroutine(ticketInfAPI(numbers, quantities, sets));
             while (taskdone == false)
             {
                 yield return null;
@@ -973,7 +973,7 @@ public class mainLogicATwo : MonoBehaviour
         }
     }
     
-    IEnumerator ticketInfAPI(string info, string info2, string info3)
+    IEnumerator ticketInfAPI(string numbers, string quantities, string sets)
     {
         ticketNumarray ticketNumResult = new ticketNumarray();
         UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
@@ -994,10 +994,10 @@ public class mainLogicATwo : MonoBehaviour
             abinfo.scanNum.characterLimit = ticketNumLength;
             Debug.Log(www.downloadHandler.text);
             Debug.Log(ticketNumResult.SaveTicket_Generatenew2_result[0].Ticket_Number);
-            StartCoroutine(sendInfoAPI(info, ticketNumResult.SaveTicket_Generatenew2_result[0].Ticket_Number, info2, info3));
+            StartCoroutine(sendInfoAPI(numbers, ticketNumResult.SaveTicket_Generatenew2_result[0].Ticket_Number, quantities, sets));
         }
     }
-    IEnumerator sendInfoAPI(string info, string ticketNumber, string info2, string info3)
+    IEnumerator sendInfoAPI(string numbers, string ticketNumber, string quantities, string sets)
     {
         string drawrtimeHere;
         if (advBet.selectedTimes.Count>0)
@@ -1022,11 +1022,11 @@ public class mainLogicATwo : MonoBehaviour
         form.AddField("ticketnumber", ticketNumber);
         form.AddField("totalqty", betMoneyTarget.ToString());
         form.AddField("totalpoints", betMoneyTarget.ToString());
-        form.AddField("number", info);
-        form.AddField("qty", info2);
-        form.AddField("point", info3);
-        form.AddField("numbers1", info);
-        form.AddField("setnames", info3);
+        form.AddField("number", numbers);
+        form.AddField("qty", quantities);
+        form.AddField("point", sets);
+        form.AddField("numbers1", numbers);
+        form.AddField("setnames", sets);
         form.AddField("IMEIno", imeii);
         UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
 
