@@ -889,18 +889,18 @@ public class mainLogicATwo : MonoBehaviour
             currentdrawid = resultLast.api_result[0].CURRENTDRAWID;
             drawidText = resultLast.api_result[0].DrawID;
             drawtimetext = resultLast.api_result[0].drawtime ;
-            string test = resultLast.api_result[0].RESULT;
-            test=test.Replace(",", "");
-            resultNum = int.Parse(test);
+            string resultText = resultLast.api_result[0].RESULT;
+            resultText=resultText.Replace(",", "");
+            resultNum = int.Parse(resultText);
             remMoney = Mathf.Round(resultLast.api_result[0].winner);
 
             for (int i = 0; i < resultLast.api_result.Length; i++)
             {
                 if (i < splitArray.Length)
                 {
-                    test = resultLast.api_result[i].RESULT;
-                    test = test.Replace(",", "");
-                    splitArray[i] =  int.Parse(test).ToString();
+                    resultText = resultLast.api_result[i].RESULT;
+                    resultText = resultText.Replace(",", "");
+                    splitArray[i] =  int.Parse(resultText).ToString();
                 }
             }
             for (int i = 0; i < resultLast.api_result.Length; i++)
@@ -1041,9 +1041,9 @@ public class mainLogicATwo : MonoBehaviour
 
         else
         {
-            string testdemo = www.downloadHandler.text;
-            Debug.Log(testdemo);
-            sendInfoResult = JsonUtility.FromJson<resultsInfo>(testdemo);
+            string response = www.downloadHandler.text;
+            Debug.Log(response);
+            sendInfoResult = JsonUtility.FromJson<resultsInfo>(response);
             if (www.error != null)
             {
                 Debug.Log("Error" + www.error);
@@ -1192,9 +1192,9 @@ public class mainLogicATwo : MonoBehaviour
             yield break;
         }
 
-        claimpointsArray test = JsonUtility.FromJson<claimpointsArray>(www.downloadHandler.text);
+        claimPointsResult = JsonUtility.FromJson<claimpointsArray>(www.downloadHandler.text);
         Debug.Log(www.downloadHandler.text);
-        kickStart.mainMoney = test.Get_ClaimDetails_Result[0].BALANCE_POINTS;
+        kickStart.mainMoney = claimPointsResult.Get_ClaimDetails_Result[0].BALANCE_POINTS;
         mainMoneyText.text = kickStart.mainMoney.ToString();
         abinfo.scanNum.text = "";
     }
