@@ -61,8 +61,8 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
     }else{
     reprintObj[result].button.interactable=true;
     }
-     String sd=   files3[n].Name.Substring(0,files3[n].Name.Length-4).Replace("_",":").Replace("(",  "                ");
-       reprintObj[result].textName.text=sd;
+     String shownName=   files3[n].Name.Substring(0,files3[n].Name.Length-4).Replace("_",":").Replace("(",  "                ");
+       reprintObj[result].textName.text=shownName;
    result++;
 
 
@@ -136,14 +136,14 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
           para2 = new Paragraph(string.Format("                        "+loginID.logedId),font);
           para2.Alignment = Element.ALIGN_LEFT;
        
-          String l = "   Draw Time :";
+          String drawTimeLabel = "   Draw Time :";
             DateTime myTime=System.DateTime.Parse(Times);
             String myTrimmedTime=myTime.ToString("hh:mm");
             
-            String jh = " Date: ";
+            String dateLabel = " Date: ";
             String date= DateTime.Today.Date.ToShortDateString();
          
-         para2 = new Paragraph(string.Format(l+myTrimmedTime+jh +date),font);
+         para2 = new Paragraph(string.Format(drawTimeLabel+myTrimmedTime+dateLabel +date),font);
 
           para2.Alignment = Element.ALIGN_LEFT;
           document.Add(para2);
@@ -153,11 +153,11 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
           para2.Alignment = Element.ALIGN_LEFT;
           document.Add(para2);
 
-           String e = "   DOP    :   ";
+           String dopLabel = "   DOP    :   ";
             
-           String r = System.DateTime.Now.ToString();
+           String purchaseTime = System.DateTime.Now.ToString();
          
-         para2 = new Paragraph(string.Format(e+ r),font);
+         para2 = new Paragraph(string.Format(dopLabel+ purchaseTime),font);
 
           para2.Alignment = Element.ALIGN_LEFT;
           document.Add(para2);
@@ -184,7 +184,7 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
           para2.Alignment = Element.ALIGN_LEFT;
           document.Add(para2);
 
-         iTextSharp.text.Font fontsss= FontFactory. GetFont ("Arial", 20, 1, iTextSharp.text.BaseColor.Black);
+         iTextSharp.text.Font qtyFont= FontFactory. GetFont ("Arial", 20, 1, iTextSharp.text.BaseColor.Black);
            List<buttonHoldATwo3> chipAmounts =new  List<buttonHoldATwo3>();
 
         iTextSharp.text.Font chipfontsss= FontFactory. GetFont ("Arial", 7, 1, iTextSharp.text.BaseColor.Black);
@@ -209,7 +209,7 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
                imageRow0.ScaleToFit(40f, 40f);
            para2= new Paragraph("   ");
          para2.Add(new Chunk(imageRow0, 0, 0));
-       para2.Add(new Phrase("        "+wheelrotation.all[u].Money.ToString(),fontsss)); 
+       para2.Add(new Phrase("        "+wheelrotation.all[u].Money.ToString(),qtyFont)); 
         para2.Alignment = Element.ALIGN_LEFT;
         document.Add(para2);
 
