@@ -123,9 +123,8 @@ foreach (var file in dir.GetFiles("*.pdf").OrderBy(p => p.Name))
      
     public void GenerateFile(string Times)
     {
-     string ticketune= Times;
-     ticketune=  Times.Replace(":","_");
-     path= Application.dataPath+"/printHistory/card/"+wheelrotation.ticketNumprint+"("+ticketune+"("+wheelrotation.betMoneyTarget.ToString()+"(.pdf";
+     string fileTime=  Times.Replace(":","_");
+     path= Application.dataPath+"/printHistory/card/"+wheelrotation.ticketNumprint+"("+fileTime+"("+wheelrotation.betMoneyTarget.ToString()+"(.pdf";
      using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
         { iTextSharp.text.Document document = new iTextSharp.text.Document(new Rectangle(210f,800), 1f, 1f, 1f, 1f);
           PdfWriter writer = PdfWriter.GetInstance(document, fs);
