@@ -317,9 +317,9 @@ public class mainLogicATwo : MonoBehaviour
             {
                 if (abinfo.scanNum.text[2].ToString() == "C" || abinfo.scanNum.text[2].ToString() == "c")
                 {
-                    string tic = abinfo.scanNum.text.Substring(3);
+                    string ticket = abinfo.scanNum.text.Substring(3);
                     
-                    abinfo.scanfunc(tic);
+                    abinfo.scanfunc(ticket);
                 }
             }
             
@@ -338,7 +338,7 @@ public class mainLogicATwo : MonoBehaviour
     }
     public void showList()
     {
-        string nums = null, moneyy = null,set = null;
+        string nums = null, quantities = null,set = null;
         int timesBet = 1;
         timesBet = advBet.selectedTimes.Count;
         if (timesBet==0)
@@ -353,7 +353,7 @@ public class mainLogicATwo : MonoBehaviour
                     {
                         all[i].previousMoney = all[i].Money;
                         nums += all[i].name.ToString() + ",";
-                        moneyy += (all[i].Money * 10).ToString() + ",";
+                        quantities += (all[i].Money * 10).ToString() + ",";
                         set += 1 + ",";
 
                     }
@@ -369,13 +369,13 @@ public class mainLogicATwo : MonoBehaviour
                         PlayerPrefs.SetString("cardadvBet", null);
                         advBetDelete = "";
                         touchDisable.SetActive(true);
-                        advanceBetSend(nums.ToString(), moneyy.ToString(), set.ToString());
+                        advanceBetSend(nums.ToString(), quantities.ToString(), set.ToString());
                     }
                     else
                     {
                         PlayerPrefs.SetString("cardadvBet", null);
                         advBetDelete = "";
-                        StartCoroutine(ticketInfAPI(nums.ToString(), moneyy.ToString(), set.ToString()));
+                        StartCoroutine(ticketInfAPI(nums.ToString(), quantities.ToString(), set.ToString()));
                     }
                     
                
@@ -1146,8 +1146,8 @@ public class mainLogicATwo : MonoBehaviour
             cancelbetResult = JsonUtility.FromJson<cancelbetarray>(www.downloadHandler.text);
             if (!cancelbetResult.api_result[0].Message.Contains("over"))
             {
-                string te = Print.path.Substring(0, Print.path.Length - 4);
-                File.Move(Print.path, te + "  deleted.pdf");
+                string pathNoPdf = Print.path.Substring(0, Print.path.Length - 4);
+                File.Move(Print.path, pathNoPdf + "  deleted.pdf");
                 deleteTicket.SetActive(true);
                 kickStart.mainMoney = cancelbetResult.api_result[0].Balance;
                 mainMoneyText.text = kickStart.mainMoney.ToString("f0");
@@ -1275,9 +1275,9 @@ public class mainLogicATwo : MonoBehaviour
             }
             for (int i = 0; i < otherResults.api_result.Length; i++)
             {
-                indiResultAtwo ab = Instantiate(indiObj, indiParent).GetComponent<indiResultAtwo>();
-                ab.nums.text = otherResults.api_result[i].drawtime;
-                ab.image.sprite = abinfo.imageRef[int.Parse(otherResults.api_result[i].result.Substring(4, 2))];
+                indiResultAtwo row = Instantiate(indiObj, indiParent).GetComponent<indiResultAtwo>();
+                row.nums.text = otherResults.api_result[i].drawtime;
+                row.image.sprite = abinfo.imageRef[int.Parse(otherResults.api_result[i].result.Substring(4, 2))];
             }
         }
     }
