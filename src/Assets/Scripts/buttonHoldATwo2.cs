@@ -14,7 +14,7 @@ public class buttonHoldATwo2 : MonoBehaviour,IUpdateSelectedHandler,IPointerDown
    public string names;
    public TextMeshProUGUI moneyText;
    public Image image;
-   private float invokeHelp;
+   private float holdTime;
    public int lastButtonPress;
    public GameObject coinAnim;
    public GameObject passer;
@@ -36,14 +36,14 @@ public class buttonHoldATwo2 : MonoBehaviour,IUpdateSelectedHandler,IPointerDown
          animOver=false;
         }    
        
-         invokeHelp+=Time.deltaTime;
-       if(invokeHelp >0.2)
+         holdTime+=Time.deltaTime;
+       if(holdTime >0.2)
           {
              if(kickStart.mainMoney>0 && !Atwo.touchDisable.activeInHierarchy){
              Debug.Log(kickStart.coinCancel);
              refundOpti();
               }
-         invokeHelp=0;
+         holdTime=0;
        }
      }
      }
@@ -61,15 +61,15 @@ public class buttonHoldATwo2 : MonoBehaviour,IUpdateSelectedHandler,IPointerDown
          newAnim.GetComponent<destroyCoins>().finalPos=transform.position;
         }    
        
-         invokeHelp+=Time.deltaTime;
-       if(invokeHelp >0.2)
+         holdTime+=Time.deltaTime;
+       if(holdTime >0.2)
           {
              if(kickStart.mainMoney>0 && !Atwo.touchDisable.activeInHierarchy){
              Debug.Log(kickStart.coinCancel);
              assignMoneyFunc();
               refundOpti();
               }
-         invokeHelp=0;
+         holdTime=0;
        }
      }
      public void OnPointerUp(PointerEventData data){
@@ -81,7 +81,7 @@ public class buttonHoldATwo2 : MonoBehaviour,IUpdateSelectedHandler,IPointerDown
          Atwo.refundTarget=  Atwo.coinCancelTarget;
          }
       kickStart.coinCancel=0;
-       invokeHelp = 0;
+       holdTime = 0;
       
      }
       public void refundOpti(){
@@ -116,7 +116,7 @@ public class buttonHoldATwo2 : MonoBehaviour,IUpdateSelectedHandler,IPointerDown
     public void assignMoneyFuncDouble()
     {
      kickStart.refund=0;
-     invokeHelp =0;
+     holdTime =0;
        if(kickStart.mainMoney>=Atwo.chipMoney  && Atwo.chipMoney!=0){
       middleMoney+=  Money ;
       if(middleMoney>5000.00f){

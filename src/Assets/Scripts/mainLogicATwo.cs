@@ -145,7 +145,7 @@ public class mainLogicATwo : MonoBehaviour
     public string[] splitArray;
     public infoAB abinfo;
     private bool taskdone;
-    private int randTwo, advanceDate;
+    private int randTwo, advanceIndex;
     public string datetime3, currentdrawid;
     public string imeii;
     public string ticketNumprint, drawtimetext, drawidText;
@@ -418,7 +418,7 @@ public class mainLogicATwo : MonoBehaviour
         PlayerPrefs.SetString("cardadvBet",advBetDelete);
         saveBet.interactable = true;
         touchDisable.SetActive(false);
-        advanceDate = 0;
+        advanceIndex = 0;
         cancelbetClear();
 
     }
@@ -1002,10 +1002,10 @@ public class mainLogicATwo : MonoBehaviour
         string drawrtimeHere;
         if (advBet.selectedTimes.Count>0)
         {
-            DateTime times = DateTime.Parse(advBet.selectedTimes[advanceDate]);
+            DateTime times = DateTime.Parse(advBet.selectedTimes[advanceIndex]);
             drawrtimeHere = times.ToString("HH:mm");
             
-            advanceDate++;
+            advanceIndex++;
         }
         else
         {
