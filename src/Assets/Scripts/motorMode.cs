@@ -476,8 +476,7 @@ public class motorMode : MonoBehaviour
                             {
                                 if (api.TmainLogic.betvalue[j].ContainsKey(num.ToString()))
                                 {
-                                    int temp = api.TmainLogic.betvalue[j][num];
-                                    api.TmainLogic.betvalue[j][num] = temp + money;
+                                    api.TmainLogic.betvalue[j][num] += money;
                                     api.TmainLogic.betMoney += money;
                                 }
                                 else
@@ -509,9 +508,7 @@ public class motorMode : MonoBehaviour
                             {
                                 if (api.TmainLogic.betvalue[j].ContainsKey(num + "B"))
                                 {
-                                    int temp = 0;
-                                    temp = api.TmainLogic.betvalue[j][num + "B"] + money;
-                                    api.TmainLogic.betvalue[j][num + "B"] = temp;
+                                    api.TmainLogic.betvalue[j][num + "B"] += money;
                                     api.TmainLogic.betMoney += money;
                                 }
                                 else
@@ -554,9 +551,7 @@ public class motorMode : MonoBehaviour
                     {
                         if (api.TmainLogic.betvalue[j].ContainsKey(NewNum.text))
                         {
-                            int temp = api.TmainLogic.betvalue[j][NewNum.text];
-                            temp = temp + money;
-                            api.TmainLogic.betvalue[j][NewNum.text] = temp;
+                            api.TmainLogic.betvalue[j][NewNum.text] += money;
                             api.TmainLogic.betMoney += money;
                         }
                         else
@@ -572,9 +567,7 @@ public class motorMode : MonoBehaviour
                     {
                         if (api.TmainLogic.betvalue[j].ContainsKey(NewNum.text + "B"))
                         {
-                            int temp = api.TmainLogic.betvalue[j][NewNum.text + "B"];
-                            temp = temp + money;
-                            api.TmainLogic.betvalue[j][NewNum.text + "B"] = temp;
+                            api.TmainLogic.betvalue[j][NewNum.text + "B"] += money;
                             api.TmainLogic.betMoney += money;
                         }
                         else
@@ -595,9 +588,7 @@ public class motorMode : MonoBehaviour
 
                         if (api.TmainLogic.betvalue[j].ContainsKey(num2))
                         {
-                            int temp = api.TmainLogic.betvalue[j][num2];
-                            temp = temp + money;
-                            api.TmainLogic.betvalue[j][num2] = temp;
+                            api.TmainLogic.betvalue[j][num2] += money;
                             api.TmainLogic.betMoney += money;
                         }
                         else
@@ -617,9 +608,7 @@ if(type==true)
                         num2 = "*" + NewNum.text.Substring(1,2);
                         if (api.TmainLogic.betvalue[j].ContainsKey(num2))
                         {
-                            int temp = api.TmainLogic.betvalue[j][num2];
-                            temp = temp + money;
-                            api.TmainLogic.betvalue[j][num2] = temp;
+                            api.TmainLogic.betvalue[j][num2] += money;
                             api.TmainLogic.betMoney += money;
                         }
                         else
@@ -640,9 +629,7 @@ if(type==true)
 
                         if (api.TmainLogic.betvalue[j].ContainsKey(num2))
                         {
-                            int temp = api.TmainLogic.betvalue[j][num2];
-                            temp = temp + money;
-                            api.TmainLogic.betvalue[j][num2] = temp;
+                            api.TmainLogic.betvalue[j][num2] += money;
                             api.TmainLogic.betMoney += money;
                         }
                         else
