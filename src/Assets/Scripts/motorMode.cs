@@ -409,13 +409,13 @@ public class motorMode : MonoBehaviour
     public void setBetMoney()
     {
          Debug.Log(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name);
-        int int1= int.Parse(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name[0].ToString());
+        int highlight= int.Parse(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name[0].ToString());
         money =int.Parse(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name.Substring(1));
         for(int i = 0; i < ims.Length;i++)
         {
             ims[i].SetActive(false);
         }
-        ims[int1].SetActive(true);
+        ims[highlight].SetActive(true);
     }
     public void clearMotor()
     {
@@ -532,10 +532,10 @@ public class motorMode : MonoBehaviour
     }
     public void indiAdd()
     {
-        bool type;
-        type = ((rangeSets[0].isOn == false && rangeSets[1].isOn == false) && ((rangeSets[2].isOn == true || rangeSets[3].isOn == true || rangeSets[4].isOn == true)));
+        bool twoDigits;
+        twoDigits = ((rangeSets[0].isOn == false && rangeSets[1].isOn == false) && ((rangeSets[2].isOn == true || rangeSets[3].isOn == true || rangeSets[4].isOn == true)));
         int num = 3;
-        if (type == true)
+        if (twoDigits == true)
         {
             num = 2;
         }
@@ -581,7 +581,7 @@ public class motorMode : MonoBehaviour
                     //BetFront
                     if (rangeSets[2].isOn == true)
                     {
-                            if(type==true)
+                            if(twoDigits==true)
                         num2 = NewNum.text + "*";
                         else
                             num2 = NewNum.text.Substring(0,2) + "*";
@@ -602,7 +602,7 @@ public class motorMode : MonoBehaviour
                     //BetBack
                     if (rangeSets[3].isOn == true)
                     {
-if(type==true)
+if(twoDigits==true)
                         num2 = "*" + NewNum.text;
                     else
                         num2 = "*" + NewNum.text.Substring(1,2);
@@ -622,7 +622,7 @@ if(type==true)
                     //BetSides
                     if (rangeSets[4].isOn == true)
                     {
-                        if(type==true)
+                        if(twoDigits==true)
                         num2 = NewNum.text[0].ToString() + "*" + NewNum.text[1];
                         else
                          num2 = NewNum.text[0].ToString() + "*" + NewNum.text[2];
