@@ -96,8 +96,8 @@ public class apiMain : MonoBehaviour
         else
         {
             mainLogicATwo.lastfiveObj resultLast = JsonUtility.FromJson<mainLogicATwo.lastfiveObj>(www.downloadHandler.text);
-            DateTime dateValue5 = DateTime.Parse(resultLast.api_result[0].CURRENTDRAWTIME);
-            TmainLogic.nextDrawTime = dateValue5.ToString("h:mm");
+            DateTime drawTime = DateTime.Parse(resultLast.api_result[0].CURRENTDRAWTIME);
+            TmainLogic.nextDrawTime = drawTime.ToString("h:mm");
             nextDrawTime.text = TmainLogic.nextDrawTime;
             currentdrawid = resultLast.api_result[0].CURRENTDRAWID;
             datetime3 = resultLast.api_result[0].CURRENTDRAWTIME;
@@ -122,11 +122,11 @@ public class apiMain : MonoBehaviour
                     resultText[int.Parse(results[i][2].ToString())].text += results[i];
                 }
             }
-            DateTime datevalue2 = DateTime.Parse(resultLast.api_result[0].ServerTime);
-            timer = (dateValue5 - datevalue2).TotalSeconds;
+            DateTime serverTime = DateTime.Parse(resultLast.api_result[0].ServerTime);
+            timer = (drawTime - serverTime).TotalSeconds;
             oneTime = false;
             TmainLogic.touchDisable.SetActive(false);
-            if (TimeSpan.Parse(dateValue5.ToString("HH:mm")) > TimeSpan.Parse("21:45"))
+            if (TimeSpan.Parse(drawTime.ToString("HH:mm")) > TimeSpan.Parse("21:45"))
             {
                 timer = 300;
                 timeBool = true;
@@ -195,16 +195,16 @@ public class apiMain : MonoBehaviour
     }
     IEnumerator ticketInfAPI(string drawtime, int h)
     {
-        using UnityWebRequest zzz = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId + "&game=" + gameName);
-        yield return zzz.SendWebRequest();
-        if (zzz.error != null)
+        using UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId + "&game=" + gameName);
+        yield return www.SendWebRequest();
+        if (www.error != null)
         {
-            Debug.Log("Error" + zzz.error);
+            Debug.Log("Error" + www.error);
             SceneManager.LoadScene(9);
         }
         else
         {
-            mainLogicATwo.ticketNumarray ticketNumResult = JsonUtility.FromJson<mainLogicATwo.ticketNumarray>(zzz.downloadHandler.text);
+            mainLogicATwo.ticketNumarray ticketNumResult = JsonUtility.FromJson<mainLogicATwo.ticketNumarray>(www.downloadHandler.text);
             StartCoroutine(sendInfoAPI(drawtime, ticketNumResult.SaveTicket_Generatenew2_result[0].Ticket_Number, h));
         }
     }
@@ -215,12 +215,12 @@ public class apiMain : MonoBehaviour
         {
             rate = TmainLogic.motor.activeInHierarchy ? 1 : 10;
         }
-        string nums = "", moneyy = "", points = "", set = "";
+        string nums = "", quantities = "", points = "", set = "";
         int qty = 0;
         foreach (KeyValuePair<string, int> entry in TmainLogic.betvalue[h])
         {
             nums += entry.Key + ",";
-            moneyy += entry.Value + ",";
+            quantities += entry.Value + ",";
             points += (entry.Value * rate) + ",";
             set += (char)('A' + h) + ",";
             qty += entry.Value;
@@ -233,23 +233,23 @@ public class apiMain : MonoBehaviour
         form.AddField("totalqty", qty.ToString());
         form.AddField("totalpoints", (qty * rate).ToString());
         form.AddField("number", nums);
-        form.AddField("qty", moneyy);
+        form.AddField("qty", quantities);
         form.AddField("point", points);
         form.AddField("numbers1", nums);
         form.AddField("setnames", set);
         form.AddField("game", gameName);
         form.AddField("IMEIno", imeii);
-        using UnityWebRequest zzz = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
-        yield return zzz.SendWebRequest();
-        Debug.Log(zzz.downloadHandler.text);
-        if (zzz.error != null)
+        using UnityWebRequest www = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
+        yield return www.SendWebRequest();
+        Debug.Log(www.downloadHandler.text);
+        if (www.error != null)
         {
-            Debug.Log("Error" + zzz.error);
+            Debug.Log("Error" + www.error);
             SceneManager.LoadScene(9);
         }
         else
         {
-            mainLogicATwo.resultsInfo sendInfoResult = JsonUtility.FromJson<mainLogicATwo.resultsInfo>(zzz.downloadHandler.text);
+            mainLogicATwo.resultsInfo sendInfoResult = JsonUtility.FromJson<mainLogicATwo.resultsInfo>(www.downloadHandler.text);
             if (sendInfoResult.api_result[0].Status != "False")
             {
                 ticketNums.Add(ticketNumber);
@@ -299,8 +299,8 @@ public class apiMain : MonoBehaviour
         }
         if (deleted > 0)
         {
-            string te = TmainLogic.printObj.path.Substring(0, TmainLogic.printObj.path.Length - 4);
-            File.Move(TmainLogic.printObj.path, te + "  deleted.pdf");
+            string fileNameOnly = TmainLogic.printObj.path.Substring(0, TmainLogic.printObj.path.Length - 4);
+            File.Move(TmainLogic.printObj.path, fileNameOnly + "  deleted.pdf");
             lastTransaction.text = "Ticket Deleted";
         }
         PlayerPrefs.SetString(gameName + "advBet", string.Join(",", left));
