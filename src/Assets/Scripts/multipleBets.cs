@@ -37,9 +37,8 @@ public class multipleBets : MonoBehaviour
                 mon = mon - money;
             }
 
-            int nan = Name;
             
-            for (int i = nan; i < nan + 10; i++)
+            for (int i = Name; i < Name + 10; i++)
             {
                 if (thousandml.allTarget[i].gameObject.activeInHierarchy)
                     thousandml.allTarget [i].assignMoneyFuncOut(mon, focused);
@@ -82,10 +81,9 @@ public class multipleBets : MonoBehaviour
                 mon = mon - money;
             }
 
-            int nan = Name;
             
             thousandml.thousandOpti = true;
-            for (int i = nan; i < 100; i+=10)
+            for (int i = Name; i < 100; i+=10)
             {
                 if (thousandml.allTarget[i].gameObject.activeInHierarchy)
                     thousandml.allTarget[i].assignMoneyFuncOut(mon, focused);
