@@ -79,7 +79,7 @@ public class motorMode : MonoBehaviour
         int totalNumCount = 0;
         api.TmainLogic.betMoney = 0;
         string AllNum;
-        for (int j = 0; j < 5; j++)
+        for (int j = 0; j < api.TmainLogic.betvalue.Length; j++)
         {
 
             api.TmainLogic.betvalue[j].Clear();
@@ -655,7 +655,7 @@ if(twoDigits==true)
     }
     public void clearNewMotor()
     {
-        for (int j = 0; j < 5; j++)
+        for (int j = 0; j < api.TmainLogic.betvalue.Length; j++)
         {
 
             api.TmainLogic.betvalue[j].Clear();

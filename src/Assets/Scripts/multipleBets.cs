@@ -83,7 +83,7 @@ public class multipleBets : MonoBehaviour
 
             
             thousandml.thousandOpti = true;
-            for (int i = Name; i < 100; i+=10)
+            for (int i = Name; i < thousandml.allTarget.Length; i+=10)
             {
                 if (thousandml.allTarget[i].gameObject.activeInHierarchy)
                     thousandml.allTarget[i].assignMoneyFuncOut(mon, focused);
@@ -92,7 +92,7 @@ public class multipleBets : MonoBehaviour
         }
         else
         {
-            for (int i = Name; i < 100; i+=10)
+            for (int i = Name; i < thousandml.allTarget.Length; i+=10)
             {
                 if (thousandml.allTarget[i].gameObject.activeInHierarchy)
                     thousandml.allTarget[i].assignMoneyFuncOut(-money, focused);
@@ -113,7 +113,7 @@ public class multipleBets : MonoBehaviour
 
     public void selectInputfieldVertical()
     {
-        for (int i = Name; i < 100; i+=10)
+        for (int i = Name; i < thousandml.allTarget.Length; i+=10)
         {
             if (thousandml.allTarget[i].gameObject.activeInHierarchy)
                 thousandml.allTarget[i].inputField.image.color = Color.yellow;
@@ -131,7 +131,7 @@ public class multipleBets : MonoBehaviour
 
     public void selectInputfieldVerticalDeselect()
     {
-        for (int i = Name; i < 100; i+=10)
+        for (int i = Name; i < thousandml.allTarget.Length; i+=10)
         {
             if (thousandml.allTarget[i].gameObject.activeInHierarchy)
                 thousandml.allTarget[i].inputField.image.color = Color.white;

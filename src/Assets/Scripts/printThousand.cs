@@ -478,7 +478,7 @@ public class printThousand : MonoBehaviour
 
                 Font dataFont1 = FontFactory.GetFont("Consolas", 9, Font.BOLD, iTextSharp.text.BaseColor.Black);
                 int amount = 0;
-                for (int k = 0; k < 5; k++)
+                for (int k = 0; k < wheelrotation.TmainLogic.betvalue.Length; k++)
                 {
 
                     PdfPTable tableLayout = new PdfPTable(3);
