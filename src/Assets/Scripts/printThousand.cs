@@ -54,7 +54,7 @@ public class printThousand : MonoBehaviour
             direction = UnityEngine.Application.dataPath + "/printHistory/future/";
         }
         DirectoryInfo directory1 = new DirectoryInfo(direction);
-        int ran1 = 0;
+        int excess = 0;
         int num = 0;
 
         List<System.IO.FileInfo> pdfFiles1 = new List<System.IO.FileInfo>();
@@ -63,15 +63,15 @@ public class printThousand : MonoBehaviour
             pdfFiles1.Add(file);
             if (num > no)
             {
-                ran1++;
+                excess++;
             }
 
             num++;
         }
         
-        if (ran1 > 0)
+        if (excess > 0)
         {
-            for (int i = 0; i < ran1; i++)
+            for (int i = 0; i < excess; i++)
             {
                 pdfFiles1[i].Delete();
             }
@@ -83,49 +83,49 @@ public class printThousand : MonoBehaviour
             pdfFiles.Add(file);
         }
 
-        int ran = 0;
+        int row = 0;
         for (int i = pdfFiles.Count-1; i >= 0; i--)
         {
             if((pdfFiles[i].Name.Contains("#")))
             {
-                int inxget = pdfFiles[i].Name.IndexOf('(');
-                string firstNur = pdfFiles[i].Name.Substring(0, inxget);
-                string secondNum = pdfFiles[i].Name.Substring(inxget);
+                int bracketIndex = pdfFiles[i].Name.IndexOf('(');
+                string firstNum = pdfFiles[i].Name.Substring(0, bracketIndex);
+                string secondNum = pdfFiles[i].Name.Substring(bracketIndex);
                 string trimm = "";
 
-                reprintObj[ran].dataPath = pdfFiles[i].DirectoryName+"/"+pdfFiles[i].Name;
+                reprintObj[row].dataPath = pdfFiles[i].DirectoryName+"/"+pdfFiles[i].Name;
                 trimm = pdfFiles[i].Name.Replace('#', '-');
                 if (trimm.Contains("rep") || trimm.Contains("del"))
                 {
-                    reprintObj[ran].button.interactable = false;
+                    reprintObj[row].button.interactable = false;
                 }
                 else
                 {
-                    reprintObj[ran].button.interactable = true;
+                    reprintObj[row].button.interactable = true;
                 }
 
 
                 string rep = ((trimm.Substring(0, (trimm.Length) - 4)).Replace("_", ":").Replace("(", "            "));
-                reprintObj[ran].textName.text = rep;
+                reprintObj[row].textName.text = rep;
                 
-                ran++;
+                row++;
             }
             else
             {
-                reprintObj[ran].dataPath = pdfFiles[i].DirectoryName+"/" +pdfFiles[i].Name;
+                reprintObj[row].dataPath = pdfFiles[i].DirectoryName+"/" +pdfFiles[i].Name;
                 if (pdfFiles[i].Name.Contains("rep")||pdfFiles[i].Name.Contains("del"))
                 {
-                    reprintObj[ran].button.interactable = false;
+                    reprintObj[row].button.interactable = false;
                 }
                 else
                 {
-                    reprintObj[ran].button.interactable = true;
+                    reprintObj[row].button.interactable = true;
                 }
 
 
                 string rep = ((pdfFiles[i].Name.Substring(0, (pdfFiles[i].Name.Length) - 4)).Replace("_", ":")).Replace("(", "                            ");
-                reprintObj[ran].textName.text = rep;
-                ran++;
+                reprintObj[row].textName.text = rep;
+                row++;
             }
         }
         rePrintObj.SetActive(true);
@@ -296,7 +296,7 @@ public class printThousand : MonoBehaviour
 
                 Header.Alignment = 0;
                 doc.Add(Header);
-                int counttt = 0;
+                int cellCount = 0;
 
 
                 Font dataFont = FontFactory.GetFont("Arial", 9, Font.BOLD, iTextSharp.text.BaseColor.Black);
@@ -308,7 +308,7 @@ public class printThousand : MonoBehaviour
                 Debug.Log(wheelrotation.TmainLogic.betvalue[h].Count);
                 foreach (KeyValuePair<string, int> entry in wheelrotation.TmainLogic.betvalue[h])
                 {
-                    counttt++;
+                    cellCount++;
                     columns = entry.Key + "      " + entry.Value;
                     tableLayout.AddCell(new PdfPCell(new Phrase(columns, dataFont1)));
                     
@@ -395,13 +395,13 @@ public class printThousand : MonoBehaviour
             string time1 = time;
             time1 = time.Replace(":", "_");
 
-            int sop = wheelrotation.advancebet.selectedTimes.Count;
-            if (sop == 0)
+            int drawCount = wheelrotation.advancebet.selectedTimes.Count;
+            if (drawCount == 0)
             {
-                sop = 1;
+                drawCount = 1;
             }
-            int opb = wheelrotation.TmainLogic.betMoney / sop;
-            Debug.Log(wheelrotation.TmainLogic.betMoney + "  " + sop + "  " + opb);
+            int perDraw = wheelrotation.TmainLogic.betMoney / drawCount;
+            Debug.Log(wheelrotation.TmainLogic.betMoney + "  " + drawCount + "  " + perDraw);
 
 
             if (wheelrotation.TmainLogic.sceneNum == 3)
@@ -471,7 +471,7 @@ public class printThousand : MonoBehaviour
 
                 Header.Alignment = 0;
                 doc.Add(Header);
-                int counttt = 0;
+                int cellCount = 0;
 
 
                 Font dataFont = FontFactory.GetFont("Arial", 9, Font.BOLD, iTextSharp.text.BaseColor.Black);
@@ -524,7 +524,7 @@ public class printThousand : MonoBehaviour
 
                         foreach (KeyValuePair<string, int> entry in wheelrotation.TmainLogic.betvalue[k])
                         {
-                            counttt++;
+                            cellCount++;
                             columns =group+"-" + entry.Key + "     " + entry.Value;
                             amount += entry.Value;
                             tableLayout.AddCell(new PdfPCell(new Phrase(columns, dataFont1)));
