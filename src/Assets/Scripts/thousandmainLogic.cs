@@ -242,11 +242,10 @@ public class thousandmainLogic : MonoBehaviour
         }
         onlyGroup = false;
     }
-    public void copyGroupFunc(int name)
+    public void copyGroupFunc(int toggNum)
     {
         if (!onlyGroup)
         {
-            int toggNum = name;
             if (!motor.activeInHierarchy)
             {
                 if (groupToggle[toggNum].isOn)
