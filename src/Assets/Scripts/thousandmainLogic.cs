@@ -257,26 +257,26 @@ public class thousandmainLogic : MonoBehaviour
                             if (betvalue[toggNum][first.Key] > betvalue[copyGroup][first.Key])
                             {
                                 Debug.Log("sefddddddddd");
-                                int numOUnt = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
-                                int fin = betvalue[toggNum][first.Key] - betvalue[copyGroup][first.Key];
+                                int row = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
+                                int diff = betvalue[toggNum][first.Key] - betvalue[copyGroup][first.Key];
                                 betvalue[toggNum][first.Key] = first.Value;
-                                rowInts[numOUnt] -= fin;
-                                Debug.Log(fin);
+                                rowInts[row] -= diff;
+                                Debug.Log(diff);
                             }else if(betvalue[toggNum][first.Key] < betvalue[copyGroup][first.Key])
                             {
-                                int numOUnt = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
-                                int fin = betvalue[copyGroup][first.Key] - betvalue[toggNum][first.Key];
+                                int row = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
+                                int diff = betvalue[copyGroup][first.Key] - betvalue[toggNum][first.Key];
                                 betvalue[toggNum][first.Key] = first.Value;
-                                rowInts[numOUnt] += fin;
-                                Debug.Log(fin);
+                                rowInts[row] += diff;
+                                Debug.Log(diff);
     
                             }
                         }
                         else
                         {
                             Debug.Log("sefddddddddd");
-                            int numOUnt = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
-                            rowInts[numOUnt] += first.Value;
+                            int row = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
+                            rowInts[row] += first.Value;
                             betvalue[toggNum].Add(first.Key, first.Value);
                         }
                     }
@@ -368,9 +368,9 @@ public class thousandmainLogic : MonoBehaviour
                     List<string> thisval = new List<string>();
                     foreach (KeyValuePair<string, int> first in betvalue[toggNum])
                     {
-                        int fir = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
+                        int row = char.IsDigit(first.Key[0]) ? int.Parse(first.Key[0].ToString()) : 0;
                         numMoney += first.Value;
-                        rowInts[fir] -= first.Value;
+                        rowInts[row] -= first.Value;
                         thisval.Add(first.Key);
                     }
                     Debug.Log(numMoney);
