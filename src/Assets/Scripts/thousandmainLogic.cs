@@ -2571,36 +2571,36 @@ public class thousandmainLogic : MonoBehaviour
     {
 
         Debug.Log("whay");
-        List<string> vVal = new List<string>();
+        List<string> toRemove = new List<string>();
         for (int j = 0; j < betvalue.Length; j++)
         {
             if (groupToggle[j].isOn)
             {
-                foreach (KeyValuePair<string, int> first2 in betvalue[j])
+                foreach (KeyValuePair<string, int> entry in betvalue[j])
                 {
 
-                    if (first2.Key[0].ToString() == first)
+                    if (entry.Key[0].ToString() == first)
                     {
-                        vVal.Add(first2.Key);
-                        Debug.Log(first2.Key[1]);
+                        toRemove.Add(entry.Key);
+                        Debug.Log(entry.Key[1]);
                         if (!fThree)
                         {
-                            int first3 = int.Parse(first2.Key[1].ToString());
-                            rowInts[first3] -= first2.Value * multiplyInts[first3];
+                            int row = int.Parse(entry.Key[1].ToString());
+                            rowInts[row] -= entry.Value * multiplyInts[row];
                             Debug.Log("fthree");
                         }
                         else
                         {
-                            int first3 = int.Parse(first2.Key[1].ToString());
-                            rowInts[first3] -= first2.Value;
+                            int row = int.Parse(entry.Key[1].ToString());
+                            rowInts[row] -= entry.Value;
 
                             Debug.Log("fthree");
                         }
                     }
                 }
-                for (int i = 0; i < vVal.Count; i++)
+                for (int i = 0; i < toRemove.Count; i++)
                 {
-                    betvalue[j].Remove(vVal[i]);
+                    betvalue[j].Remove(toRemove[i]);
                 }
             }
         }
@@ -2677,9 +2677,9 @@ public class thousandmainLogic : MonoBehaviour
     public void setsIndiClear(string first)
     {
 
-        List<string> sVal = new List<string>();
+        List<string> toRemove = new List<string>();
 
-        int clicbool = int.Parse(first);
+        int setIndex = int.Parse(first);
         if (sceneNum == 2)
         {
             first = alphaNames[int.Parse(first)];
@@ -2695,14 +2695,14 @@ public class thousandmainLogic : MonoBehaviour
                     if (second.Key[sceneNum == 1 ? 1 : 0].ToString() == first)
                     {
                         Debug.Log(second.Key[0].ToString() + "  " + first);
-                        rowInts[clicbool] -= (second.Value);
-                        sVal.Add(second.Key);
+                        rowInts[setIndex] -= (second.Value);
+                        toRemove.Add(second.Key);
                     }
                 }
-                for (int i = 0; i < sVal.Count; i++)
+                for (int i = 0; i < toRemove.Count; i++)
                 {
-                    betvalue[j].Remove(sVal[i]);
-                    Debug.Log(sVal[i]);
+                    betvalue[j].Remove(toRemove[i]);
+                    Debug.Log(toRemove[i]);
                 }
             }
         }
@@ -2746,7 +2746,7 @@ public class thousandmainLogic : MonoBehaviour
         mainmoneyText.text = mainMoney.ToString();
         betText.text = betMoney.ToString();
         Debug.Log(first);
-        rowTexts[clicbool].text = "";
+        rowTexts[setIndex].text = "";
         if (sceneNum == 1)
         {
             rowRangeTwo[int.Parse(first)].text = "";
