@@ -3288,7 +3288,7 @@ public class thousandmainLogic : MonoBehaviour
     public void verticalRows()
     {
 
-        for (int i = int.Parse(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name); i < 100; i += 10)
+        for (int i = int.Parse(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name); i < allTarget.Length; i += 10)
         {
             allTarget[i].assignMoneyFunc();
         }
