@@ -4,16 +4,16 @@ using TMPro;
 [ExecuteInEditMode]
 public class rowTripleFun : MonoBehaviour
 {
-    private int nextten;
+    private int number;
     public thousandmainLogic trip;
 
     public void Update()
     {
         for (int i = 0; i < trip.allTarget.Length; i++)
         {
-            nextten = int.Parse(trip.allTarget[i].nameInt.TrimStart('A'));
-            trip.allTarget[i].nameInt = "A" + nextten.ToString();
-            trip.allTarget[i].nameText.text = "A" + nextten.ToString();
+            number = int.Parse(trip.allTarget[i].nameInt.TrimStart('A'));
+            trip.allTarget[i].nameInt = "A" + number.ToString();
+            trip.allTarget[i].nameText.text = "A" + number.ToString();
         }
     }
 }
