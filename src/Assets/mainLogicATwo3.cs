@@ -161,7 +161,7 @@ public class mainLogicATwo3 : MonoBehaviour
         nextRound = true;
 
         fiveCoins();
-        loginID.urlFour = ("http://api.example/Home/");
+        loginID.serverUrl = ("http://api.example/Home/");
         StartCoroutine(balanceAPI());
         StartCoroutine(lastfiveAPI());
 
@@ -896,8 +896,8 @@ public class mainLogicATwo3 : MonoBehaviour
     private IEnumerator balanceAPI()
     {
         balanceclassArray balanceclassobj = new balanceclassArray();
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
-        UnityEngine.Debug.Log(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
+        UnityEngine.Debug.Log(loginID.serverUrl + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
         www.timeout = 4;
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);
@@ -925,8 +925,8 @@ public class mainLogicATwo3 : MonoBehaviour
 
         lastfiveObj lastfiveobj = new lastfiveObj();
 
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_sp_lastresult/?RETAILERID=" + loginID.logedId);
-        UnityEngine.Debug.Log(loginID.urlFour + "Fun_sp_lastresult/?RETAILERID=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_sp_lastresult/?RETAILERID=" + loginID.logedId);
+        UnityEngine.Debug.Log(loginID.serverUrl + "Fun_sp_lastresult/?RETAILERID=" + loginID.logedId);
         www.timeout = 4;
 
         yield return www.SendWebRequest();
@@ -1087,8 +1087,8 @@ public class mainLogicATwo3 : MonoBehaviour
        
 
         ticketNum ticketnumobj = new ticketNum();
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
-        UnityEngine.Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityEngine.Debug.Log(loginID.serverUrl + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
 
         yield return www.SendWebRequest();
 
@@ -1164,7 +1164,7 @@ public class mainLogicATwo3 : MonoBehaviour
         UnityEngine.Debug.Log(quantities);
         UnityEngine.Debug.Log(numbers);
         UnityEngine.Debug.Log(points);
-        UnityWebRequest www = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
+        UnityWebRequest www = UnityWebRequest.Post(loginID.serverUrl + "SaveTicket_advance10/", form);
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);
         if (www.error != null)
@@ -1246,8 +1246,8 @@ public class mainLogicATwo3 : MonoBehaviour
 
 
         takeallTargetObj takealltargetbjobj = new takeallTargetObj();
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "gettakepoints?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
-        UnityEngine.Debug.Log(loginID.urlFour + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "gettakepoints?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
+        UnityEngine.Debug.Log(loginID.serverUrl + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);
 
@@ -1293,8 +1293,8 @@ public class mainLogicATwo3 : MonoBehaviour
 
         cancelbetarray cancelbetarrayobj = new cancelbetarray();
 
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticNum);
-        UnityEngine.Debug.Log(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticNum);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticNum);
+        UnityEngine.Debug.Log(loginID.serverUrl + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticNum);
         yield return www.SendWebRequest();
         string validationdata0 = "{" + "\"api_result\":" + (www.downloadHandler.text) + "}";
         UnityEngine.Debug.Log(validationdata0);
@@ -1354,8 +1354,8 @@ public class mainLogicATwo3 : MonoBehaviour
     private IEnumerator claimPointsApi()
     {
         claimpointsArray claimpointsobj = new claimpointsArray();
-        UnityEngine.Debug.Log(loginID.urlFour + "Fun_sp_update_ticket_desktop/?winval=" + ticketNumfield.text.Substring(3) + "&retailerid=" + loginID.logedId);
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_sp_update_ticket_desktop/?winval=" + ticketNumfield.text.Substring(3) + "&retailerid=" + loginID.logedId);
+        UnityEngine.Debug.Log(loginID.serverUrl + "Fun_sp_update_ticket_desktop/?winval=" + ticketNumfield.text.Substring(3) + "&retailerid=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_sp_update_ticket_desktop/?winval=" + ticketNumfield.text.Substring(3) + "&retailerid=" + loginID.logedId);
         yield return www.SendWebRequest();
         string validationdata0 = "{" + "\"Get_ClaimDetails_Result\":" + (www.downloadHandler.text) + "}";
         UnityEngine.Debug.Log(www.downloadHandler.text);
@@ -1494,8 +1494,8 @@ public class mainLogicATwo3 : MonoBehaviour
     private IEnumerator otherResultsFunc()
     {
         resultsApi resultsobj = new resultsApi();
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text+"-" + month.options[month.value].text + "-" + day.options[day.value].text);
-        UnityEngine.Debug.Log(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text+"-" + month.options[month.value].text + "-" + day.options[day.value].text);
+        UnityEngine.Debug.Log(loginID.serverUrl + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
         yield return www.SendWebRequest();
         var validationdata0 = "{" + "\"api_result\":" + (www.downloadHandler.text) + "}";
 

@@ -37,7 +37,7 @@ public class apiMain : MonoBehaviour
             gameName = "future";
         }
         TmainLogic.deleteButton.interactable = PlayerPrefs.GetString(gameName + "advBet").Length > 3;
-        loginID.urlFour = "http://thousand-api.example/Home/";
+        loginID.serverUrl = "http://thousand-api.example/Home/";
         timer = 900;
         StartCoroutine(balanceAPI());
         StartCoroutine(lastfiveAPI());
@@ -68,7 +68,7 @@ public class apiMain : MonoBehaviour
     }
     IEnumerator balanceAPI()
     {
-        using UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
+        using UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
         www.timeout = 4;
         yield return www.SendWebRequest();
         if (www.error != null)
@@ -85,7 +85,7 @@ public class apiMain : MonoBehaviour
     }
     public IEnumerator lastfiveAPI()
     {
-        using UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_sp_last5result_Mobile/?RETAILERID=" + loginID.logedId + "&game=" + gameName);
+        using UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_sp_last5result_Mobile/?RETAILERID=" + loginID.logedId + "&game=" + gameName);
         www.timeout = 4;
         yield return www.SendWebRequest();
         if (www.error != null)
@@ -195,7 +195,7 @@ public class apiMain : MonoBehaviour
     }
     IEnumerator ticketInfAPI(string drawtime, int h)
     {
-        using UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId + "&game=" + gameName);
+        using UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId + "&game=" + gameName);
         yield return www.SendWebRequest();
         if (www.error != null)
         {
@@ -239,7 +239,7 @@ public class apiMain : MonoBehaviour
         form.AddField("setnames", set);
         form.AddField("game", gameName);
         form.AddField("IMEIno", imeii);
-        using UnityWebRequest www = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
+        using UnityWebRequest www = UnityWebRequest.Post(loginID.serverUrl + "SaveTicket_advance10/", form);
         yield return www.SendWebRequest();
         Debug.Log(www.downloadHandler.text);
         if (www.error != null)
@@ -281,7 +281,7 @@ public class apiMain : MonoBehaviour
         List<string> left = new List<string>();
         for (int i = 0; i < deleteTicketArray.Length; i++)
         {
-            using UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + deleteTicketArray[i] + "&game=" + gameName);
+            using UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + deleteTicketArray[i] + "&game=" + gameName);
             yield return www.SendWebRequest();
             Debug.Log(www.downloadHandler.text);
             mainLogicATwo.cancelbetarray cancelbetResult = www.error != null ? null : JsonUtility.FromJson<mainLogicATwo.cancelbetarray>(www.downloadHandler.text);

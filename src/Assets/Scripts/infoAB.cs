@@ -59,8 +59,8 @@ public class infoAB : MonoBehaviour
     {
         scanObj summary = new scanObj();
 
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Get_TICKETDETAILS?username=" + UnityWebRequest.EscapeURL(loginID.logedId) + "&TICKETNUMBER=" + UnityWebRequest.EscapeURL(ticket));
-        Debug.Log(loginID.urlFour + "Get_TICKETDETAILS?username=" + loginID.logedId + "&TICKETNUMBER=" + ticket);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Get_TICKETDETAILS?username=" + UnityWebRequest.EscapeURL(loginID.logedId) + "&TICKETNUMBER=" + UnityWebRequest.EscapeURL(ticket));
+        Debug.Log(loginID.serverUrl + "Get_TICKETDETAILS?username=" + loginID.logedId + "&TICKETNUMBER=" + ticket);
 
         yield return www.SendWebRequest();
 

@@ -77,8 +77,8 @@ public class infoAB2 : MonoBehaviour
         UnityWebRequest www;
 
 
-        www = UnityWebRequest.Get(loginID.urlFour + "Get_TICKETDETAILS?username=" + UnityWebRequest.EscapeURL(loginID.logedId) + "&TICKETNUMBER=" + UnityWebRequest.EscapeURL(scanNum.text));
-        Debug.Log(loginID.urlFour + "Get_TICKETDETAILS?username=" + loginID.logedId + "&TICKETNUMBER=" + scanNum.text);
+        www = UnityWebRequest.Get(loginID.serverUrl + "Get_TICKETDETAILS?username=" + UnityWebRequest.EscapeURL(loginID.logedId) + "&TICKETNUMBER=" + UnityWebRequest.EscapeURL(scanNum.text));
+        Debug.Log(loginID.serverUrl + "Get_TICKETDETAILS?username=" + loginID.logedId + "&TICKETNUMBER=" + scanNum.text);
 
         yield return www.SendWebRequest();
 

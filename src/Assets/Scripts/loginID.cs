@@ -5,7 +5,7 @@ using TMPro;
 
 public class loginID : MonoBehaviour
 {
-    public static string logedId, urlFour, networkError;
+    public static string logedId, serverUrl, networkError;
     public static int sceneBack;
     public TMP_InputField idField;
     public TextMeshProUGUI errorText;

@@ -171,7 +171,7 @@ public class mainLogicATwo : MonoBehaviour
         }
         loginID.sceneBack = 5;
         fiveCoins();
-        loginID.urlFour = "http://game-api.example/Home/";
+        loginID.serverUrl = "http://game-api.example/Home/";
         StartCoroutine(balanceAPI());
         StartCoroutine(lastfiveAPI());
 
@@ -835,8 +835,8 @@ public class mainLogicATwo : MonoBehaviour
 
         balanceclassArray balanceResult = new balanceclassArray();
 
-        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
-        Debug.Log(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
+        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.serverUrl + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
+        Debug.Log(loginID.serverUrl + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
         www.timeout = 4;
 
         yield return www.SendWebRequest();
@@ -860,8 +860,8 @@ public class mainLogicATwo : MonoBehaviour
     {
         lastfiveObj resultLast = new lastfiveObj();
 
-        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.urlFour + "Fun_sp_last5result_Mobile/?RETAILERID=" + loginID.logedId);
-        Debug.Log(loginID.urlFour + "Fun_sp_lastresult/?RETAILERID=" + loginID.logedId);
+        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.serverUrl + "Fun_sp_last5result_Mobile/?RETAILERID=" + loginID.logedId);
+        Debug.Log(loginID.serverUrl + "Fun_sp_lastresult/?RETAILERID=" + loginID.logedId);
         www.timeout = 4;
         yield return www.SendWebRequest();
         
@@ -976,8 +976,8 @@ public class mainLogicATwo : MonoBehaviour
     IEnumerator ticketInfAPI(string numbers, string quantities, string sets)
     {
         ticketNumarray ticketNumResult = new ticketNumarray();
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
-        Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        Debug.Log(loginID.serverUrl + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
 
         yield return www.SendWebRequest();
 
@@ -1028,7 +1028,7 @@ public class mainLogicATwo : MonoBehaviour
         form.AddField("numbers1", numbers);
         form.AddField("setnames", sets);
         form.AddField("IMEIno", imeii);
-        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", form);
+        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Post(loginID.serverUrl + "SaveTicket_advance10/", form);
 
         yield return www.SendWebRequest();
         Debug.Log(www.downloadHandler.text);
@@ -1095,8 +1095,8 @@ public class mainLogicATwo : MonoBehaviour
     IEnumerator takebuttonAPI()
     {
         takeallTargetObj takeButtonResult = new takeallTargetObj();
-        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.urlFour + "gettakepoints?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
-        Debug.Log(loginID.urlFour + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
+        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.serverUrl + "gettakepoints?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
+        Debug.Log(loginID.serverUrl + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
 
         yield return www.SendWebRequest();
 
@@ -1132,8 +1132,8 @@ public class mainLogicATwo : MonoBehaviour
         cancelbetarray cancelbetResult = new cancelbetarray();
 
 
-        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticNum);
-        Debug.Log(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticNum);
+        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.serverUrl + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticNum);
+        Debug.Log(loginID.serverUrl + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticNum);
 
         yield return www.SendWebRequest();
         Debug.Log(www.downloadHandler.text);
@@ -1182,7 +1182,7 @@ public class mainLogicATwo : MonoBehaviour
         claimpointsArray claimPointsResult = new claimpointsArray();
 
 
-        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text.Substring(3));
+        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(loginID.serverUrl + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text.Substring(3));
 
         yield return www.SendWebRequest();
         if (www.error != null)
@@ -1249,9 +1249,9 @@ public class mainLogicATwo : MonoBehaviour
     IEnumerator otherResultsFunc()
     {
         resultsApi otherResults = new resultsApi();
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
 
-        Debug.Log(loginID.urlFour + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
+        Debug.Log(loginID.serverUrl + "Fun_GET_sp_searchresult_datewise?DRAWDATE1=20" + year.options[year.value].text + "-" + month.options[month.value].text + "-" + day.options[day.value].text);
 
         yield return www.SendWebRequest();
 

@@ -433,9 +433,9 @@ public class resultTab : MonoBehaviour
     {
         Debug.Log("??");
         sentObj objlist = new sentObj();
-        using (UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_GET_SP_CASHSUMMARY_FROMTO?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text))
+        using (UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_GET_SP_CASHSUMMARY_FROMTO?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text))
         {
-            Debug.Log(loginID.urlFour + "Fun_GET_SP_CASHSUMMARY_FROMTO?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text);
+            Debug.Log(loginID.serverUrl + "Fun_GET_SP_CASHSUMMARY_FROMTO?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text);
             www.timeout = 4;
             yield return www.SendWebRequest();
             Debug.Log(www.downloadHandler.text);
@@ -514,9 +514,9 @@ public class resultTab : MonoBehaviour
     {
         Debug.Log("??");
         ledgerobj objlist = new ledgerobj();
-        using (UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_GET_SP_summarized_ledger?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text))
+        using (UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_GET_SP_summarized_ledger?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text))
         {
-            Debug.Log(loginID.urlFour + "Fun_GET_SP_summarized_ledger?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text);
+            Debug.Log(loginID.serverUrl + "Fun_GET_SP_summarized_ledger?RETAILERID=" + loginID.logedId + "&d1=" + label.text + "&m1=" + label3.text + "&y1=20" + label2.text + "&d2=" + label21.text + "&m2=" + label23.text + "&y2=20" + label22.text);
             www.timeout = 4;
             yield return www.SendWebRequest();
 
@@ -612,7 +612,7 @@ public class resultTab : MonoBehaviour
             switch (game)
             {
                 case 0:
-                    loginID.urlFour = "http://gt1api15.reports.example/Home/";
+                    loginID.serverUrl = "http://gt1api15.reports.example/Home/";
                     StartCoroutine(sentPointsAPI(game));
                     scanDone = false;
                     while (!scanDone)
@@ -621,7 +621,7 @@ public class resultTab : MonoBehaviour
                     }
                     break;
                 case 1:
-                    loginID.urlFour = "http://gt2api15.reports.example/Home/";
+                    loginID.serverUrl = "http://gt2api15.reports.example/Home/";
                     StartCoroutine(sentPointsAPI(game));
                     
                     scanDone = false;
@@ -631,7 +631,7 @@ public class resultTab : MonoBehaviour
                     }
                     break;
                 case 2:
-                    loginID.urlFour = "http://gt3api15.reports.example/Home/";
+                    loginID.serverUrl = "http://gt3api15.reports.example/Home/";
                     
                     StartCoroutine(sentPointsAPI(game));
                     scanDone = false;
@@ -641,7 +641,7 @@ public class resultTab : MonoBehaviour
                     }
                     break;
                 case 3:
-                    loginID.urlFour = "http://gt4api15.reports.example/Home/";
+                    loginID.serverUrl = "http://gt4api15.reports.example/Home/";
                     StartCoroutine(sentPointsAPI(game));
                     
                     scanDone = false;
@@ -651,7 +651,7 @@ public class resultTab : MonoBehaviour
                     }
                     break;
                 case 4:
-                    loginID.urlFour = "http://gt5api15.reports.example/Home/";
+                    loginID.serverUrl = "http://gt5api15.reports.example/Home/";
                     StartCoroutine(sentPointsAPI(game));
                     
                     scanDone = false;
@@ -678,7 +678,7 @@ public class resultTab : MonoBehaviour
             switch (game)
             {
                 case 0:
-                    loginID.urlFour = "http://gt1api15.reports.example/Home/";
+                    loginID.serverUrl = "http://gt1api15.reports.example/Home/";
                     StartCoroutine(ledgerPointsAPI(game));
                     scanDone = false;
                     while (!scanDone)
@@ -687,7 +687,7 @@ public class resultTab : MonoBehaviour
                     }
                     break;
                 case 1:
-                    loginID.urlFour = "http://gt2api15.reports.example/Home/";
+                    loginID.serverUrl = "http://gt2api15.reports.example/Home/";
                     StartCoroutine(ledgerPointsAPI(game));
 
                     scanDone = false;
@@ -697,7 +697,7 @@ public class resultTab : MonoBehaviour
                     }
                     break;
                 case 2:
-                    loginID.urlFour = "http://gt3api15.reports.example/Home/";
+                    loginID.serverUrl = "http://gt3api15.reports.example/Home/";
 
                     StartCoroutine(ledgerPointsAPI(game));
                     scanDone = false;
@@ -707,7 +707,7 @@ public class resultTab : MonoBehaviour
                     }
                     break;
                 case 3:
-                    loginID.urlFour = "http://gt4api15.reports.example/Home/";
+                    loginID.serverUrl = "http://gt4api15.reports.example/Home/";
                     StartCoroutine(ledgerPointsAPI(game));
 
                     scanDone = false;
@@ -717,7 +717,7 @@ public class resultTab : MonoBehaviour
                     }
                     break;
                 case 4:
-                    loginID.urlFour = "http://gt5api15.reports.example/Home/";
+                    loginID.serverUrl = "http://gt5api15.reports.example/Home/";
                     StartCoroutine(ledgerPointsAPI(game));
 
                     scanDone = false;

@@ -12,8 +12,8 @@ public partial class mainLogicATwo2 : MonoBehaviour
     {
         balanceclassArray balance = new balanceclassArray();
 
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
-        UnityEngine.Debug.Log(loginID.urlFour + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
+        UnityEngine.Debug.Log(loginID.serverUrl + "GetSP_GET_POINT_BALANCE/?username=" + loginID.logedId);
         www.timeout = 4;
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);
@@ -38,8 +38,8 @@ public partial class mainLogicATwo2 : MonoBehaviour
     {
         lastfiveObj lastFive = new lastfiveObj();
 
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_sp_last5result/?PlayerID=" + loginID.logedId);
-        UnityEngine.Debug.Log(loginID.urlFour + "Fun_sp_last5result/?PlayerID=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_sp_last5result/?PlayerID=" + loginID.logedId);
+        UnityEngine.Debug.Log(loginID.serverUrl + "Fun_sp_last5result/?PlayerID=" + loginID.logedId);
         www.timeout = 4;
         yield return www.SendWebRequest();
 
@@ -108,8 +108,8 @@ public partial class mainLogicATwo2 : MonoBehaviour
     {
         ticketNumarray generatedTicket = new ticketNumarray();
 
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
-        UnityEngine.Debug.Log(loginID.urlFour + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
+        UnityEngine.Debug.Log(loginID.serverUrl + "SaveTicket_Generatenew2/?username=" + loginID.logedId + "&usercode=" + loginID.logedId);
         yield return www.SendWebRequest();
         {
             if (www.error != null)
@@ -156,7 +156,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
         UnityEngine.Debug.Log(sellingAmountData);
 
 
-        UnityWebRequest www = UnityWebRequest.Post(loginID.urlFour + "SaveTicket_advance10/", mform);
+        UnityWebRequest www = UnityWebRequest.Post(loginID.serverUrl + "SaveTicket_advance10/", mform);
 
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);

@@ -11,8 +11,8 @@ public partial class mainLogicATwo2 : MonoBehaviour
     //api functions
     IEnumerator takebuttonAPI()
     {
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "gettakepoints?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
-        UnityEngine.Debug.Log(loginID.urlFour + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "gettakepoints?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
+        UnityEngine.Debug.Log(loginID.serverUrl + "TakeAmount?PlayerID=" + loginID.logedId + "&amount=" + remMoney.ToString());
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);
         if (www.error != null)
@@ -48,8 +48,8 @@ public partial class mainLogicATwo2 : MonoBehaviour
     IEnumerator cancelBetAPI()
     {
         var cancelBetVal = new cancelbetarray();
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticketNumprint);
-        UnityEngine.Debug.Log(loginID.urlFour + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticketNumprint);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticketNumprint);
+        UnityEngine.Debug.Log(loginID.serverUrl + "Fun_delete_last_ticket/?retailerid=" + loginID.logedId + "&drawid=" + ticketNumprint);
         yield return www.SendWebRequest();
         UnityEngine.Debug.Log(www.downloadHandler.text);
 
@@ -89,8 +89,8 @@ public partial class mainLogicATwo2 : MonoBehaviour
     {
         var claimPointsHolder = new claimpointsArray();
 
-        UnityEngine.Debug.Log(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
-        UnityWebRequest www = UnityWebRequest.Get(loginID.urlFour + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
+        UnityEngine.Debug.Log(loginID.serverUrl + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
+        UnityWebRequest www = UnityWebRequest.Get(loginID.serverUrl + "Get_ClaimDetails/?username=" + loginID.logedId + "&TICKETNUMBER=" + ticketNumfield.text);
         yield return www.SendWebRequest();
         if (www.error != null)
         {

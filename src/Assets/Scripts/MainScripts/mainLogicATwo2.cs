@@ -101,7 +101,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
         allVal = GameObject.Find("allVal").GetComponent<allval>();
         fiveCoins();
 
-        loginID.urlFour = "http://api.drawserver.example/Home/";
+        loginID.serverUrl = "http://api.drawserver.example/Home/";
 
         StartCoroutine(balanceAPI());
         StartCoroutine(lastfiveAPI());
@@ -117,7 +117,7 @@ public partial class mainLogicATwo2 : MonoBehaviour
 
     public void OnApplicationPause(bool pause)
     {
-        loginID.urlFour = "http://api.drawserver.example/Home/";
+        loginID.serverUrl = "http://api.drawserver.example/Home/";
 
         if (pause == false)
         {
